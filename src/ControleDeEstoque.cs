@@ -1,0 +1,80 @@
+using UnityEngine;
+using System.Collections.Generic;
+using System.Linq;
+
+public class ControleDeEstoque : MonoBehaviour {
+
+    public GameObject GrupoDeCaixas;
+    public GameObject GrupoDeUpgrades;
+    List<EstoqueHolder> _grupos;
+    List<UpgradeHolder> _upgrades; 
+
+    // Use this for initialization
+    public void Init() {
+        // Upgrades are sorted by Id so list index follows the upgrade level.
+        _upgrades = new List<UpgradeHolder>();
+
+        foreach(var t in GrupoDeUpgrades.GetComponentsInChildren(typeof(UpgradeHolder), true)) {
+            _upgrades.Add((UpgradeHolder)t);
+        }
+        
+        _upgrades = (from u in _upgrades
+                 orderby u.Id ascending
+                 select u).ToList();
+
+        _grupos = new List<EstoqueHolder>();
+        
+        foreach(var t in GrupoDeCaixas.GetComponentsInChildren(typeof(EstoqueHolder), true)) {
+            _grupos.Add((EstoqueHolder)t);
+        }
+        
+        // Sorted by id so index k is the k-th stock tier; Init must run before AtualizaEstoque.
+        _grupos = (from g in _grupos
+                 orderby g.id ascending
+                 select g).ToList();
+        
+        foreach(EstoqueHolder g in _grupos) {
+            g.Init();
+        }
+    }
+    
+    public void AtualizaEstoque(float estoque) {
+        // Example: 50000 stock at 20000 per tier gives 2.5, so two groups are full and the third
+        // is half full.
+        float grupo = estoque / EmpresaController.ConstantesGame.EstoqueGanhoExpansao;
+
+        if(grupo > 1) {
+            // Overwritten by the loop below, which fills every group with index under grupo, this
+            // partial one included.
+            _grupos[(int)grupo-1].SetaCaixas(grupo%1); //Primeiro grupo que estará
+            for(int i=0; i< _grupos.Count; i++) { //Percorre todos os graus e desativa qualquer coisa que não vá entrar das calulos acima
+                if(i<grupo)
+                    _grupos[i].SetaCaixas(1);
+                else
+                    _grupos[i].SetaGrupo(false);
+            }
+        }
+        else {
+            if(estoque > 0) {
+                // With grupo at most 1 this is group 0, or group 1 when grupo is exactly 1.
+                _grupos[(int)grupo].SetaCaixas(grupo);
+                for(int i=1; i< _grupos.Count; i++) //Percorre todos os graus e desativa qualquer coisa que não vá entrar das calulos acima
+                    _grupos[i].SetaGrupo(false);
+            }
+            else {
+                for(int i=0; i< _grupos.Count; i++) //Percorre todos os graus e desativa qualquer coisa que não vá entrar das calulos acima
+                    _grupos[i].SetaGrupo(false);
+            }
+        }
+    }
+    
+    public void ExpandeEstoque(int nivel) {
+        // Levels start at 1 while the list starts at 0; level 0 or one past the list goes out of
+        // range.
+        nivel--;
+        for(int i=0; i< _upgrades.Count; i++) { //Percorre todos os graus e desativa qualquer coisa que não vá entrar das calulos acima
+            _upgrades[i].gameObject.SetActive(i == nivel);
+        }
+        Camera.main.transform.localPosition = _upgrades[nivel].PosicaoCamera;
+    }
+}

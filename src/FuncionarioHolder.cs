@@ -1,0 +1,41 @@
+using System;
+using UnityEngine;
+
+public class FuncionarioHolder : MonoBehaviour
+{
+	private void Awake()
+	{
+		this._animator = base.GetComponent<Animator>();
+	}
+
+	private void Update()
+	{
+		this._randomTimer -= Time.deltaTime * GameController.TimeScale;
+		if (this._randomTimer >= 0f)
+		{
+			return;
+		}
+		this._randomTimer = 5f;
+		// The integer upper bound is exclusive, so this picks pose 1 to 3.
+		int num = UnityEngine.Random.Range(1, 4);
+		// A repeated pose steps to the next one, wrapping 3 to 1, so the pose always changes.
+		if (num == this._state)
+		{
+			num++;
+			if (num > 3)
+			{
+				num = 1;
+			}
+		}
+		this._state = num;
+		this._animator.SetInteger("State", this._state);
+	}
+
+	public int Id;
+
+	private Animator _animator;
+
+	private int _state;
+
+	private float _randomTimer;
+}
