@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Plays a close sound on returning to the InicioMesFim screen and an open sound on any other
+/// Plays a close sound on returning to the main view (none) and an open sound on any other
 /// screen change.
 /// </summary>
 public class AudioOnWindowChange : MonoBehaviour {
@@ -19,7 +19,7 @@ public class AudioOnWindowChange : MonoBehaviour {
 		// Polls each frame and plays only on a change, so a screen that stays put sounds once.
 		if(_telaGerenciamentoAtual != _ge.TelaGerenciamento) {
 			_telaGerenciamentoAtual = _ge.TelaGerenciamento;
-			if(_telaGerenciamentoAtual == GerenciaEmpresa.OpcaoTelaGerenciamento.InicioMesFim)
+			if(_telaGerenciamentoAtual == GerenciaEmpresa.OpcaoTelaGerenciamento.none)
 				_ac.Play(_ac.asWindowClose);
 			else
 				_ac.Play(_ac.asWindowOpen);

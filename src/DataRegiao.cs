@@ -203,7 +203,7 @@ public class DataRegiao
 	/// <summary>
 	/// funcionarios must be initialised first.
 	/// </summary>
-	public Funcionario ContrataFuncionario(bool emergencial, int limiteMes)
+	public Funcionario ContrataFuncionario(bool emergencial, int limiteMes = 0)
 	{
 		Funcionario novo = new Funcionario(id, emergencial, limiteMes);
 		funcionarios.Add(novo);

@@ -65,7 +65,7 @@ public class GameController : MonoBehaviour
         TimeScale = 0;
     }
 
-    public static void SetDefaultTimeScale(bool? tempoNormal)
+    public static void SetDefaultTimeScale(bool? tempoNormal = true)
     {
         // null stops time (0), true gives normal speed (1), false gives fast speed (6).
         TimeScale = tempoNormal.HasValue ? (tempoNormal.Value ? 1 : 6) : 0;

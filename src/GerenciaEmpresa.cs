@@ -332,7 +332,7 @@ public class GerenciaEmpresa : TelaBase
         for (int i = 0; i < _fc.TodosFuncionarios.Count; i++)
         {
             // Staff in training are left out of the expected payroll.
-            if ( _fc.TodosFuncionarios[i].Status != Funcionario.EnumStatus.Treinando)
+            if ( _fc.TodosFuncionarios[i].Status != Funcionario.EnumStatus.EmTreinamento)
             {
                 _despesasPessoalPrevisto += _fc.TodosFuncionarios[i].SalarioAtual;
             }
@@ -1389,7 +1389,7 @@ public class GerenciaEmpresa : TelaBase
             for (int i = 0; i < _fc.TodosFuncionarios.Count; i++)
             {
                 Funcionario funcionario = _fc.TodosFuncionarios[i];
-                if(funcionario.Status != Funcionario.EnumStatus.Treinando)
+                if(funcionario.Status != Funcionario.EnumStatus.EmTreinamento)
                 {
                     if (funcionario.Mes == _ec.Mes)
                     {
@@ -1655,7 +1655,7 @@ public class GerenciaEmpresa : TelaBase
             List<Funcionario> funcs = _ec.DataEmpresa.RegioesCompradas[i].funcionarios;
             for (int j = 0; j < funcs.Count; j++)
             {
-                if (funcs[j].Status != Funcionario.EnumStatus.Treinando)
+                if (funcs[j].Status != Funcionario.EnumStatus.EmTreinamento)
                 {
                     if (funcs[j].Mes == _ec.Mes)
                     {

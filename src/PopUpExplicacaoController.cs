@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using V_System.Audio;
 using UnityEngine.UI;
 
 public enum DirecaoPopUpExplicacao

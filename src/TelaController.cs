@@ -1,7 +1,6 @@
 using UnityEngine;
 using NorvaTia;
 
-using V_Core;
 
 public class TelaController : MonoBehaviour
 {
