@@ -80,11 +80,11 @@ public static class Cenas
         MontaTutorial(jogo);
         MontaFade(jogo);
 
-        TelaController telas = MontaTelas(jogo, camera, regioes);
+        TelaController telas = MontaTelas(jogo, camera, regioes, escritorio);
         MontaGerencia(telas.gameObject, regioes, regras, escritorio);
         MontaCreditos(jogo);
 
-        MontaEscritorio(escritorio, funcionarios, telas.GetComponentInChildren<TelaDetalhesEmpresa>(), regioes);
+        MontaEscritorio(escritorio, funcionarios, regioes);
     }
 
     /// <summary>
@@ -183,7 +183,7 @@ public static class Cenas
     /// O TelaController e as telas do fluxo de configuração. Cada tela tem o componente desligado
     /// (o Init o liga) e o conteúdo dentro do seu grupo, que começa escondido.
     /// </summary>
-    private static TelaController MontaTelas(GameObject jogo, Camera camera, List<DataRegiao> regioes)
+    private static TelaController MontaTelas(GameObject jogo, Camera camera, List<DataRegiao> regioes, GameObject escritorio)
     {
         TelaController telas = Filho(jogo, "TelaController").AddComponent<TelaController>();
         GameObject goTelas = telas.gameObject;
@@ -204,8 +204,9 @@ public static class Cenas
         TelaDetalhesEmpresa detalhes = Tela<TelaDetalhesEmpresa>(goTelas);
         detalhes.FadeAlphaDuration = DuracaoFade;
         detalhes.Grupo = Grupo(detalhes.gameObject, "Grupo", false, 0f);
-        // As placas com o nome da empresa ficam no escritório (MontaEscritorio).
-        detalhes.TextHolders = Objeto(null, "TextHolders");
+        // As placas do escritório que recebem o nome da empresa.
+        detalhes.TextHolders = Objeto(escritorio, "TextHolders");
+        Objeto(detalhes.TextHolders, "PlacaEmpresa").AddComponent<TextMesh>();
         Preenche(detalhes, detalhes.Grupo.gameObject);
 
         MontaPerfil(goTelas);
@@ -689,10 +690,10 @@ public static class Cenas
     #region Escritório (cenário 3D)
 
     /// <summary>
-    /// O cenário: um equipamento e um funcionário por vaga de todas as regiões, as placas com o
-    /// nome da empresa e as animações da sala do chefe (clipes entrar, falar e sair).
+    /// O cenário: um equipamento e um funcionário por vaga de todas as regiões e as animações da
+    /// sala do chefe (clipes entrar, falar e sair, nesta ordem).
     /// </summary>
-    private static void MontaEscritorio(GameObject escritorio, FuncionarioController funcionarios, TelaDetalhesEmpresa detalhes, List<DataRegiao> regioes)
+    private static void MontaEscritorio(GameObject escritorio, FuncionarioController funcionarios, List<DataRegiao> regioes)
     {
         int vagas = 0;
         foreach (DataRegiao regiao in regioes)
@@ -707,9 +708,6 @@ public static class Cenas
             funcionario.AddComponent<Animator>();
             funcionario.AddComponent<FuncionarioHolder>().Id = i;
         }
-
-        detalhes.TextHolders.transform.SetParent(escritorio.transform);
-        Objeto(detalhes.TextHolders, "PlacaEmpresa").AddComponent<TextMesh>();
 
         FuncionariosExternos externos = Objeto(escritorio, "FuncionariosExternos").AddComponent<FuncionariosExternos>();
         externos.anmPorta = Animado(externos.gameObject, "Porta");

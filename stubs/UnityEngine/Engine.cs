@@ -199,7 +199,11 @@ namespace UnityEngine
             {
                 build();
                 foreach (var go in AllObjects(true).ToList())
-                    foreach (var c in go.components.ToList()) Fill(c, go, 0);
+                    foreach (var c in go.components.ToList())
+                    {
+                        try { Fill(c, go, 0); }
+                        catch (Exception e) { Report(e); }
+                    }
             }
             catch (Exception e) { Report(e); }
             finally { loading = false; }
@@ -233,6 +237,13 @@ namespace UnityEngine
                 }
         }
 
+        // As Unity's serializer: the parameterless constructor when there is one, else an uninitialized object.
+        internal static object New(Type t)
+        {
+            return t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null
+                ? Activator.CreateInstance(t, true) : System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(t);
+        }
+
         static void Fill(object target, GameObject owner, int depth)
         {
             if (depth > 6) return;
@@ -260,7 +271,7 @@ namespace UnityEngine
                 else if (IsList(t)) v = Activator.CreateInstance(t);
                 else if (!t.IsValueType)
                 {
-                    v = Activator.CreateInstance(t, true);
+                    v = New(t);
                     Fill(v, owner, depth + 1);
                 }
                 f.SetValue(target, v);
@@ -336,7 +347,7 @@ namespace UnityEngine
                 return n;
             }
             if (v.GetType().IsValueType) return v;
-            var copy = Activator.CreateInstance(v.GetType(), true);
+            var copy = Engine.New(v.GetType());
             CopyFields(v, copy, map);
             return copy;
         }
