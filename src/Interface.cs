@@ -45,9 +45,9 @@ public class Interface : MonoBehaviour {
 
 	void Start () 
 	{
-		// The manager is built with 12 months. The month names array and every hard-coded index 0
-		// through 11 in the panels assume exactly this count.
-		m_oManager = new Manager (12);
+		// The manager is built with 16 months: the 12 of the year, which the month names and the
+		// panels' indices 0 through 11 show, and four more for what falls due up to 120 days later.
+		m_oManager = new Manager (16);
 		m_vsMonths = new string[12];
 		m_vsMonths [0] = "Janeiro";
 		m_vsMonths [1] = "Fevereiro";
@@ -69,14 +69,13 @@ public class Interface : MonoBehaviour {
 		// Resources.Load only finds assets under a Resources folder. The path has no file
 		// extension.
 		m_oBackground = Resources.Load ("ArtsContents/Texture/Misc/TEX_nBlack", typeof(Texture2D)) as Texture2D;
+
+		/* Inserindo os dados do Lab */
+		SetValues ();
 	}
 	
 	void OnGUI () 
 	{
-
-		/* Inserindo os dados do Lab */
-		SetValues ();
-
 		/* Tamanho e Posição das Janelas carregadas em abas Pop-up */
 		GUIStyle oWindow = new GUIStyle (GUI.skin.window);
 		// Both normal and onNormal get the texture so the window background stays the same whether
@@ -1241,9 +1240,9 @@ public class Interface : MonoBehaviour {
 		PlayerPrefs.SetFloat ("MoveisUtencilios", m_oManager.m_fMoveisUtencilios);
 		PlayerPrefs.SetFloat ("Informatica", m_oManager.m_fInformatica);
 
-		// The loop runs while i is less than Count - 5. With 12 months, that covers indices 0
-		// through 6.
-		for (int i = 0; i < (m_oManager.m_AlMeses.Count - 5); i++) 
+		// The loop covers the months of the year, up to Count - 5 as in Manager.UpdateValues: with
+		// 16 months, indices 0 through 11.
+		for (int i = 0; i <= (m_oManager.m_AlMeses.Count - 5); i++) 
 		{
 			PlayerPrefs.SetFloat ("Receita" + i, m_oManager.m_AlMeses [i].m_fReceita);
 			PlayerPrefs.SetFloat ("Compra" + i, m_oManager.m_AlMeses [i].m_fCompra);
@@ -1297,7 +1296,7 @@ public class Interface : MonoBehaviour {
 
 		// This uses the same Count - 5 bound as SaveGameState, so it reads exactly the indices
 		// that were written.
-		for (int i = 0; i < (m_oManager.m_AlMeses.Count - 5); i++) 
+		for (int i = 0; i <= (m_oManager.m_AlMeses.Count - 5); i++) 
 		{
 			m_oManager.m_AlMeses [i].m_fReceita = PlayerPrefs.GetFloat ("Receita" + i);
 			m_oManager.m_AlMeses [i].m_fCompra = PlayerPrefs.GetFloat ("Compra" + i);

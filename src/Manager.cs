@@ -79,8 +79,8 @@ public class Manager {
     public float m_fResultadoFinal;
 
     /// <summary>
-    /// Creates qntMeses empty months. UpdateValues reads m_AlMeses[12] and Count - 5, so it needs
-    /// at least 13 months.
+    /// Creates qntMeses empty months. UpdateValues is written for 16: the 12 months of the period
+    /// (0 to 11) and four more (12 to 15) for what falls due up to 120 days later.
     /// </summary>
     public Manager(int qntMeses) {
         m_AlMeses = new List<FluxoDoMes>();
@@ -170,7 +170,7 @@ public class Manager {
 
             // Only months up to Count - 5 count toward the income figures and fixed assets. The
             // last four months feed only the closing receivables, suppliers and tax liabilities.
-            // With 17 months, months 0 to 12 are the period and months 13 to 16 are the tail.
+            // With 16 months, months 0 to 11 are the period and months 12 to 15 are the tail.
             if (i <= m_AlMeses.Count - 5) {
                 m_fPavilhaoIndustrialFinal += m_AlMeses[i].m_fInvestimentoImoveis;
                 m_fMoveisUtenciliosFinal += m_AlMeses[i].m_fInvestimentoEquipamento;
@@ -193,7 +193,8 @@ public class Manager {
             }
         }
 
-        // Index 12 is fixed; it matches Count - 5 only when there are 17 months.
+        // Index 12 is fixed: the first month of the tail (Count - 4) when there are 16 months, so
+        // the salaries paid then are the ones still owed at the close.
         m_fSalariosEncargosFinalPassivo += m_AlMeses[12].m_fSalarioEncargosSaida;
 
         m_fResultadoFinal = m_fReceitaFinal - m_fImpostosFinal - m_fCMVFinal -
