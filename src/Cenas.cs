@@ -368,6 +368,11 @@ public static class Cenas
         gerencia.btFimDeJogo.gameObject.SetActive(false);
         // Os botões de tempo trazem a Image como targetGraphic (o Awake a converte em Image).
         Preenche(gerencia, hud);
+        Explicacao(gerencia.txtCapitalDeGiroMain.gameObject, "Capital de giro: o dinheiro disponível para pagar estoque, salários e despesas.");
+        Explicacao(gerencia.txtEstoqueMain.gameObject, "Estoque: o valor dos produtos guardados. Sem estoque não há vendas.");
+        foreach (Button botao in new Button[] { gerencia.btPlayPauseMain, gerencia.btAceleraMain, gerencia.btProximoMes })
+            botao.gameObject.AddComponent<AudioOnMouseEvent>();
+        goGerencia.AddComponent<AudioOnWindowChange>();
         gerencia.ObjetosParaDesativar = new GameObject[] { hud };
         hud.SetActive(false);
 
@@ -715,6 +720,11 @@ public static class Cenas
         externos.anmChefe.gameObject.AddComponent<FuncionarioHolder>();
         externos.anmFuncHomem = Animado(externos.gameObject, "FuncionarioHomem");
         externos.anmFuncMulher = Animado(externos.gameObject, "FuncionarioMulher");
+        // Os eventos das animações chamam estes sons.
+        externos.anmPorta.gameObject.AddComponent<AudioPorta>();
+        externos.anmChefe.gameObject.AddComponent<AudioChefe>();
+        externos.anmFuncHomem.gameObject.AddComponent<AudioFuncionarioFalando>().IsHomem = true;
+        externos.anmFuncMulher.gameObject.AddComponent<AudioFuncionarioFalando>();
     }
 
     private static Animator Animado(GameObject pai, string nome)
@@ -722,9 +732,9 @@ public static class Cenas
         Animator animator = Objeto(pai, nome).AddComponent<Animator>();
         animator.runtimeAnimatorController = new RuntimeAnimatorController(new AnimationClip[]
         {
-            new AnimationClip { name = "Entrar", length = 4f },
-            new AnimationClip { name = "Falar", length = 6f },
-            new AnimationClip { name = "Sair", length = 8f }
+            new AnimationClip { name = "Entrar", length = 1f },
+            new AnimationClip { name = "Falar", length = 2f },
+            new AnimationClip { name = "Sair", length = 3f }
         });
         return animator;
     }
@@ -739,6 +749,21 @@ public static class Cenas
     public static void CenaLaboratorio()
     {
         Objeto(null, "Interface").AddComponent<Interface>();
+    }
+
+    #endregion
+
+    #region Ferramentas do editor
+
+    /// <summary>
+    /// As ferramentas de editor que, ao acordar, gravam as regras do seu inspector (os valores
+    /// padrão de RegrasGame) em Resources/Data/RegrasGame.xml, abaixo de Application.dataPath.
+    /// </summary>
+    public static void CenaFerramentas()
+    {
+        GameObject go = Objeto(null, "Ferramentas");
+        go.AddComponent<ConstantesGame>();
+        go.AddComponent<CriaXmlRegras>();
     }
 
     #endregion
@@ -800,6 +825,15 @@ public static class Cenas
         Text t = Filho(pai, nome).AddComponent<Text>();
         t.text = texto;
         return t;
+    }
+
+    /// <summary>
+    /// Explicação que aparece ao passar o mouse sobre o objeto e some ao sair dele.
+    /// </summary>
+    private static void Explicacao(GameObject go, string texto)
+    {
+        go.AddComponent<PopUpExplicacao>().Text = texto;
+        go.AddComponent<PopUpExplicacaoContainer>();
     }
 
     private static Image Imagem(GameObject pai, string nome)

@@ -189,7 +189,9 @@ namespace UnityEngine
 
     public sealed class AudioSource : Behaviour
     {
-        public AudioClip clip { get; set; }
+        [SerializeField] AudioClip m_audioClip; // a scene gives each source its clip
+
+        public AudioClip clip { get { return m_audioClip; } set { m_audioClip = value; } }
         public bool mute { get; set; }
         public float pitch { get; set; }
         public float volume { get; set; }
@@ -205,6 +207,7 @@ namespace UnityEngine
         public void PlayOneShot(AudioClip clip)
         {
             if (clip == null) Debug.Log("PlayOneShot was called with a null AudioClip.");
+            else isPlaying = isActiveAndEnabled;
         }
     }
 
