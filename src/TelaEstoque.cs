@@ -520,7 +520,7 @@ public class TelaEstoque : MonoBehaviour {
 
 		if(this._ge.ReceitaContinuariaValida(custo)) {
 			var mensagem = "Você precisará investir " + custo.ToString ("C", GameController.NFI) + " para expandir seu armazém.";
-			mensagem += " Ao fazer isso você poderá estocar até " + (this._ec.DataEmpresa.EstoqueMaximo + EmpresaController.ConstantesGame.EstoqueGanhoExpansao * this._ec.DataEmpresa.EstoqueNivel).ToString ("C", GameController.NFI) + " em mercadoria. Deseja confirmar a ação?";
+			mensagem += " Ao fazer isso você poderá estocar até " + (this._ec.DataEmpresa.EstoqueMaximo + EmpresaController.ConstantesGame.EstoqueGanhoExpansao).ToString ("C", GameController.NFI) + " em mercadoria. Deseja confirmar a ação?";
 
 			this._ge.NovaAcao (true, GerenciaEmpresa.Acoes.ExpandirEstoque, mensagem, "Sim", "Não");
 		} else {
