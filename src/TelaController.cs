@@ -60,8 +60,9 @@ public class TelaController : MonoBehaviour
 			p.ChequeEspecial = -10000;
 			p.prJurosChequeEspecial = 8;
 
-			// Screens after GerenciaEmpresa expect rates as fractions, so 35 becomes 0.35.
-			if (TelaInicial > EnumTelas.GerenciaEmpresa)
+			// The management screen expects rates as fractions, so 35 becomes 0.35; the summary
+			// shows them as percentages and divides them itself on OK.
+			if (TelaInicial == EnumTelas.GerenciaEmpresa)
 			{
 				#region divide em % tudo em perfil
 				// Divide tudo por 100 para simular valores em %
