@@ -683,6 +683,11 @@ public static class Cenas
         Rt(goUI, 800, 500);
         tela.marketingUI = goUI.AddComponent<HolderMarketing>();
         tela.marketingUI.Grupo = goUI.GetComponent<CanvasGroup>();
+        // Sem campanha na região aparece a duração; com ela, os dias que passaram.
+        tela.marketingUI.goDuracao = Filho(goUI, "goDuracao");
+        tela.marketingUI.txtSlDuracao = Texto(tela.marketingUI.goDuracao, "txtSlDuracao");
+        tela.marketingUI.goDiasRestantes = Filho(goUI, "goDiasRestantes");
+        tela.marketingUI.slDiasRestantes = Deslizador(tela.marketingUI.goDiasRestantes, "slDiasRestantes", 0f, 1f);
     }
 
     #endregion

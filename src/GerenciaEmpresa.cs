@@ -1271,6 +1271,8 @@ public class GerenciaEmpresa : TelaBase
             if (campanha.DuracaoDias == 0)
             {
                 _mc.CampanhasEmAndamento.Remove(campanha);
+                // The next campaign shifts down to this index; stepping back keeps it from losing its day.
+                i--;
                 _log.InsertLog("A campanha via " + campanha.Nome + " foi encerrada. Retorno obtido: " + (campanha.RetornoPrevisto * 100).ToString("#.0") + "%");
                 _popUp.Show("A campanha via " + campanha.Nome + " foi encerrada, gerando um aumento de " + (campanha.RetornoPrevisto * 100).ToString("#.0") + "% na demanda da empresa.", "Aviso!");
             }

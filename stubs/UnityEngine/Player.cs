@@ -142,12 +142,20 @@ namespace UnityEngine
             var c = Component(target.Substring(0, dot));
             string name = target.Substring(dot + 1);
             int count = arg == null ? 0 : 1;
-            var m = c.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public)
-                .FirstOrDefault(x => x.Name == name && x.GetParameters().Length == count);
-            if (m == null) throw new ArgumentException("no public method " + name + " with " + count + " argument(s)");
+            var ms = c.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public)
+                .Where(x => x.Name == name && x.GetParameters().Length == count).ToList();
+            if (ms.Count == 0) throw new ArgumentException("no public method " + name + " with " + count + " argument(s)");
+            // Of overloads (MudaRegiao(int) and MudaRegiao(bool)), the first that takes the argument.
+            var m = ms.FirstOrDefault(x => count == 0 || Converts(arg, x.GetParameters()[0].ParameterType)) ?? ms[0];
             var args = count == 0 ? null : new[] { Convert(arg, m.GetParameters()[0].ParameterType) };
             var result = m.Invoke(c, args);
             if (result != null) Console.WriteLine(result);
+        }
+
+        static bool Converts(string text, Type type)
+        {
+            try { Convert(text, type); return true; }
+            catch (Exception) { return false; }
         }
 
         static object Convert(string text, Type type)
