@@ -95,7 +95,9 @@ public class TelaController : MonoBehaviour
 			// - equipment cost.
 			ec.DataEmpresa.CapitalDeGiro = p.SaldoInicial - ec.DataEmpresa.EstoqueAtual - regiao1.invEquipamento.CustoTotal;
 
-			if (TelaInicial > EnumTelas.GerenciaEmpresa)
+			// Starting on the management screen skips the fade that switches to its music; the
+			// summary's OK still goes through it.
+			if (TelaInicial == EnumTelas.GerenciaEmpresa)
 				GameController.GetInstance().GetAudioController().GetComponentInChildren<AudioBackground>().AlterarAudio(true);
 		}
 

@@ -51,6 +51,8 @@ public class ExtrasTests
     public void BotoesETelasTocamSeusSons()
     {
         var jogador = NaGerencia();
+        Assert.False(Audio.bgMainGame.mute);
+        Assert.True(Audio.bgConfiguracao.mute);
         jogador.Rodar("point GerenciaEmpresa.btPlayPauseMain");
         Assert.True(Audio.asMouseOver.isPlaying);
         jogador.Rodar("call GerenciaEmpresa.MudaTelaGerenciamento 1", "wait 1");
