@@ -1345,7 +1345,7 @@ public class GerenciaEmpresa : TelaBase
                     AtualizaCapitalDeGiro(-multaMaisSalario);
                     _fluxoDeCaixa.m_oManager.m_AlMeses[_ec.Mes - 1].m_fSalarioEncargosSaida += multa;
                     string str = "O funcionário " + funcs[j].Id + " da " + regiao.name + " saiu da empresa. ";
-                    if (funcs[j].SeDemitiu)
+                    if (!funcs[j].SeDemitiu)
                     {
                         str += "Multa + Salário Pago: " + multaMaisSalario.ToString("C", GameController.NFI);
                     }
