@@ -691,7 +691,7 @@ public class GerenciaEmpresa : TelaBase
                         if (diaDeRendimento > _limDiasMes)
                         {
                             diaDeRendimento -= _limDiasMes;
-                            mesString = _mesString;
+                            mesString = EmpresaController.ConstantesGame.Meses[_ec.Mes % 12];
                         }
                         else
                         {
