@@ -373,7 +373,10 @@ public static class Cenas
 
         MontaLogs(goGerencia);
         MontaGrafico(goGerencia);
-        Filho(goGerencia, "IndicadorDemanda").AddComponent<IndicadorDemanda>();
+        // As barras de demanda são frações da largura de rtReference.
+        IndicadorDemanda indicador = Filho(goGerencia, "IndicadorDemanda").AddComponent<IndicadorDemanda>();
+        indicador.holder = Filho(indicador.gameObject, "holder").AddComponent<HolderDemanda>();
+        indicador.holder.rtReference = Rt(Filho(indicador.holder.gameObject, "rtReference"), 200, 20);
         MontaArmazem(goGerencia, regioes, regras, escritorio);
         MontaRH(goGerencia);
         MontaRelatorio(goGerencia);
