@@ -136,7 +136,7 @@ public class ConfiguracaoTests
         Assert.Contains("Painel2/IF_Recebimento30: input \"70 %\"", jogador.Execute("show"));
         tela = jogador.Rodar(Passos(OK, new[] { "show" }));
         Assert.Contains("ConfiguraMatriz/Explicacao/Texto0/Texto: \"Escolha a região", tela);
-        Assert.Equal(70000f, GameController.GetInstance().GetEmpresaController().DataEmpresa.CapitalInicial);
+        Assert.Equal(70000f, Sessao.Ec.DataEmpresa.CapitalInicial);
     }
 
     [Fact]
@@ -167,7 +167,7 @@ public class ConfiguracaoTests
 
         Assert.DoesNotContain("not interactable", jogador.Rodar("call ConfiguraMatriz.ButtonAlugar", "click ConfiguraMatriz.BtProximo"));
         Assert.Contains("ConfiguraEstadoInicial/Grupo/txtFuncionariosMax: \"15\"", jogador.Rodar("call ConfiguraMatriz.ButtonOK", "wait 1", "show"));
-        Assert.True(GameController.GetInstance().GetEmpresaController().DataEmpresa.RegioesCompradas[0].comprada);
+        Assert.True(Sessao.Ec.DataEmpresa.RegioesCompradas[0].comprada);
     }
 
     [Fact]
@@ -208,7 +208,7 @@ public class ConfiguracaoTests
         Assert.Contains("canvasMain/txtMesMain: \"Jan\"", tela);
         Assert.Contains("canvasMain/txtAnoMain: \"1\"", tela);
         Assert.DoesNotContain("TelaResumo/Grupo", tela);
-        Assert.Equal(0.35f, GameController.GetInstance().GetEmpresaController().Perfil.prCMV, 5);
+        Assert.Equal(0.35f, Sessao.Ec.Perfil.prCMV, 5);
     }
 
     [Fact]
@@ -218,7 +218,7 @@ public class ConfiguracaoTests
         string tela = jogador.Execute("show");
         Assert.Contains("canvasMain/txtCapitalDeGiroMain: \"$27,900.00\"", tela);
         Assert.Contains("canvasMain/txtEstoqueMain: \"$100.00 / $20,000.00\"", tela);
-        DataPerfil perfil = GameController.GetInstance().GetEmpresaController().Perfil;
+        DataPerfil perfil = Sessao.Ec.Perfil;
         Assert.Equal(0.35f, perfil.prCMV, 5);
         Assert.Equal(0.3f, perfil.Recebimento.fVista, 5);
     }
@@ -271,7 +271,7 @@ public class ConfiguracaoTests
         Assert.Contains("Painel0/IF_SaldoInicial: input \"$ 50000\"", tela);
         Assert.Contains("Painel0/IF_ChequeEspecial: input \"$ 5000\"", tela);
         Assert.Contains("Painel0/IF_JurosCheque: input \"5 %\"", tela);
-        Assert.Equal(-5000, GameController.GetInstance().GetEmpresaController().Perfil.ChequeEspecial);
+        Assert.Equal(-5000, Sessao.Ec.Perfil.ChequeEspecial);
 
         // The steps from an empty rate land on the lower bound, so the panels pass with buttons alone.
         tela = jogador.Rodar(Passos(OK, new[] { "call ConfiguraPerfil.AlteraCampo Soma_CMV", "call ConfiguraPerfil.AlteraCampo Red_Imposto", "show" }));

@@ -2,18 +2,18 @@ using System.Globalization;
 using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
+using static Sessao;
 
 public class ContabilidadeTests
 {
     /// <summary>
-    /// Joga janeiro na empresa de partida rápida: encomenda $5,000.00 em estoque (metade à vista,
-    /// metade em 30 dias), saca $3,000.00 do empréstimo e deixa o mês correr até o relatório.
+    /// Joga janeiro na empresa montada pelas telas (Sessao.Empresa: o estoque dura o mês): encomenda
+    /// $5,000.00 em estoque (metade à vista, metade em 30 dias), saca $3,000.00 do empréstimo e deixa o
+    /// mês correr até o relatório.
     /// </summary>
     static Player JogaJaneiro()
     {
-        var jogador = Sessao.Iniciar("--tela", "Resumo");
-        jogador.Rodar("call TelaResumo.ButtonOK", "wait 3",
-            "call GerenciaEmpresa.MudaTelaGerenciamento 2", "wait 1",
+        var jogador = Empresa("call GerenciaEmpresa.MudaTelaGerenciamento 2", "wait 1",
             "type HolderEstoqueUI.ifCompraEstoque 5000",
             "type HolderCompraEstoqueUI[0].ifPercentual 50", "type HolderCompraEstoqueUI[1].ifPercentual 50",
             "call TelaEstoque.ButtonComprar", "call PopUpController.DeterminaResposta true", "wait 1",
@@ -21,8 +21,8 @@ public class ContabilidadeTests
             "call GerenciaEmpresa.MudaTelaGerenciamento 5", "wait 1", "call TelaFinanceiro.ButtonMudaTela 2",
             "type HolderFinanceiroEmprestimo.ifSacar 3000",
             "call TelaFinanceiro.ButtonAcao sacarEmprestimo", "call PopUpController.DeterminaResposta true", "wait 1",
-            "call TelaFinanceiro.ButtonFechar", "wait 1",
-            "call GerenciaEmpresa.ButtonAcelerar", "wait 8");
+            "call TelaFinanceiro.ButtonFechar", "wait 1");
+        jogador.JogaAte(99);
         return jogador;
     }
 
@@ -86,8 +86,7 @@ public class ContabilidadeTests
     public void OMesLancaCompraEVendasNosPrazosEOSaldoFinalAbreOMesSeguinte()
     {
         var jogador = JogaJaneiro();
-        var meses = GameController.GetInstance().GetTelaController().GetTelaGerenciamento()
-            .GetComponentInChildren<FluxoDeCaixa>().m_oManager.m_AlMeses;
+        var meses = Fluxo;
         FluxoDoMes jan = meses[0], fev = meses[1];
 
         // A compra: metade à vista em janeiro, metade em fevereiro; o desconto é receita financeira.
@@ -100,8 +99,7 @@ public class ContabilidadeTests
         Assert.Equal(0f, meses[3].m_fEntradas);
         Assert.Equal(jan.m_fSaldoInicial + jan.m_fEntradasTotal - jan.m_fSaidasTotal + jan.m_fEmprestimo, jan.m_fSaldoFinal, 2);
 
-        jogador.Rodar("call TelaRelatorio.ButtonOK", "wait 1", "call TelaRelatorioFuncionarios.ButtonOK", "wait 1",
-            "call GerenciaEmpresa.ButtonProximoMes");
+        jogador.ProximoMes();
         Assert.Equal(jan.m_fSaldoFinal, fev.m_fSaldoInicial);
     }
 

@@ -1,18 +1,13 @@
 using UnityEngine;
 using Xunit;
+using static Sessao;
 
 public class EstoqueTests
 {
-    // A empresa de início rápido: compra mínima $1000, estoque $100 de $20000, capital $27900, cheque -$10000.
-    static Player Gerencia(params string[] comandos)
-    {
-        var jogador = Sessao.Iniciar("--tela", "Resumo");
-        jogador.Rodar("call TelaResumo.ButtonOK", "wait 3");
-        jogador.Rodar(comandos);
-        return jogador;
-    }
+    // A empresa de início rápido (Sessao.Rapida): compra mínima $1000, estoque $100 de $20000, capital $27900, cheque -$10000.
+    static Player Painel() => Rapida(AbrePainel);
 
-    static Player Painel() => Gerencia("call GerenciaEmpresa.MudaTelaGerenciamento 2", "wait 1");
+    static readonly string[] AbrePainel = { "call GerenciaEmpresa.MudaTelaGerenciamento 2", "wait 1" };
 
     // Digita o valor e as parcelas (à vista, 30, 60, 90 e 120 dias) e devolve a tela.
     static string Digita(Player jogador, int valor, params int[] parcelas)
@@ -32,28 +27,34 @@ public class EstoqueTests
     [Fact]
     public void ACompraParceladaChegaAposOsDiasDeEntregaEPagaCadaParcelaNoSeuDia()
     {
-        var jogador = Painel();
-        Assert.Contains("ao custo de $13,858.95", Compra(jogador, 15000, 40, 30, 30));
+        // A entrega leva 8 dias: precisa da empresa montada pelas telas (estoque $12000 de $20000, capital $26000).
+        var jogador = Empresa(AbrePainel);
+        // $8000 (abaixo de 10x a compra mínima: sem desconto de volume) em 40/30/30 com os descontos
+        // de prazo 8%, 6% e 4%: 8000 x (1 - 0.4 x 0.08 - 0.3 x 0.06 - 0.3 x 0.04) = 8000 x 0.938 = 7504.
+        Assert.Contains("ao custo de $7,504.00", Compra(jogador, 8000, 40, 30, 30));
         string tela = jogador.Rodar("call PopUpController.DeterminaResposta true", "wait 1", "show");
-        Assert.Contains("$15,000.00 em estoque encomendado para o dia 8 de Janeiro", tela);
+        Assert.Contains("$8,000.00 em estoque encomendado para o dia 8 de Janeiro", tela);
 
-        // A parcela à vista sai no fim do dia da compra; a entrega, ao fim do oitavo dia.
+        // A parcela à vista (40% de 7504 = 3001.60) sai no fim do dia da compra; a entrega, ao fim do oitavo dia.
         tela = jogador.Rodar("call PopUpController.Close", "call TelaEstoque.ButtonFechar", "wait 1",
             "call GerenciaEmpresa.ButtonPlayPauseExterno", "wait 7.5", "show");
-        Assert.Contains("txtCapitalDeGiroMain: \"$22,356.42\"", tela);
-        Assert.Contains("Pagamento de estoque: - $-5,543.58", tela);
+        Assert.Contains("txtCapitalDeGiroMain: \"$22,998.40\"", tela);
+        Assert.Contains("Pagamento de estoque: - $-3,001.60", tela);
         Assert.DoesNotContain("Estoque entregue", tela);
-        tela = jogador.Rodar("wait 1", "show");
-        Assert.Contains("Estoque entregue: + $15,000.00", tela);
-        Assert.Contains("txtEstoqueMain: \"$15,", tela);
+        tela = jogador.Rodar("wait 1", "call GerenciaEmpresa.ButtonPlayPauseExterno", "show");
+        Assert.Contains("Estoque entregue: + $8,000.00", tela);
+        // O estoque é o inicial mais o entregue, menos o vendido.
+        Assert.Equal(12000f + 8000f - Ec.Historico.EstoqueVendidoTotal, Ec.DataEmpresa.EstoqueAtual, 0.05f);
+        Assert.Contains("txtEstoqueMain: \"" + Dinheiro(Ec.DataEmpresa.EstoqueAtual) + " / $20,000.00\"", tela);
 
-        // A parcela de 30 dias vence no dia 1 do mês seguinte.
-        tela = jogador.Rodar("call GerenciaEmpresa.ButtonAcelerar", "wait 4", "call TelaRelatorio.ButtonOK", "wait 1", "call TelaRelatorioFuncionarios.ButtonOK", "wait 1",
-            "call GerenciaEmpresa.ButtonProximoMes", "wait 1", "show");
+        // A parcela de 30 dias (30% de 7504 = 2251.20) vence no dia 1 do mês seguinte.
+        jogador.JogaAte(99);
+        jogador.ProximoMes();
+        tela = jogador.Rodar("wait 1", "show");
         Assert.Contains("txtMesMain: \"Fev\"", tela);
-        Assert.DoesNotContain("$-4,157.69", tela);
+        Assert.DoesNotContain("$-2,251.20", tela);
         tela = jogador.Rodar("call GerenciaEmpresa.ButtonPlayPauseExterno", "wait 1.5", "show");
-        Assert.Contains("Pagamento de estoque: - $-4,157.69", tela);
+        Assert.Contains("Pagamento de estoque: - $-2,251.20", tela);
     }
 
     [Fact]
@@ -152,7 +153,7 @@ public class EstoqueTests
     public void CadaNivelCustaMaisEAumentaOAluguelDeTodasAsRegioes()
     {
         // Com a filial da Zona Norte ($4000, aluguel $500), o armazém vai a $30000.
-        var jogador = Gerencia("call GerenciaEmpresa.MudaTelaGerenciamento 4", "wait 1", "call TelaFilial.MudaRegiao 1", "call TelaFilial.AlugaFilial",
+        var jogador = Rapida("call GerenciaEmpresa.MudaTelaGerenciamento 4", "wait 1", "call TelaFilial.MudaRegiao 1", "call TelaFilial.AlugaFilial",
             "call PopUpController.DeterminaResposta true", "wait 1", "call PopUpController.Close",
             "call GerenciaEmpresa.MudaTelaGerenciamento 2", "wait 1", "call TelaEstoque.ButtonMudarExibicao 1", "call TelaEstoque.ButtonExpandir",
             "call PopUpController.DeterminaResposta true",
@@ -165,7 +166,7 @@ public class EstoqueTests
         Assert.Contains("txtCapitalDeGiroMain: \"$3,400.00\"", tela);
         Assert.Contains("txtEstoqueMain: \"$100.00 / $70,000.00\"", tela);
         Assert.Contains("Nível Atual do Armazém: 3 / 7", tela);
-        var regioes = GameController.GetInstance().GetEmpresaController().DataEmpresa.RegioesCompradas;
+        var regioes = Ec.DataEmpresa.RegioesCompradas;
         Assert.Equal(new[] { 1000f, 700f }, regioes.ConvertAll(r => r.Despesas));
     }
 }

@@ -3,17 +3,11 @@ using System.IO;
 using UnityEngine;
 using NorvaTia;
 using Xunit;
+using static Sessao;
 
 public class ExtrasTests
 {
     static AudioController Audio { get { return GameController.GetInstance().GetAudioController(); } }
-
-    static UnityEngine.Player NaGerencia()
-    {
-        var jogador = Sessao.Iniciar("--tela", "Resumo");
-        jogador.Rodar("call TelaResumo.ButtonOK", "wait 3");
-        return jogador;
-    }
 
     [Fact]
     public void OsCreditosAbremEFecham()
@@ -41,7 +35,7 @@ public class ExtrasTests
     [Fact]
     public void AExplicacaoApareceAoApontarESomeAoSair()
     {
-        var jogador = NaGerencia();
+        var jogador = Rapida();
         Assert.Contains("PopUpExplicacaoController/PopUp/Conteudo: \"Capital de giro", jogador.Rodar("point GerenciaEmpresa.txtCapitalDeGiroMain", "wait 1", "show"));
         Assert.True(Audio.asPopUpExplicacao.isPlaying);
         Assert.DoesNotContain("Capital de giro:", jogador.Rodar("leave GerenciaEmpresa.txtCapitalDeGiroMain", "wait 1", "show"));
@@ -50,7 +44,7 @@ public class ExtrasTests
     [Fact]
     public void BotoesETelasTocamSeusSons()
     {
-        var jogador = NaGerencia();
+        var jogador = Rapida();
         Assert.False(Audio.bgMainGame.mute);
         Assert.True(Audio.bgConfiguracao.mute);
         jogador.Rodar("point GerenciaEmpresa.btPlayPauseMain");
@@ -64,7 +58,7 @@ public class ExtrasTests
     [Fact]
     public void OEscritorioAndaComOTempoESeusSonsSeguemAVelocidade()
     {
-        var jogador = NaGerencia();
+        var jogador = Rapida();
         var externos = GameController.GetInstance().GetFuncionarioController().GrupoEquipamentos.transform.parent.GetComponentInChildren<FuncionariosExternos>();
         var chefe = externos.anmChefe.GetComponent<FuncionarioHolder>();
         Assert.True(chefe.enabled);
@@ -87,7 +81,7 @@ public class ExtrasTests
             Sessao.Iniciar("--ferramentas");
             Assert.Equal(new RegrasGame().XmlSerialize(), File.ReadAllText(Path.Combine(pasta, "RegrasGame.xml")).XmlDeserialize<RegrasGame>().XmlSerialize());
 
-            NaGerencia();
+            Rapida();
             GameController gc = GameController.GetInstance();
             gc.GetMarketingController().OpcoesMarketing[0].Nome = "Campanha gravada";
             gc.GetRegioesController().RegioesData[1].name = "Região gravada";
@@ -96,7 +90,7 @@ public class ExtrasTests
             gc.GetRegioesController().Save();
             gc.GetFuncionarioController().Save();
 
-            NaGerencia();
+            Rapida();
             gc = GameController.GetInstance();
             Assert.Equal("Campanha gravada", gc.GetMarketingController().OpcoesMarketing[0].Nome);
             Assert.Equal("Região gravada", gc.GetRegioesController().RegioesData[1].name);

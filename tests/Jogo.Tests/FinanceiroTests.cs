@@ -1,35 +1,25 @@
 using UnityEngine;
 using Xunit;
+using static Sessao;
 
 /// <summary>
-/// Finance panel (TelaFinanceiro) on the quick-start company: $40,000 invested, a $40,000 loan limit.
+/// Finance panel (TelaFinanceiro) on the quick-start company (Sessao.Rapida): $40,000 invested, a $40,000 loan limit.
 /// </summary>
 public class FinanceiroTests
 {
-    static EmpresaController Ec => GameController.GetInstance().GetEmpresaController();
-    static GerenciaEmpresa Ge => GameController.GetInstance().GetTelaController().GetTelaGerenciamento();
-
     const string Sim = "call PopUpController.DeterminaResposta true";
 
     /// <summary>The quick-start company at the management screen, with the finance panel open.</summary>
-    static Player Financeiro()
-    {
-        var jogador = Sessao.Iniciar("--tela", "Resumo");
-        jogador.Rodar("call TelaResumo.ButtonOK", "wait 3", "call GerenciaEmpresa.MudaTelaGerenciamento 5", "wait 1");
-        return jogador;
-    }
+    static Player Financeiro() => Rapida(Painel);
 
-    /// <summary>Closes the panel and plays fast until the day (or the month's report), closing the hints that pause.</summary>
-    static void JogaAte(Player jogador, int dia)
+    static readonly string[] Painel = { "call GerenciaEmpresa.MudaTelaGerenciamento 5", "wait 1" };
+
+    /// <summary>Closes the finance panel and plays until the day (see Sessao.JogaAte).</summary>
+    static void FechaEJogaAte(Player jogador, int dia)
     {
         if (Ge.TelaGerenciamento == GerenciaEmpresa.OpcaoTelaGerenciamento.Financeiro)
             jogador.Rodar("call HolderFinanceiro.ButtonFechar", "wait 1");
-        while (Ec.Dia < dia && Ge.TelaGerenciamento != GerenciaEmpresa.OpcaoTelaGerenciamento.Relatorio)
-        {
-            if (GameController.TimeScale == 0)
-                jogador.Rodar("call PopUpController.Close", "call GerenciaEmpresa.ButtonPlayPauseExterno", "call GerenciaEmpresa.ButtonAcelerar");
-            jogador.Execute("wait 0.1");
-        }
+        jogador.JogaAte(dia);
     }
 
     [Fact]
@@ -99,10 +89,10 @@ public class FinanceiroTests
             "click HolderFinanceiroAplicacao.btSacar", Sim, "wait 0.2", "call PopUpController.Close");
         float capital = Ec.DataEmpresa.CapitalDeGiro;
 
-        JogaAte(jogador, 5);
+        FechaEJogaAte(jogador, 5);
         Assert.Equal(capital, Ec.DataEmpresa.CapitalDeGiro);
         Assert.Equal(3000, Ec.DataEmpresa.AplicacaoAprisionada);
-        JogaAte(jogador, 6);
+        FechaEJogaAte(jogador, 6);
         Assert.Equal(capital + 3000, Ec.DataEmpresa.CapitalDeGiro);
         Assert.Equal(0, Ec.DataEmpresa.AplicacaoAprisionada);
     }
@@ -115,32 +105,34 @@ public class FinanceiroTests
     [Fact]
     public void NoFimDoMesAAplicacaoRendeEOEmprestimoCobraJuros()
     {
-        var jogador = Financeiro();
+        // A month of play needs the company set up through the screens: $20,000 invested at 1%.
+        var jogador = Empresa(Painel);
         jogador.Rodar("click HolderFinanceiro.btEmprestimo", "type HolderFinanceiroEmprestimo.ifSacar 10000",
             "click HolderFinanceiroEmprestimo.btSacar", Sim, "wait 0.2", "call PopUpController.Close");
-        JogaAte(jogador, 28);
+        FechaEJogaAte(jogador, 28);
         string tela = jogador.Rodar("call GerenciaEmpresa.MudaTelaGerenciamento 5", "wait 1", "click HolderFinanceiro.btAplicacao",
             "type HolderFinanceiroAplicacao.ifSacar 3000", "click HolderFinanceiroAplicacao.btSacar", Sim, "wait 0.2", "show");
         Assert.Contains("O valor da aplicação será recebido no dia 1 de Fevereiro", tela);
         jogador.Execute("call PopUpController.Close");
 
-        JogaAte(jogador, 99);
-        float rendimento = 37000 * Ec.Perfil.prRendAplicacao, juros = 10000 * Ec.Perfil.prJurosEmprestimo;
+        FechaEJogaAte(jogador, 99);
+        // The month's yield is on what stays invested (20000 less the 3000 withdrawn), the interest on the debt.
+        float rendimento = 17000 * Ec.Perfil.prRendAplicacao, juros = 10000 * Ec.Perfil.prJurosEmprestimo;
         tela = jogador.Rodar("call GerenciaEmpresa.MudaTelaGerenciamento 5", "wait 1", "click HolderFinanceiro.btHistorico", "show");
-        Assert.Contains("aplicacaoUI/goHistorico/Meses/Janeiro/Campo_1/Text_Campo_1: \"" + rendimento.ToString("C", GameController.NFI) + "\"", tela);
-        Assert.Contains("aplicacaoUI/goHistorico/Meses/Janeiro/Campo_4/Text_Campo_4: \"" + (37000 + rendimento).ToString("C", GameController.NFI) + "\"", tela);
+        Assert.Contains("aplicacaoUI/goHistorico/Meses/Janeiro/Campo_1/Text_Campo_1: \"" + Dinheiro(rendimento) + "\"", tela);
+        Assert.Contains("aplicacaoUI/goHistorico/Meses/Janeiro/Campo_4/Text_Campo_4: \"" + Dinheiro(17000 + rendimento) + "\"", tela);
         tela = jogador.Rodar("click HolderFinanceiro.btEmprestimo", "show");
-        Assert.Contains("emprestimoUI/goHistorico/Meses/Janeiro/Campo_1/Text_Campo_1: \"" + juros.ToString("C", GameController.NFI) + "\"", tela);
-        Assert.Contains("emprestimoUI/goHistorico/Meses/Janeiro/Campo_4/Text_Campo_4: \"" + (10000 + juros).ToString("C", GameController.NFI) + "\"", tela);
+        Assert.Contains("emprestimoUI/goHistorico/Meses/Janeiro/Campo_1/Text_Campo_1: \"" + Dinheiro(juros) + "\"", tela);
+        Assert.Contains("emprestimoUI/goHistorico/Meses/Janeiro/Campo_4/Text_Campo_4: \"" + Dinheiro(10000 + juros) + "\"", tela);
 
         jogador.Rodar("click HolderFinanceiro.btMovimentacao", "type HolderFinanceiroEmprestimo.ifPagar 1000", "click HolderFinanceiroEmprestimo.btPagar", Sim, "wait 0.2");
         Assert.Equal(0, Ec.DataEmpresa.JurosEmprestimoTotal);
         Assert.Equal(31000 - juros, Ec.DataEmpresa.LimiteEmprestimoAtual, 2);
 
-        jogador.Rodar("call PopUpController.Close", "call TelaRelatorio.ButtonOK", "wait 1", "call TelaRelatorioFuncionarios.ButtonOK", "wait 1",
-            "call GerenciaEmpresa.ButtonProximoMes");
+        jogador.Execute("call PopUpController.Close");
+        jogador.ProximoMes();
         float capital = Ec.DataEmpresa.CapitalDeGiro;
-        JogaAte(jogador, 2);
+        FechaEJogaAte(jogador, 2);
         Assert.Equal(capital + 3000, Ec.DataEmpresa.CapitalDeGiro);
     }
 

@@ -2,33 +2,13 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static Sessao;
 
 public class MarketingFilialTests
 {
-    static GerenciaEmpresa Ge { get { return GameController.GetInstance().GetTelaController().GetTelaGerenciamento(); } }
-    static EmpresaController Ec { get { return GameController.GetInstance().GetEmpresaController(); } }
     static MarketingController Mc { get { return GameController.GetInstance().GetMarketingController(); } }
     static HolderMarketing UiMarketing { get { return Ge.GetComponentInChildren<TelaMarketing>().marketingUI; } }
     static HolderFilial UiFilial { get { return Ge.GetComponentInChildren<TelaFilial>().filialUI; } }
-
-    /// <summary>
-    /// A empresa de partida rápida, na tela de gerenciamento.
-    /// </summary>
-    static Player Empresa()
-    {
-        var jogador = Sessao.Iniciar("--tela", "Resumo");
-        jogador.Rodar("call TelaResumo.ButtonOK", "wait 3");
-        return jogador;
-    }
-
-    /// <summary>
-    /// Roda o tempo até o dia pedido, fechando os avisos que o pausam; o aviso do último dia fica aberto.
-    /// </summary>
-    static void AteODia(Player jogador, int dia)
-    {
-        for (int i = 0; Ec.Dia < dia && i < 60; i++)
-            jogador.Rodar("call PopUpController.Close", "call GerenciaEmpresa.ButtonPlayPause true", "wait 1");
-    }
 
     static Player AlugaZonaNorte(Player jogador)
     {
@@ -61,12 +41,12 @@ public class MarketingFilialTests
         float antes = sede.DemandaMarketing;
         for (int dia = 2; dia <= 10; dia++)
         {
-            AteODia(jogador, dia);
+            jogador.JogaAte(dia);
             Assert.True(sede.DemandaMarketing > antes);
             antes = sede.DemandaMarketing;
             Assert.Equal((dia - 1) / 10f, UiMarketing.slDiasRestantes.value, 4);
         }
-        AteODia(jogador, 11);
+        jogador.JogaAte(11);
         Assert.Contains("A campanha via Panfletos foi encerrada", jogador.Execute("show"));
         Assert.Empty(Mc.CampanhasEmAndamento);
         Assert.Equal(campanha.RetornoPrevisto, sede.DemandaMarketing, 4);
@@ -79,19 +59,12 @@ public class MarketingFilialTests
         var jogador = Empresa();
         jogador.Rodar("call GerenciaEmpresa.MudaTelaGerenciamento 3", "wait 1", "call TelaMarketing.MudaCampanha true",
             "click HolderMarketing.btContratar", "call PopUpController.DeterminaResposta true", "wait 1", "call TelaMarketing.ButtonFechar", "wait 1");
-        var meses = Ge.GetComponentInChildren<FluxoDeCaixa>().m_oManager.m_AlMeses;
-        Assert.Equal(new[] { 1000f, 2000f, 2000f, 0f }, meses.Take(4).Select(m => m.m_fDespesasDemais));
+        Assert.Equal(new[] { 1000f, 2000f, 2000f, 0f }, Fluxo.Take(4).Select(m => m.m_fDespesasDemais));
 
-        for (int i = 0; !Ge.btProximoMes.gameObject.activeSelf && i < 60; i++)
-        {
-            jogador.Rodar("call PopUpController.Close", "call GerenciaEmpresa.ButtonPlayPause true");
-            if (GameController.TimeScale == 1)
-                jogador.Rodar("call GerenciaEmpresa.ButtonAcelerar");
-            jogador.Rodar("wait 1");
-        }
-        jogador.Rodar("call TelaRelatorio.ButtonOK", "wait 2", "call TelaRelatorioFuncionarios.ButtonOK", "wait 2", "call GerenciaEmpresa.ButtonProximoMes", "wait 1");
+        jogador.JogaAte(99);
+        jogador.ProximoMes();
         float capital = Ec.DataEmpresa.CapitalDeGiro;
-        AteODia(jogador, 2);
+        jogador.JogaAte(2);
         Assert.Equal(2, Ec.Mes);
         Assert.Equal(capital - 2000, Ec.DataEmpresa.CapitalDeGiro, 2);
     }
@@ -113,7 +86,7 @@ public class MarketingFilialTests
         Assert.Contains("txtBtContratar: \"Campanha atual em andamento\"", jogador.Rodar("call TelaMarketing.MudaCampanha false", "show"));
         Assert.Single(Mc.CampanhasEmAndamento);
 
-        AteODia(jogador, 11);
+        jogador.JogaAte(11);
         Assert.Equal(0.5f, sede.DemandaMarketing);
         Assert.Contains("txtBtContratar: \"O marketing não irá afetar mais essa região\"", jogador.Rodar("call PopUpController.Close", "show"));
         Assert.False(UiMarketing.btContratar.interactable);
@@ -127,14 +100,14 @@ public class MarketingFilialTests
             "click HolderMarketing.btContratar", "call PopUpController.DeterminaResposta true", "wait 1", "call PopUpController.Close",
             "call TelaMarketing.MudaRegiao true", "click HolderMarketing.btContratar", "call PopUpController.DeterminaResposta true", "wait 1");
         Assert.Equal(new[] { 0, 1 }, Mc.CampanhasEmAndamento.Select(c => c.RegioesAfetadaId[0]));
-        AteODia(jogador, 11);
+        jogador.JogaAte(11);
         Assert.Empty(Mc.CampanhasEmAndamento);
     }
 
     [Fact]
     public void UmaFilialAoLadoDaMatrizEPagaContrataOPessoalMinimoEAumentaOArmazem()
     {
-        var jogador = Empresa();
+        var jogador = Rapida();
         float capital = Ec.DataEmpresa.CapitalDeGiro, armazem = Ec.DataEmpresa.EstoqueMaximo;
         string tela = jogador.Rodar("call GerenciaEmpresa.MudaTelaGerenciamento 4", "wait 1", "click HolderFilial.btEsquerda", "click HolderFilial.btDireita", "click HolderFilial.btDireita", "show");
         foreach (string s in new[] { "txtNomeRegiao: \"Zona Norte\"", "txtDespesaMensal: \"$500.00\"", "txtSalarioEncargos: \"$500.00\"",
@@ -155,7 +128,7 @@ public class MarketingFilialTests
     [Fact]
     public void ApontarUmaRegiaoMostraADemandaDela()
     {
-        var jogador = Empresa();
+        var jogador = Rapida();
         DataRegiao sede = Ec.DataEmpresa.RegioesCompradas[0];
         string tela = jogador.Rodar("call GerenciaEmpresa.MudaTelaGerenciamento 4", "wait 1", "point AtivadorPopUpDemanda[0]", "wait 1", "show");
         Assert.Contains("popUpDemanda/txtDemandaEmpresa: \"" + (int)(sede.DemandaDaEmpresa * 100) + "%\"", tela);
@@ -169,7 +142,7 @@ public class MarketingFilialTests
     [Fact]
     public void UmaRegiaoLongeDasAlugadasFicaTrancadaAteUmaVizinhaSerAlugada()
     {
-        var jogador = Empresa();
+        var jogador = Rapida();
         string tela = jogador.Rodar("call GerenciaEmpresa.MudaTelaGerenciamento 4", "wait 1", "set Toggle[3] true", "show");
         Assert.Contains("txtNomeRegiao: \"Região Serrana\"", tela);
         Assert.True(UiFilial.imgCadeado.gameObject.activeSelf);
@@ -188,7 +161,7 @@ public class MarketingFilialTests
     [Fact]
     public void AFilialCustaUmEquipamentoPorPessoaMinimaESoAbreComSaldoAcimaDoLimite()
     {
-        var jogador = Empresa();
+        var jogador = Rapida();
         // Zona Sul: 3 pessoas, equipamento de 700 x 4.5 cada.
         Ec.DataEmpresa.CapitalDeGiro = Ec.Perfil.ChequeEspecial + 9450;
         string tela = jogador.Rodar("call GerenciaEmpresa.MudaTelaGerenciamento 4", "wait 1", "set Toggle[2] true", "click HolderFilial.btAlugar", "show");
@@ -197,7 +170,7 @@ public class MarketingFilialTests
         Assert.Single(Ec.DataEmpresa.RegioesCompradas);
 
         Ec.DataEmpresa.CapitalDeGiro += 1;
-        var aluguel = Ge.GetComponentInChildren<FluxoDeCaixa>().m_oManager.m_AlMeses[0];
+        var aluguel = Fluxo[0];
         float antes = aluguel.m_fDespesaComAluguel;
         jogador.Rodar("call PopUpController.Close", "click HolderFilial.btAlugar", "call PopUpController.DeterminaResposta true", "wait 1");
         Assert.Equal(Ec.Perfil.ChequeEspecial + 1, Ec.DataEmpresa.CapitalDeGiro, 2);

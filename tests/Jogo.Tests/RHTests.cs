@@ -1,60 +1,28 @@
 using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
+using static Sessao;
 
 public class RHTests
 {
-    static EmpresaController Ec => GameController.GetInstance().GetEmpresaController();
     static FuncionarioController Fc => GameController.GetInstance().GetFuncionarioController();
     static List<Funcionario> Equipe => Ec.DataEmpresa.RegioesCompradas[0].funcionarios;
 
-    /// <summary>
-    /// A empresa de início rápido na tela de gerenciamento, com o painel de RH aberto.
-    /// </summary>
-    static Player Empresa()
-    {
-        var jogador = Sessao.Iniciar("--tela", "Resumo");
-        jogador.Rodar("call TelaResumo.ButtonOK", "wait 3", "call GerenciaEmpresa.MudaTelaGerenciamento 1", "wait 1");
-        return jogador;
-    }
-
-    /// <summary>
-    /// Joga em velocidade rápida, fechando os avisos, até o dia dado (ou até o fim do mês), e pausa.
-    /// </summary>
-    static void JogarAte(Player jogador, int dia)
-    {
-        while (Ec.Dia < dia && !GameController.GetInstance().GetTelaController().GetTelaGerenciamento().btProximoMes.gameObject.activeSelf)
-        {
-            if (GameController.TimeScale == 0)
-                jogador.Rodar("call PopUpController.Close", "call GerenciaEmpresa.ButtonAcelerar");
-            jogador.Execute("wait 0.1");
-        }
-        if (GameController.TimeScale > 0)
-            jogador.Execute("call GerenciaEmpresa.ButtonPlayPauseExterno");
-    }
+    static readonly string[] Painel = { "call GerenciaEmpresa.MudaTelaGerenciamento 1", "wait 1" };
 
     /// <summary>
     /// Joga até o fim do mês e passa do relatório do mês ao de funcionários; devolve a tela.
     /// </summary>
     static string FimDoMes(Player jogador)
     {
-        JogarAte(jogador, 99);
+        jogador.JogaAte(99);
         return jogador.Rodar("wait 1", "call TelaRelatorio.ButtonOK", "wait 1", "show");
     }
-
-    static void ProximoMes(Player jogador)
-    {
-        FimDoMes(jogador);
-        jogador.Rodar("call TelaRelatorioFuncionarios.ButtonOK", "wait 1", "call GerenciaEmpresa.ButtonProximoMes",
-            "call GerenciaEmpresa.MudaTelaGerenciamento 1", "wait 1");
-    }
-
-    static string Dinheiro(float valor) => valor.ToString("C", GameController.NFI);
 
     [Fact]
     public void OQuadroMostraAsLinhasPorRegiaoEOMesTerminaComORelatorioDeFuncionarios()
     {
-        var jogador = Empresa();
+        var jogador = Empresa(Painel);
         string tela = jogador.Execute("show");
         Assert.Contains("Funcionario UI 4/TxtId: \"5\"", tela);
         Assert.Contains("Funcionario UI 4/TxtStatus: \"Em Experiência (+20 dias)\"", tela);
@@ -84,7 +52,7 @@ public class RHTests
     [Fact]
     public void ContratarSemEquipamentoLivreCompraUmAntesEOFuncionarioComecaAposAContratacao()
     {
-        var jogador = Empresa();
+        var jogador = Rapida(Painel);
         string tela = jogador.Rodar("call TelaRH.ContratarFuncionario", "show");
         Assert.Contains("adquirir mais equipamentos. Isso irá te custar $2,400.00", tela);
 
@@ -97,7 +65,7 @@ public class RHTests
         Assert.Contains("Funcionario UI 5/TxtStatus: \"Em Contratação (+5 dias)\"", tela);
         Assert.Contains("TxtDespesaLocal: \"$3,600.00\"", tela);
 
-        JogarAte(jogador, 7);
+        jogador.JogaAte(7);
         tela = jogador.Execute("show");
         Assert.Contains("O funcionário 6 começou a trabalhar na Região Central", tela);
         Assert.Contains("Funcionario UI 5/TxtStatus: \"Em Experiência", tela);
@@ -106,8 +74,8 @@ public class RHTests
     [Fact]
     public void DemitirEmExperienciaTiraNaHoraEPagaOsDiasTrabalhados()
     {
-        var jogador = Empresa();
-        JogarAte(jogador, 8);
+        var jogador = Empresa(Painel);
+        jogador.JogaAte(8);
         Funcionario f = Equipe[0];
         float capital = Ec.DataEmpresa.CapitalDeGiro, pago = 600f * f.DiasNaEmpresa / 31;
 
@@ -125,8 +93,8 @@ public class RHTests
     [Fact]
     public void AumentoPeloQuadroEPedidoDeAumentoRespondidoSimOuNao()
     {
-        var jogador = Empresa();
-        JogarAte(jogador, 22);
+        var jogador = Empresa(Painel);
+        jogador.JogaAte(22);
         string tela = jogador.Rodar("click HolderFuncionarioUI[0].BtAumento", "show");
         Assert.Contains("Ao aumentar em 10% o salário do funcionário 1 da Região Central ele passará a te custar $660.00", tela);
         tela = jogador.Rodar("call PopUpController.DeterminaResposta true", "wait 0.1", "show");
@@ -137,7 +105,7 @@ public class RHTests
         Funcionario f = Equipe[1];
         float rendimento = f.Rendimento;
         f.PediuAumento = true;
-        JogarAte(jogador, 23);
+        jogador.JogaAte(23);
         Assert.Contains("O funcionário 2 da Região Central pediu um aumento de 10%. Isso irá te custar $60.00", jogador.Execute("show"));
         tela = jogador.Rodar("call PopUpController.DeterminaResposta false", "wait 0.1", "show");
         Assert.Contains("Aumento não concedido ao funcionário 2", tela);
@@ -146,7 +114,7 @@ public class RHTests
 
         f.PediuAumento = true;
         jogador.Execute("call PopUpController.Close");
-        JogarAte(jogador, 24);
+        jogador.JogaAte(24);
         tela = jogador.Rodar("call PopUpController.DeterminaResposta true", "wait 0.1", "show");
         Assert.Contains("Aumento concedido ao funcionário 2", tela);
         Assert.Contains("TxtDespesaLocal: \"$3,120.00\"", tela);
@@ -155,8 +123,8 @@ public class RHTests
     [Fact]
     public void TreinarCobraPeloNivelEDeixaOFuncionarioEmTreinamentoPelosDias()
     {
-        var jogador = Empresa();
-        JogarAte(jogador, 22);
+        var jogador = Empresa(Painel);
+        jogador.JogaAte(22);
         string tela = jogador.Rodar("click HolderFuncionarioUI[1].BtTreinar", "call TelaRH.IniciarTreinamento", "show");
         Assert.Contains("Você não escolheu o tipo de treinamento", tela);
 
@@ -172,24 +140,26 @@ public class RHTests
         Assert.Equal(capital - 102f, Ec.DataEmpresa.CapitalDeGiro, 2);
         Assert.DoesNotContain("TelaTreinamento/TxtTreinoCusto", jogador.Execute("show"));
 
-        JogarAte(jogador, 28);
+        jogador.JogaAte(28);
         Assert.Contains("Funcionario UI 1/TxtStatus: \"Trabalhando", jogador.Execute("show"));
     }
 
     [Fact]
     public void ODemitidoDepoisDaExperienciaCumpreOAvisoERecebeMultaMaisSalario()
     {
-        var jogador = Empresa();
-        JogarAte(jogador, 22);
+        var jogador = Empresa(Painel);
+        jogador.JogaAte(22);
         Funcionario f = Equipe[0];
         float multa = 600f / 12 * 2 * 1.4f;
         Assert.Contains("A multa irá te custar " + Dinheiro(multa / 2), jogador.Rodar("click HolderFuncionarioUI[0].BtDemitir", "show"));
         jogador.Rodar("call PopUpController.DeterminaResposta true", "wait 0.1");
         Assert.Contains("Funcionario UI 0/TxtStatus: \"Em Demissão (+30 dias)\"", jogador.Execute("show"));
 
-        ProximoMes(jogador);
-        while (Equipe.Contains(f))
-            JogarAte(jogador, Ec.Dia + 1);
+        jogador.JogaAte(99);
+        jogador.ProximoMes();
+        jogador.Rodar(Painel);
+        for (int d = 2; Equipe.Contains(f) && d <= 28; d++)
+            jogador.JogaAte(d);
         int dia = Ec.Dia - 1;
         float salario = dia < 20 ? 600f * (dia - 1) / 28 : 600f * dia / 28 - 240f;
         Assert.Contains("O funcionário 1 da Região Central saiu da empresa. Multa + Salário Pago: " + Dinheiro(multa + salario), jogador.Execute("show"));
@@ -198,7 +168,7 @@ public class RHTests
     [Fact]
     public void NoMinimoDaRegiaoNaoDemiteENoMaximoNaoContrata()
     {
-        var jogador = Empresa();
+        var jogador = Rapida(Painel);
         for (int i = 0; i < 3; i++)
             jogador.Rodar("click HolderFuncionarioUI[0].BtDemitir", "call PopUpController.DeterminaResposta true", "wait 0.1");
         Assert.Equal(2, Equipe.Count);
@@ -223,7 +193,7 @@ public class RHTests
     [Fact]
     public void OTreinoCustaEDuraPeloNivelDevolveORendimentoEDepoisSomaOGanho()
     {
-        Sessao.Iniciar("--tela", "Resumo");
+        Iniciar("--tela", "Resumo");
         for (int nivel = 0; nivel < 3; nivel++)
         {
             var f = new Funcionario(0, true, 31);
@@ -253,7 +223,7 @@ public class RHTests
     [Fact]
     public void OPedidoDeAumentoVemSoDepoisDoPrazoEComGanhoDeTreinoAcumulado()
     {
-        Sessao.Iniciar("--tela", "Resumo");
+        Iniciar("--tela", "Resumo");
         foreach (int nivel in new[] { 1, 2 })
         {
             var f = new Funcionario(0, true, 31);

@@ -1,67 +1,14 @@
-using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
+using static Sessao;
 
 /// <summary>
 /// O tempo da tela de gerenciamento: play, pausa e avanço, o fim do dia e do mês, os relatórios,
-/// o fim de jogo, o reinício, o log, o indicador de demanda e o tutorial.
+/// o fim de jogo, o reinício, o log, o indicador de demanda e o tutorial. Quase todos jogam na empresa
+/// montada pelas telas (Sessao.Empresa: capital 26000, estoque 12000, aluguel 800, 5 salários de 600).
 /// </summary>
 public class TempoTests
 {
-    // Empresa montada pelas telas: saldo 50000, aplicação 20000 a 1%, cheque especial 10000,
-    // empréstimo 40000, CMV 35%, imposto 6%, recebimento 30/50/20, 5 funcionários e estoque 12000
-    // na Região Central (aluguel 800, salário 600). Capital de giro inicial: 26000.
-    static readonly string[] Configuracao =
-    {
-        "call TelaLogin.LoginVisitante", "wait 1.2",
-        "type TelaDetalhesEmpresa.NomeDaEmpresa Loja", "type TelaDetalhesEmpresa.NomeDoJogador Ana",
-        "call TelaDetalhesEmpresa.ButtonOk", "wait 1.2",
-        "type ConfiguraPerfil.IF_SaldoInicial 50000", "call ConfiguraPerfil.AlteraCampo SaldoInicial",
-        "type ConfiguraPerfil.IF_AplicacaoInicial 20000", "call ConfiguraPerfil.AlteraCampo AplicacaoInicial",
-        "type ConfiguraPerfil.IF_RendimentoAplicacao 1", "call ConfiguraPerfil.AlteraCampo RendimentoAplicacao",
-        "type ConfiguraPerfil.IF_ChequeEspecial 10000", "call ConfiguraPerfil.AlteraCampo ChequeEspecial",
-        "type ConfiguraPerfil.IF_JurosCheque 8", "call ConfiguraPerfil.AlteraCampo JurosCheque",
-        "type ConfiguraPerfil.IF_LimiteEmprestimo 40000", "call ConfiguraPerfil.AlteraCampo LimiteEmprestimo",
-        "type ConfiguraPerfil.IF_JurosEmprestimo 2", "call ConfiguraPerfil.AlteraCampo JurosEmprestimo",
-        "call ConfiguraPerfil.ButtonOK", "wait 1.2",
-        "type ConfiguraPerfil.IF_CMV 35", "call ConfiguraPerfil.AlteraCampo CMV",
-        "type ConfiguraPerfil.IF_Imposto 6", "call ConfiguraPerfil.AlteraCampo Imposto",
-        "call ConfiguraPerfil.ButtonOK", "wait 1.2",
-        "type ConfiguraPerfil.IF_RecebimentoVista 30", "call ConfiguraPerfil.AlteraCampo RecebimentoVista",
-        "type ConfiguraPerfil.IF_Recebimento30 50", "call ConfiguraPerfil.AlteraCampo Recebimento30",
-        "type ConfiguraPerfil.IF_Recebimento60 20", "call ConfiguraPerfil.AlteraCampo Recebimento60",
-        "call ConfiguraPerfil.ButtonOK", "wait 1.2",
-        "call ConfiguraMatriz.ButtonProximaExplicacao", "call ConfiguraMatriz.ButtonProximaExplicacao",
-        "call ConfiguraMatriz.ButtonProximaExplicacao", "call ConfiguraMatriz.ButtonProximaExplicacao", "wait 1",
-        "call ConfiguraMatriz.EscreveDadosRegiao 0", "call ConfiguraMatriz.ButtonAlugar", "call ConfiguraMatriz.ButtonOK", "wait 1.2",
-        "type ConfiguraEstadoInicial.ifFuncionarios 5", "call ConfiguraEstadoInicial.AlteraCampo FuncionariosIF",
-        "type ConfiguraEstadoInicial.ifCompraMinima 1000", "call ConfiguraEstadoInicial.AlteraCampo CompraMinimaIF",
-        "type ConfiguraEstadoInicial.ifEstoqueInicial 12000", "call ConfiguraEstadoInicial.AlteraCampo EstoqueInicialIF",
-        "call ConfiguraEstadoInicial.ButtonOK", "wait 3",
-        "call TelaResumo.ButtonOK", "wait 3"
-    };
-
-    static Player Empresa()
-    {
-        var jogador = Sessao.Iniciar();
-        jogador.Rodar(Configuracao);
-        return jogador;
-    }
-
-    /// <summary>
-    /// O início rápido no resumo, já na tela de gerenciamento.
-    /// </summary>
-    static Player Rapida()
-    {
-        var jogador = Sessao.Iniciar("--tela", "Resumo");
-        jogador.Rodar("call TelaResumo.ButtonOK", "wait 3");
-        return jogador;
-    }
-
-    static EmpresaController Ec => GameController.GetInstance().GetEmpresaController();
-    static GerenciaEmpresa Ge => GameController.GetInstance().GetTelaController().GetTelaGerenciamento();
-    static List<FluxoDoMes> Fluxo => Ge.GetComponentInChildren<FluxoDeCaixa>().m_oManager.m_AlMeses;
-
     static void Perto(float esperado, float obtido) => Assert.InRange(obtido, esperado - 0.05f, esperado + 0.05f);
 
     [Fact]
@@ -98,7 +45,7 @@ public class TempoTests
         Assert.Equal(0, GameController.TimeScale);
         Assert.Equal(GerenciaEmpresa.OpcaoTelaGerenciamento.Relatorio, Ge.TelaGerenciamento);
         Assert.False(Ge.btPlayPauseMain.interactable);
-        string receita = Ge.GetComponentInChildren<DRE>().Resultados[0].Receita.ToString("C", GameController.NFI);
+        string receita = Dinheiro(Ge.GetComponentInChildren<DRE>().Resultados[0].Receita);
         Assert.Contains("TelaRelatorio/GrupoGeral/TxtReceita: \"" + receita + "\"", tela);
 
         tela = jogador.Rodar("call TelaRelatorio.ButtonOK", "wait 1", "show");
@@ -197,11 +144,14 @@ public class TempoTests
     [Fact]
     public void SemEstoqueOJogoAcabaEOPlayERecusado()
     {
-        // O início rápido em GerenciaEmpresa mantém o CMV em 35 (3500%): o estoque acaba no
-        // primeiro dia de vendas.
-        var jogador = Sessao.Iniciar("--tela", "GerenciaEmpresa");
-        string tela = jogador.Rodar("call GerenciaEmpresa.ButtonPlayPauseExterno", "wait 4", "show");
+        // O início rápido em GerenciaEmpresa: os $100 de estoque, a 35% das vendas por dia, acabam na
+        // primeira semana; a venda do último dia é cortada no que resta, então sai todo o estoque.
+        var jogador = Iniciar("--tela", "GerenciaEmpresa");
+        jogador.JogaAte(31);
+        string tela = jogador.Execute("show");
+        Assert.InRange(Ec.Dia, 2, 10);
         Assert.Equal(0f, Ec.DataEmpresa.EstoqueAtual);
+        Assert.Equal(100f, Ec.Historico.EstoqueVendidoTotal, 2);
         Assert.Contains("TextContainer: \"• Você ficou sem estoque, fim de jogo...", tela);
         Assert.True(Ge.btFimDeJogo.gameObject.activeSelf);
         Assert.Equal(0, GameController.TimeScale);
@@ -232,7 +182,7 @@ public class TempoTests
         Assert.Equal(0f, Fluxo[3].m_fEntradas);
         Perto(vendas * 0.06f, Fluxo[0].m_fImpostosSaida - impostos);
         Perto(estoque - vendas * 0.35f, Ec.DataEmpresa.EstoqueAtual);
-        Assert.Contains("txtEstoqueMain: \"" + Ec.DataEmpresa.EstoqueAtual.ToString("C", GameController.NFI) + " / $20,000.00\"", tela);
+        Assert.Contains("txtEstoqueMain: \"" + Dinheiro(Ec.DataEmpresa.EstoqueAtual) + " / $20,000.00\"", tela);
         // Os recebimentos só entram no capital no fim do mês.
         Assert.Equal(26000f, Ec.DataEmpresa.CapitalDeGiro);
     }
