@@ -584,7 +584,7 @@ public static class Cenas
         GameObject historico = Filho(goUI, "rtHistorico");
         ui.rtHistorico = Rt(historico, 800, 400);
         ui.rtCampoReferencia = Celula(historico);
-        ui.txtAno = Texto(historico, "txtAno");
+        ui.txtAno = Texto(historico, "txtAno", "Ano 1");
         ui.btAnoMenos = Botao(historico, "btAnoMenos");
         ui.btAnoMais = Botao(historico, "btAnoMais");
 
@@ -615,6 +615,8 @@ public static class Cenas
         HolderFinanceiro ui = goUI.AddComponent<HolderFinanceiro>();
         ui.Grupo = goUI.GetComponent<CanvasGroup>();
         tela.financeiroUI = ui;
+        ui.goGrupoAno = Filho(goUI, "goGrupoAno");
+        ui.txtAno = Texto(ui.goGrupoAno, "txtAno", "Ano 1");
 
         HolderFinanceiroAplicacao aplicacao = Filho(goUI, "aplicacaoUI").AddComponent<HolderFinanceiroAplicacao>();
         aplicacao.goMovimentacao = Filho(aplicacao.gameObject, "goMovimentacao");
@@ -648,6 +650,7 @@ public static class Cenas
         HolderContabilidade ui = goUI.AddComponent<HolderContabilidade>();
         ui.Grupo = goUI.GetComponent<CanvasGroup>();
         tela.contabilidadeUI = ui;
+        ui.txtAno = Texto(goUI, "txtAno", "Ano 1");
 
         ui.fluxoUI = Filho(goUI, "fluxoUI").AddComponent<HolderContFluxo>();
         ui.fluxoUI.rtCampoReferencia = Celula(Filho(ui.fluxoUI.gameObject, "Tabela"));

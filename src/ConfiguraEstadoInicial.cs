@@ -137,7 +137,7 @@ public class ConfiguraEstadoInicial : TelaBase
         // × 800 = 10000.
         _despesasMensaisMax = _regiaoMatriz.Despesas + _regiaoMatriz.PessoalMax * _regiaoMatriz.SalarioMin;
         _despesasMensais = _regiaoMatriz.Despesas + _despesasPessoal;
-        ifDespesasMensais.text = "$ " + _regiaoMatriz.Despesas;
+        ifDespesasMensais.text = "$ " + _despesasMensais;
         txtDepesasMensaisMax.text = "$ " + _despesasMensaisMax;
         slDespesasMensais.value = _despesasMensais / _despesasMensaisMax;
 

@@ -808,7 +808,7 @@ public class GerenciaEmpresa : TelaBase
                         _fluxoDeCaixa.m_oManager.m_AlMeses[_ec.Mes - 1].m_fDespesasDemais += campanha.Entrada;
                         // Only the up-front amount is paid now; the remaining cost goes to the
                         // next cash-flow months, one slot per instalment, up to four.
-                        _despesasFuturas = campanha.CustoTotal - campanha.Entrada;
+                        _despesasFuturas += campanha.CustoTotal - campanha.Entrada;
                         if (campanha.Parcelas > 0)
                         {
                             _fluxoDeCaixa.m_oManager.m_AlMeses[_ec.Mes + 0].m_fDespesasDemais += campanha.CustoParcelas;

@@ -66,19 +66,20 @@ namespace UnityEngine
                 case "call": Call(target, arg); break;
                 case "click":
                     var o = Resolve(target);
-                    if (o is Toggle) ((Toggle)o).isOn = !((Toggle)o).isOn;
+                    if (o is Toggle) { Select((Toggle)o); ((Toggle)o).isOn = !((Toggle)o).isOn; }
                     else if (!Find<Button>(o).interactable) Console.WriteLine("button not interactable: " + target);
-                    else Find<Button>(o).onClick.Invoke();
+                    else { Select(Find<Button>(o)); Find<Button>(o).onClick.Invoke(); }
                     break;
                 case "type":
                     var field = Find<InputField>(Resolve(target));
+                    field.OnPointerClick(new PointerEventData(EventSystem.current));
                     field.text = arg ?? "";
                     field.onEndEdit.Invoke(field.text);
                     break;
                 case "set":
                     var s = Resolve(target);
-                    if (s is Toggle) ((Toggle)s).isOn = bool.Parse(arg);
-                    else Find<Slider>(s).value = float.Parse(arg, CultureInfo.InvariantCulture);
+                    if (s is Toggle) { Select((Toggle)s); ((Toggle)s).isOn = bool.Parse(arg); }
+                    else { Select(Find<Slider>(s)); Find<Slider>(s).value = float.Parse(arg, CultureInfo.InvariantCulture); }
                     break;
                 case "point":
                 case "leave":
@@ -99,6 +100,12 @@ namespace UnityEngine
                 case "quit": Quit = true; break;
                 default: Console.WriteLine("unknown command: " + verb); break;
             }
+        }
+
+        // A user's press makes the control the EventSystem's selection, as a click on a field does.
+        static void Select(Component control)
+        {
+            if (EventSystem.current != null) EventSystem.current.SetSelectedGameObject(control.gameObject);
         }
 
         // `Type`, `Type[n]` (the n-th active one, from 0, in hierarchy order) or `Type.field`.

@@ -182,7 +182,11 @@ public class ConfiguracaoTests
         Assert.Contains("Grupo/ifDespesasMensais: input \"$ 3800\"", tela);
         Assert.Contains("Grupo/ifCapitalDeGiro: input \"$ 33000\"", tela);
 
-        tela = jogador.Rodar(Passos(new[] { "call PopUpController.Close" }, Estado("EstoqueInicial", "15000"),
+        // Back to the map and on again: the screen opens on the same monthly expenses.
+        tela = jogador.Rodar("call PopUpController.Close", "call ConfiguraEstadoInicial.ButtonVoltar", "wait 1", "call ConfiguraMatriz.ButtonOK", "wait 1", "show");
+        Assert.Contains("Grupo/ifDespesasMensais: input \"$ 3800\"", tela);
+
+        tela = jogador.Rodar(Passos(Estado("EstoqueInicial", "15000"),
             new[] { "call ConfiguraEstadoInicial.ButtonOK", "wait 1", "show" }));
         Assert.Contains("TelaResumo/Grupo/SaldoInicial: \"$70,000.00\"", tela);
         Assert.Contains("TelaResumo/Grupo/CapitalDeGiro: \"$23,000.00\"", tela);

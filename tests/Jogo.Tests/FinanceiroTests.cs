@@ -163,20 +163,26 @@ public class FinanceiroTests
     }
 
     /// <summary>
-    /// The slider's maximum (the capital for a deposit, the free limit for a loan) brings a typed
-    /// value back, and the action uses that value.
+    /// A typed amount past the slider's maximum (the capital for a deposit, the investment for a
+    /// withdrawal, the free limit for a loan) is kept as typed and gets the code's refusal, no question.
     /// </summary>
     [Fact]
-    public void OsValoresDigitadosAlemDoMaximoVoltamAoMaximo()
+    public void OsValoresDigitadosAlemDoMaximoSaoRecusados()
     {
         var jogador = Financeiro();
-        string tela = jogador.Rodar("click HolderFinanceiro.btAplicacao", "type HolderFinanceiroAplicacao.ifDepositar 100000", "show");
-        Assert.Contains("ifDepositar: input \"$27,900.00\"", tela);
+        string tela = jogador.Rodar("click HolderFinanceiro.btAplicacao", "type HolderFinanceiroAplicacao.ifDepositar 100000",
+            "click HolderFinanceiroAplicacao.btDepositar", "wait 0.2", "show");
+        Assert.Contains("ifDepositar: input \"$100,000.00\"", tela);
+        Assert.Contains("depositar uma quantia maior do que seu capital de giro", tela);
 
-        tela = jogador.Rodar("click HolderFinanceiro.btEmprestimo", "type HolderFinanceiroEmprestimo.ifSacar 50000", "show");
-        Assert.Contains("emprestimoUI/goMovimentacao/ifSacar: input \"$40,000.00\"", tela);
+        tela = jogador.Rodar("call PopUpController.Close", "type HolderFinanceiroAplicacao.ifSacar 50000",
+            "click HolderFinanceiroAplicacao.btSacar", "wait 0.2", "show");
+        Assert.Contains("retirar uma quantia maior que o disponível", tela);
 
-        tela = jogador.Rodar("click HolderFinanceiroEmprestimo.btSacar", "wait 0.1", "show");
-        Assert.Contains("Você está prestes a retirar $40,000.00 de empréstimo", tela);
+        tela = jogador.Rodar("call PopUpController.Close", "click HolderFinanceiro.btEmprestimo", "type HolderFinanceiroEmprestimo.ifSacar 50000",
+            "click HolderFinanceiroEmprestimo.btSacar", "wait 0.2", "show");
+        Assert.Contains("retirar uma quantia maior que o disponível", tela);
+        Assert.DoesNotContain("PopUpPergunta", tela);
+        Assert.Equal(40000, Ec.DataEmpresa.AplicacaoAtual);
     }
 }

@@ -102,6 +102,10 @@ public class MarketingFilialTests
         Assert.Equal(new[] { 0, 1 }, Mc.CampanhasEmAndamento.Select(c => c.RegioesAfetadaId[0]));
         jogador.JogaAte(11);
         Assert.Empty(Mc.CampanhasEmAndamento);
+        // The month's books keep both campaigns' unpaid instalments, so the balance sheet balances.
+        jogador.JogaAte(99);
+        BalancoHistorico.Balanco janeiro = Ge.GetComponentInChildren<BalancoHistorico>().Historico[0];
+        Assert.Equal(janeiro.TotalAtivo, janeiro.TotalPassivo, 2);
     }
 
     [Fact]
