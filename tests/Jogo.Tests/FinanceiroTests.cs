@@ -137,8 +137,8 @@ public class FinanceiroTests
     }
 
     /// <summary>
-    /// A loan under $1000, a payment with no debt and a negative amount (the slider, already at 0,
-    /// leaves it as typed) get their message, and no question.
+    /// A loan under $1000, a payment with no debt and a negative amount (kept as typed: the slider's
+    /// echo is ignored while its field is selected) get their message, and no question.
     /// </summary>
     [Fact]
     public void ValoresForaDasRegrasSaoRecusados()
