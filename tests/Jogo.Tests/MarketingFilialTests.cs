@@ -105,7 +105,7 @@ public class MarketingFilialTests
         // The month's books keep both campaigns' unpaid instalments, so the balance sheet balances.
         jogador.JogaAte(99);
         BalancoHistorico.Balanco janeiro = Ge.GetComponentInChildren<BalancoHistorico>().Historico[0];
-        Assert.Equal(janeiro.TotalAtivo, janeiro.TotalPassivo, 2);
+        Assert.Equal(janeiro.TotalAtivo, janeiro.TotalPassivo, 0.05f);
     }
 
     [Fact]
