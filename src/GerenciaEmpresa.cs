@@ -248,8 +248,8 @@ public class GerenciaEmpresa : TelaBase
         }
         foreach (DataRegiao item in _ec.DataEmpresa.RegioesCompradas)
         {
-            // Each rented region adds the equipment cost of the first region, not of itself.
-            b.Imobilizado += _ec.DataEmpresa.RegioesCompradas[0].invEquipamento.CustoTotal;
+            // Each rented region adds its own equipment cost.
+            b.Imobilizado += item.invEquipamento.CustoTotal;
         }        
         b.TotalAtivo    = b.Banco + b.Aplicacoes + b.DuplicatasRecebiveis + b.Estoque + b.Imobilizado;
         b.TotalPassivo  = b.Fornecedores + b.SalariosEncargos + b.Emprestimos + b.Resultado + b.CapitalInicial;
@@ -702,7 +702,7 @@ public class GerenciaEmpresa : TelaBase
                             }
                             else
                             {
-                                mesString = EmpresaController.ConstantesGame.Meses[mesDeRendimento - (12*(_ec.Mes / 12))];
+                                mesString = EmpresaController.ConstantesGame.Meses[mesDeRendimento - (12*(mesDeRendimento / 12))];
                             }
                         }
                         string k = "O valor da aplicação será recebido no dia " + diaDeRendimento + " de " + mesString;
@@ -827,8 +827,8 @@ public class GerenciaEmpresa : TelaBase
                         }
                         _log.InsertLog("Inicio da campanha de marketing via " + campanha.Nome + " (-" + campanha.Entrada.ToString("C", GameController.NFI) + ")");
                         _popUp.Show("A campanha via " + campanha.Nome + " foi contratada com sucesso!", "Aviso!");
-                        // One payment commitment is added per affected region, each for the full
-                        // remaining cost, split evenly over the number of instalments.
+                        // One payment commitment is added per affected region, each for its share
+                        // of the remaining cost, split evenly over the number of instalments.
                         for (int i = 0; i < campanha.RegioesAfetadaId.Length; i++)
                         {
                             Compromisso.SParciais parcial = new Compromisso.SParciais();
@@ -856,7 +856,7 @@ public class GerenciaEmpresa : TelaBase
                                 break;
                             }
                             
-                            _compromissos.Add(new Compromisso(CompromissoTipo.PagamentoDeMkt, -(campanha.CustoTotal - campanha.Entrada), _ec.Mes, _ec.Dia, parcial));
+                            _compromissos.Add(new Compromisso(CompromissoTipo.PagamentoDeMkt, -(campanha.CustoTotal - campanha.Entrada) / campanha.RegioesAfetadaId.Length, _ec.Mes, _ec.Dia, parcial));
                         }
                         _telaMarketing.AtualizaDadosCampanha(true);
                     }
@@ -1345,7 +1345,7 @@ public class GerenciaEmpresa : TelaBase
                         salario = valorNovo - valorSAdiantamento;
                     }
                     AtualizaCapitalDeGiro(-multaMaisSalario);
-                    _fluxoDeCaixa.m_oManager.m_AlMeses[_ec.Mes - 1].m_fSalarioEncargosSaida += multa;
+                    _fluxoDeCaixa.m_oManager.m_AlMeses[_ec.Mes - 1].m_fSalarioEncargosSaida += multaMaisSalario;
                     string str = "O funcionário " + funcs[j].Id + " da " + regiao.name + " saiu da empresa. ";
                     if (!funcs[j].SeDemitiu)
                     {
@@ -1357,9 +1357,10 @@ public class GerenciaEmpresa : TelaBase
                     }
                     _log.InsertLog(str, false);
                     _popUp.Show(str, "Aviso!");
-                    // Removing from the list being iterated shifts later workers down, so the next
-                    // worker in this region is not evaluated this day.
+                    // Removing from the list being iterated shifts later workers down; stepping back
+                    // keeps the next worker in this region from losing its day.
                     regiao.funcionarios.Remove(funcs[j]);
+                    j--;
                     _fc.AtualizaListaFuncionarios();
                     _telaRh.AtualizaTudo();
                     _telaRelatorioRH.AtualizaPainel();
@@ -1427,6 +1428,22 @@ public class GerenciaEmpresa : TelaBase
                 _ec.DataEmpresa.RegioesCompradas[i].SomaVenda(demandaDiaria * _ec.Perfil.prCMV);
                 est += demandaDiaria;
             }
+            float custoMercadoria = est * _ec.Perfil.prCMV;
+            // When the day's cost of goods exceeds the stock left, sales are scaled down to what
+            // the stock can cover and stock goes to zero. With stock 50 and cost 80, sales are
+            // multiplied by 0.625 and all 50 is used.
+            if (custoMercadoria > _ec.DataEmpresa.EstoqueAtual)
+            {
+                // Scaled before the day's sales are booked below, so receipts, taxes and nominal
+                // sales count only what the stock covered.
+                est *= _ec.DataEmpresa.EstoqueAtual / custoMercadoria;
+                custoMercadoria = _ec.DataEmpresa.EstoqueAtual;
+                AtualizaEstoque(0, custoMercadoria);
+            }
+            else
+            {
+                AtualizaEstoque(_ec.DataEmpresa.EstoqueAtual - custoMercadoria, custoMercadoria);
+            }
             _resultadoDiario[_ec.Dia - 1] = est;
             _vendaNominalMes += est;
             // Sales revenue is split across this month and the next four cash-flow months by the
@@ -1445,22 +1462,6 @@ public class GerenciaEmpresa : TelaBase
             _fluxoDeCaixa.m_oManager.m_AlMeses[_ec.Mes + 2].m_fEntradasTotal = _fluxoDeCaixa.m_oManager.m_AlMeses[_ec.Mes + 2].m_fEntradas;
             _fluxoDeCaixa.m_oManager.m_AlMeses[_ec.Mes + 3].m_fEntradasTotal = _fluxoDeCaixa.m_oManager.m_AlMeses[_ec.Mes + 3].m_fEntradas;
             _fluxoDeCaixa.m_oManager.m_AlMeses[_ec.Mes - 1].m_fImpostosSaida += est * _ec.Perfil.prImposto;
-            float custoMercadoria = est * _ec.Perfil.prCMV;
-            // When the day's cost of goods exceeds the stock left, sales are scaled down to what
-            // the stock can cover and stock goes to zero. With stock 50 and cost 80, sales are
-            // multiplied by 0.625 and all 50 is used.
-            if (custoMercadoria > _ec.DataEmpresa.EstoqueAtual)
-            {
-                // Cash flow and taxes above were already booked on the unscaled sales, so only the
-                // stock side is reduced here.
-                est *= _ec.DataEmpresa.EstoqueAtual / custoMercadoria;
-                custoMercadoria = _ec.DataEmpresa.EstoqueAtual;
-                AtualizaEstoque(0, custoMercadoria);
-            }
-            else
-            {
-                AtualizaEstoque(_ec.DataEmpresa.EstoqueAtual - custoMercadoria, custoMercadoria);
-            }
             if (_ec.DataEmpresa.EstoqueAtual <= 0)
             {
                 ButtonPlayPause(false);

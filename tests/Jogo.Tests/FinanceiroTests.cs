@@ -97,6 +97,18 @@ public class FinanceiroTests
         Assert.Equal(0, Ec.DataEmpresa.AplicacaoAprisionada);
     }
 
+    [Fact]
+    public void OSaqueEmDezembroDoSegundoAnoNomeiaDezembro()
+    {
+        var jogador = Rapida();
+        for (int i = 0; i < 23; i++)
+            jogador.Execute("call GerenciaEmpresa.ButtonProximoMes");
+        jogador.Rodar(Painel);
+        string tela = jogador.Rodar("click HolderFinanceiro.btAplicacao", "type HolderFinanceiroAplicacao.ifSacar 3000",
+            "click HolderFinanceiroAplicacao.btSacar", Sim, "wait 0.2", "show");
+        Assert.Contains("O valor da aplicação será recebido no dia 5 de Dezembro", tela);
+    }
+
     /// <summary>
     /// A withdrawal late in the month is paid on a day of the next month, which its message names; at
     /// the month's end the investment yields and the loan charges interest; a payment covers the
