@@ -79,8 +79,8 @@ public class Manager {
     public float m_fResultadoFinal;
 
     /// <summary>
-    /// Creates qntMeses empty months. UpdateValues is written for 16: the 12 months of the period
-    /// (0 to 11) and four more (12 to 15) for what falls due up to 120 days later.
+    /// Creates qntMeses empty months. UpdateValues takes the last four for what falls due up to 120
+    /// days after the period, e.g. with 16: the 12 months of the period (0 to 11) and 12 to 15.
     /// </summary>
     public Manager(int qntMeses) {
         m_AlMeses = new List<FluxoDoMes>();
@@ -118,9 +118,10 @@ public class Manager {
         m_fDemaisDespesasFinal = 0f;
         m_fImpostosFinalPassivo = 0f;
 
-        // Capital is reset to the opening asset total on every call, so whatever value was set
-        // before is overwritten here.
-        m_fCapital = m_fBalancoInicialAtivoTotal;
+        // Capital is reset on every call to what the opening assets leave after the opening
+        // liabilities and result, so whatever value was set before is overwritten here.
+        m_fCapital = m_fBalancoInicialAtivoTotal - (m_fFornecedores + m_fSalariosEncargos +
+                m_fDemaisDespesas + m_fImpostos + m_fEmprestimos + m_fResultado);
 
         // Each month takes revenue and purchases from up to four earlier months. Where a month has
         // fewer than four predecessors, the opening receivables and suppliers fill the first
@@ -193,9 +194,9 @@ public class Manager {
             }
         }
 
-        // Index 12 is fixed: the first month of the tail (Count - 4) when there are 16 months, so
-        // the salaries paid then are the ones still owed at the close.
-        m_fSalariosEncargosFinalPassivo += m_AlMeses[12].m_fSalarioEncargosSaida;
+        // The first month of the tail (Count - 4, month 12 of 16) pays the period's last salaries,
+        // so those are the ones still owed at the close.
+        m_fSalariosEncargosFinalPassivo += m_AlMeses[m_AlMeses.Count - 4].m_fSalarioEncargosSaida;
 
         m_fResultadoFinal = m_fReceitaFinal - m_fImpostosFinal - m_fCMVFinal -
                 m_fDespesasFinal - m_fSalariosEncargosFinal + m_fReceitaFinanceiraFinal - m_fDespesaFinanceiraFinal;

@@ -150,4 +150,22 @@ public class LaboratorioTests : IDisposable
         Assert.Equal(1000 + 500 - 50, m.m_fBancosFinal);
         Assert.Equal(m.m_fTotalAtivo, m.m_fTotalPassivo);
     }
+
+    [Theory]
+    [InlineData(16)]
+    [InlineData(20)]
+    public void OCapitalDescontaOPassivoInicialEOSalarioDevidoVemDoPrimeiroMesAposOPeriodo(int meses)
+    {
+        var m = new Manager(meses) { m_fBancos = 1000, m_fFornecedores = 200, m_fEmprestimos = 300 };
+        m.m_stSalarioEncargos = new Manager.SCondicoes { fVista = 0.5f, f30Dias = 0.5f };
+        m.m_strFornecedores.f30Dias = 1;
+        m.m_AlMeses[meses - 5].m_fSalarioEncargos = 100;
+        m.SetInitialValues();
+        m.UpdateValues();
+
+        Assert.Equal(500, m.m_fCapital);
+        Assert.Equal(50, m.m_fSalariosEncargosFinalPassivo);
+        Assert.Equal(1000 - 200 - 50, m.m_fTotalAtivo);
+        Assert.Equal(m.m_fTotalAtivo, m.m_fTotalPassivo);
+    }
 }
