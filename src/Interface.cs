@@ -158,13 +158,13 @@ public class Interface : MonoBehaviour {
 		GUI.Label (new Rect (30, 320, 185, 30), "Total:", oTotalStyle);
 
 		/* Ativos / Valores */
-		m_oManager.m_fBancos = float.Parse(GUI.TextField (new Rect (220, 80, 120, 30), m_oManager.m_fBancos.ToString ("N1"), oTextStyle));
-		m_oManager.m_fAplicacoes = float.Parse(GUI.TextField (new Rect (220, 110, 120, 30), m_oManager.m_fAplicacoes.ToString ("N1"), oTextStyle));
+		m_oManager.m_fBancos = LerValor (GUI.TextField (new Rect (220, 80, 120, 30), m_oManager.m_fBancos.ToString ("N1"), oTextStyle), m_oManager.m_fBancos);
+		m_oManager.m_fAplicacoes = LerValor (GUI.TextField (new Rect (220, 110, 120, 30), m_oManager.m_fAplicacoes.ToString ("N1"), oTextStyle), m_oManager.m_fAplicacoes);
 		// Receivables and stock are read-only labels on the opening balance, so they keep whatever
 		// the manager holds.
 		GUI.Label (new Rect (220, 140, 120, 30), m_oManager.m_fDuplicatasReceber.ToString ("N1"), oTextStyle);
 		GUI.Label (new Rect (220, 170, 120, 30), m_oManager.m_fEstoque.ToString ("N1"), oTextStyle);
-		m_oManager.m_PavilhaoIndustrial = float.Parse(GUI.TextField (new Rect (220, 200, 120, 30), m_oManager.m_PavilhaoIndustrial.ToString ("N1"), oTextStyle));
+		m_oManager.m_PavilhaoIndustrial = LerValor (GUI.TextField (new Rect (220, 200, 120, 30), m_oManager.m_PavilhaoIndustrial.ToString ("N1"), oTextStyle), m_oManager.m_PavilhaoIndustrial);
 		// The machines, furniture and computing totals cannot be typed. Clicking one picks the
 		// category, sets the window title and opens the item list. That list then recomputes the
 		// total.
@@ -245,46 +245,46 @@ public class Interface : MonoBehaviour {
 		GUI.Label (new Rect ( 660, 50, 85, 30), "CMV", oTotalStyle);
 
 		/* Valores das Receitas */
-		m_oManager.m_AlMeses [0].m_fReceita = float.Parse (GUI.TextField (new Rect (120, 80, 85, 30), m_oManager.m_AlMeses [0].m_fReceita.ToString ("N1"), oTextStyle));
-		m_oManager.m_AlMeses [1].m_fReceita = float.Parse (GUI.TextField (new Rect (120, 110, 85, 30), m_oManager.m_AlMeses [1].m_fReceita.ToString ("N1"), oTextStyle));
-		m_oManager.m_AlMeses [2].m_fReceita = float.Parse (GUI.TextField (new Rect (120, 140, 85, 30), m_oManager.m_AlMeses [2].m_fReceita.ToString ("N1"), oTextStyle));
-		m_oManager.m_AlMeses [3].m_fReceita = float.Parse (GUI.TextField (new Rect (120, 170, 85, 30), m_oManager.m_AlMeses [3].m_fReceita.ToString ("N1"), oTextStyle));
-		m_oManager.m_AlMeses [4].m_fReceita = float.Parse (GUI.TextField (new Rect (120, 200, 85, 30), m_oManager.m_AlMeses [4].m_fReceita.ToString ("N1"), oTextStyle));
-		m_oManager.m_AlMeses [5].m_fReceita = float.Parse (GUI.TextField (new Rect (120, 230, 85, 30), m_oManager.m_AlMeses [5].m_fReceita.ToString ("N1"), oTextStyle));
-		m_oManager.m_AlMeses [6].m_fReceita = float.Parse (GUI.TextField (new Rect (120, 260, 85, 30), m_oManager.m_AlMeses [6].m_fReceita.ToString ("N1"), oTextStyle));
-		m_oManager.m_AlMeses [7].m_fReceita = float.Parse (GUI.TextField (new Rect (120, 290, 85, 30), m_oManager.m_AlMeses [7].m_fReceita.ToString ("N1"), oTextStyle));
-		m_oManager.m_AlMeses [8].m_fReceita = float.Parse (GUI.TextField (new Rect (120, 320, 85, 30), m_oManager.m_AlMeses [8].m_fReceita.ToString ("N1"), oTextStyle));
-		m_oManager.m_AlMeses [9].m_fReceita = float.Parse (GUI.TextField (new Rect (120, 350, 85, 30), m_oManager.m_AlMeses [9].m_fReceita.ToString ("N1"), oTextStyle));
-		m_oManager.m_AlMeses [10].m_fReceita = float.Parse (GUI.TextField (new Rect (120, 380, 85, 30), m_oManager.m_AlMeses [10].m_fReceita.ToString ("N1"), oTextStyle));
-		m_oManager.m_AlMeses [11].m_fReceita = float.Parse (GUI.TextField (new Rect (120, 410, 85, 30), m_oManager.m_AlMeses [11].m_fReceita.ToString ("N1"), oTextStyle));
+		m_oManager.m_AlMeses [0].m_fReceita = LerValor (GUI.TextField (new Rect (120, 80, 85, 30), m_oManager.m_AlMeses [0].m_fReceita.ToString ("N1"), oTextStyle), m_oManager.m_AlMeses [0].m_fReceita);
+		m_oManager.m_AlMeses [1].m_fReceita = LerValor (GUI.TextField (new Rect (120, 110, 85, 30), m_oManager.m_AlMeses [1].m_fReceita.ToString ("N1"), oTextStyle), m_oManager.m_AlMeses [1].m_fReceita);
+		m_oManager.m_AlMeses [2].m_fReceita = LerValor (GUI.TextField (new Rect (120, 140, 85, 30), m_oManager.m_AlMeses [2].m_fReceita.ToString ("N1"), oTextStyle), m_oManager.m_AlMeses [2].m_fReceita);
+		m_oManager.m_AlMeses [3].m_fReceita = LerValor (GUI.TextField (new Rect (120, 170, 85, 30), m_oManager.m_AlMeses [3].m_fReceita.ToString ("N1"), oTextStyle), m_oManager.m_AlMeses [3].m_fReceita);
+		m_oManager.m_AlMeses [4].m_fReceita = LerValor (GUI.TextField (new Rect (120, 200, 85, 30), m_oManager.m_AlMeses [4].m_fReceita.ToString ("N1"), oTextStyle), m_oManager.m_AlMeses [4].m_fReceita);
+		m_oManager.m_AlMeses [5].m_fReceita = LerValor (GUI.TextField (new Rect (120, 230, 85, 30), m_oManager.m_AlMeses [5].m_fReceita.ToString ("N1"), oTextStyle), m_oManager.m_AlMeses [5].m_fReceita);
+		m_oManager.m_AlMeses [6].m_fReceita = LerValor (GUI.TextField (new Rect (120, 260, 85, 30), m_oManager.m_AlMeses [6].m_fReceita.ToString ("N1"), oTextStyle), m_oManager.m_AlMeses [6].m_fReceita);
+		m_oManager.m_AlMeses [7].m_fReceita = LerValor (GUI.TextField (new Rect (120, 290, 85, 30), m_oManager.m_AlMeses [7].m_fReceita.ToString ("N1"), oTextStyle), m_oManager.m_AlMeses [7].m_fReceita);
+		m_oManager.m_AlMeses [8].m_fReceita = LerValor (GUI.TextField (new Rect (120, 320, 85, 30), m_oManager.m_AlMeses [8].m_fReceita.ToString ("N1"), oTextStyle), m_oManager.m_AlMeses [8].m_fReceita);
+		m_oManager.m_AlMeses [9].m_fReceita = LerValor (GUI.TextField (new Rect (120, 350, 85, 30), m_oManager.m_AlMeses [9].m_fReceita.ToString ("N1"), oTextStyle), m_oManager.m_AlMeses [9].m_fReceita);
+		m_oManager.m_AlMeses [10].m_fReceita = LerValor (GUI.TextField (new Rect (120, 380, 85, 30), m_oManager.m_AlMeses [10].m_fReceita.ToString ("N1"), oTextStyle), m_oManager.m_AlMeses [10].m_fReceita);
+		m_oManager.m_AlMeses [11].m_fReceita = LerValor (GUI.TextField (new Rect (120, 410, 85, 30), m_oManager.m_AlMeses [11].m_fReceita.ToString ("N1"), oTextStyle), m_oManager.m_AlMeses [11].m_fReceita);
 		// Percentage fields are shown as value × 100 and stored after dividing by 100. For
 		// example, 0.15 displays as "15.0", and typing "22" stores 0.22. The five receipt terms in
 		// SetValues add up to 1.0 (0.15 + 0.22 + 0.37 + 0.26 + 0).
-		m_oManager.m_stReceita.fVista = float.Parse (GUI.TextField (new Rect (120, 460, 85, 25), (m_oManager.m_stReceita.fVista*100).ToString("N1"), oTextStyle))/100;
-		m_oManager.m_stReceita.f30Dias = float.Parse (GUI.TextField (new Rect (120, 486, 85, 25), (m_oManager.m_stReceita.f30Dias*100).ToString("N1"), oTextStyle))/100;
-		m_oManager.m_stReceita.f60Dias = float.Parse (GUI.TextField (new Rect (120, 512, 85, 25), (m_oManager.m_stReceita.f60Dias*100).ToString("N1"), oTextStyle))/100;
-		m_oManager.m_stReceita.f90Dias = float.Parse (GUI.TextField (new Rect (120, 538, 85, 25), (m_oManager.m_stReceita.f90Dias*100).ToString("N1"), oTextStyle))/100;
-		m_oManager.m_stReceita.f120Dias = float.Parse (GUI.TextField (new Rect (120, 564, 85, 25), (m_oManager.m_stReceita.f120Dias*100).ToString("N1"), oTextStyle))/100;
+		m_oManager.m_stReceita.fVista = LerValor (GUI.TextField (new Rect (120, 460, 85, 25), (m_oManager.m_stReceita.fVista*100).ToString("N1"), oTextStyle), m_oManager.m_stReceita.fVista*100)/100;
+		m_oManager.m_stReceita.f30Dias = LerValor (GUI.TextField (new Rect (120, 486, 85, 25), (m_oManager.m_stReceita.f30Dias*100).ToString("N1"), oTextStyle), m_oManager.m_stReceita.f30Dias*100)/100;
+		m_oManager.m_stReceita.f60Dias = LerValor (GUI.TextField (new Rect (120, 512, 85, 25), (m_oManager.m_stReceita.f60Dias*100).ToString("N1"), oTextStyle), m_oManager.m_stReceita.f60Dias*100)/100;
+		m_oManager.m_stReceita.f90Dias = LerValor (GUI.TextField (new Rect (120, 538, 85, 25), (m_oManager.m_stReceita.f90Dias*100).ToString("N1"), oTextStyle), m_oManager.m_stReceita.f90Dias*100)/100;
+		m_oManager.m_stReceita.f120Dias = LerValor (GUI.TextField (new Rect (120, 564, 85, 25), (m_oManager.m_stReceita.f120Dias*100).ToString("N1"), oTextStyle), m_oManager.m_stReceita.f120Dias*100)/100;
 
 		/* Valores das Compras */
-		m_oManager.m_AlMeses [0].m_fCompra = float.Parse (GUI.TextField (new Rect (210, 80, 85, 30), m_oManager.m_AlMeses [0].m_fCompra.ToString ("N1"), oTextStyle));
-		m_oManager.m_AlMeses [1].m_fCompra = float.Parse (GUI.TextField (new Rect (210, 110, 85, 30), m_oManager.m_AlMeses [1].m_fCompra.ToString ("N1"), oTextStyle));
-		m_oManager.m_AlMeses [2].m_fCompra = float.Parse (GUI.TextField (new Rect (210, 140, 85, 30), m_oManager.m_AlMeses [2].m_fCompra.ToString ("N1"), oTextStyle));
-		m_oManager.m_AlMeses [3].m_fCompra = float.Parse (GUI.TextField (new Rect (210, 170, 85, 30), m_oManager.m_AlMeses [3].m_fCompra.ToString ("N1"), oTextStyle));
-		m_oManager.m_AlMeses [4].m_fCompra = float.Parse (GUI.TextField (new Rect (210, 200, 85, 30), m_oManager.m_AlMeses [4].m_fCompra.ToString ("N1"), oTextStyle));
-		m_oManager.m_AlMeses [5].m_fCompra = float.Parse (GUI.TextField (new Rect (210, 230, 85, 30), m_oManager.m_AlMeses [5].m_fCompra.ToString ("N1"), oTextStyle));
-		m_oManager.m_AlMeses [6].m_fCompra = float.Parse (GUI.TextField (new Rect (210, 260, 85, 30), m_oManager.m_AlMeses [6].m_fCompra.ToString ("N1"), oTextStyle));
-		m_oManager.m_AlMeses [7].m_fCompra = float.Parse (GUI.TextField (new Rect (210, 290, 85, 30), m_oManager.m_AlMeses [7].m_fCompra.ToString ("N1"), oTextStyle));
-		m_oManager.m_AlMeses [8].m_fCompra = float.Parse (GUI.TextField (new Rect (210, 320, 85, 30), m_oManager.m_AlMeses [8].m_fCompra.ToString ("N1"), oTextStyle));
-		m_oManager.m_AlMeses [9].m_fCompra = float.Parse (GUI.TextField (new Rect (210, 350, 85, 30), m_oManager.m_AlMeses [9].m_fCompra.ToString ("N1"), oTextStyle));
-		m_oManager.m_AlMeses [10].m_fCompra = float.Parse (GUI.TextField (new Rect (210, 380, 85, 30), m_oManager.m_AlMeses [10].m_fCompra.ToString ("N1"), oTextStyle));
-		m_oManager.m_AlMeses [11].m_fCompra = float.Parse (GUI.TextField (new Rect (210, 410, 85, 30), m_oManager.m_AlMeses [11].m_fCompra.ToString ("N1"), oTextStyle));
+		m_oManager.m_AlMeses [0].m_fCompra = LerValor (GUI.TextField (new Rect (210, 80, 85, 30), m_oManager.m_AlMeses [0].m_fCompra.ToString ("N1"), oTextStyle), m_oManager.m_AlMeses [0].m_fCompra);
+		m_oManager.m_AlMeses [1].m_fCompra = LerValor (GUI.TextField (new Rect (210, 110, 85, 30), m_oManager.m_AlMeses [1].m_fCompra.ToString ("N1"), oTextStyle), m_oManager.m_AlMeses [1].m_fCompra);
+		m_oManager.m_AlMeses [2].m_fCompra = LerValor (GUI.TextField (new Rect (210, 140, 85, 30), m_oManager.m_AlMeses [2].m_fCompra.ToString ("N1"), oTextStyle), m_oManager.m_AlMeses [2].m_fCompra);
+		m_oManager.m_AlMeses [3].m_fCompra = LerValor (GUI.TextField (new Rect (210, 170, 85, 30), m_oManager.m_AlMeses [3].m_fCompra.ToString ("N1"), oTextStyle), m_oManager.m_AlMeses [3].m_fCompra);
+		m_oManager.m_AlMeses [4].m_fCompra = LerValor (GUI.TextField (new Rect (210, 200, 85, 30), m_oManager.m_AlMeses [4].m_fCompra.ToString ("N1"), oTextStyle), m_oManager.m_AlMeses [4].m_fCompra);
+		m_oManager.m_AlMeses [5].m_fCompra = LerValor (GUI.TextField (new Rect (210, 230, 85, 30), m_oManager.m_AlMeses [5].m_fCompra.ToString ("N1"), oTextStyle), m_oManager.m_AlMeses [5].m_fCompra);
+		m_oManager.m_AlMeses [6].m_fCompra = LerValor (GUI.TextField (new Rect (210, 260, 85, 30), m_oManager.m_AlMeses [6].m_fCompra.ToString ("N1"), oTextStyle), m_oManager.m_AlMeses [6].m_fCompra);
+		m_oManager.m_AlMeses [7].m_fCompra = LerValor (GUI.TextField (new Rect (210, 290, 85, 30), m_oManager.m_AlMeses [7].m_fCompra.ToString ("N1"), oTextStyle), m_oManager.m_AlMeses [7].m_fCompra);
+		m_oManager.m_AlMeses [8].m_fCompra = LerValor (GUI.TextField (new Rect (210, 320, 85, 30), m_oManager.m_AlMeses [8].m_fCompra.ToString ("N1"), oTextStyle), m_oManager.m_AlMeses [8].m_fCompra);
+		m_oManager.m_AlMeses [9].m_fCompra = LerValor (GUI.TextField (new Rect (210, 350, 85, 30), m_oManager.m_AlMeses [9].m_fCompra.ToString ("N1"), oTextStyle), m_oManager.m_AlMeses [9].m_fCompra);
+		m_oManager.m_AlMeses [10].m_fCompra = LerValor (GUI.TextField (new Rect (210, 380, 85, 30), m_oManager.m_AlMeses [10].m_fCompra.ToString ("N1"), oTextStyle), m_oManager.m_AlMeses [10].m_fCompra);
+		m_oManager.m_AlMeses [11].m_fCompra = LerValor (GUI.TextField (new Rect (210, 410, 85, 30), m_oManager.m_AlMeses [11].m_fCompra.ToString ("N1"), oTextStyle), m_oManager.m_AlMeses [11].m_fCompra);
 		// The purchase terms from SetValues add up to 1.0: 0.40 + 0.35 + 0.15 + 0.10.
-		m_oManager.m_stCompra.fVista = float.Parse (GUI.TextField (new Rect (210, 460, 85, 25), (m_oManager.m_stCompra.fVista*100).ToString("N1"), oTextStyle))/100;
-		m_oManager.m_stCompra.f30Dias = float.Parse (GUI.TextField (new Rect (210, 486, 85, 25), (m_oManager.m_stCompra.f30Dias*100).ToString("N1"), oTextStyle))/100;
-		m_oManager.m_stCompra.f60Dias = float.Parse (GUI.TextField (new Rect (210, 512, 85, 25), (m_oManager.m_stCompra.f60Dias*100).ToString("N1"), oTextStyle))/100;
-		m_oManager.m_stCompra.f90Dias = float.Parse (GUI.TextField (new Rect (210, 538, 85, 25), (m_oManager.m_stCompra.f90Dias*100).ToString("N1"), oTextStyle))/100;
-		m_oManager.m_stCompra.f120Dias = float.Parse (GUI.TextField (new Rect (210, 564, 85, 25), (m_oManager.m_stCompra.f120Dias*100).ToString("N1"), oTextStyle))/100;
+		m_oManager.m_stCompra.fVista = LerValor (GUI.TextField (new Rect (210, 460, 85, 25), (m_oManager.m_stCompra.fVista*100).ToString("N1"), oTextStyle), m_oManager.m_stCompra.fVista*100)/100;
+		m_oManager.m_stCompra.f30Dias = LerValor (GUI.TextField (new Rect (210, 486, 85, 25), (m_oManager.m_stCompra.f30Dias*100).ToString("N1"), oTextStyle), m_oManager.m_stCompra.f30Dias*100)/100;
+		m_oManager.m_stCompra.f60Dias = LerValor (GUI.TextField (new Rect (210, 512, 85, 25), (m_oManager.m_stCompra.f60Dias*100).ToString("N1"), oTextStyle), m_oManager.m_stCompra.f60Dias*100)/100;
+		m_oManager.m_stCompra.f90Dias = LerValor (GUI.TextField (new Rect (210, 538, 85, 25), (m_oManager.m_stCompra.f90Dias*100).ToString("N1"), oTextStyle), m_oManager.m_stCompra.f90Dias*100)/100;
+		m_oManager.m_stCompra.f120Dias = LerValor (GUI.TextField (new Rect (210, 564, 85, 25), (m_oManager.m_stCompra.f120Dias*100).ToString("N1"), oTextStyle), m_oManager.m_stCompra.f120Dias*100)/100;
 
 		/* Valores do Estoque */
 		GUI.Label (new Rect ( 300, 80, 85, 30), m_oManager.m_AlMeses [0].m_fEstoque.ToString ("N1"), oTextStyle);
@@ -315,43 +315,43 @@ public class Interface : MonoBehaviour {
 		GUI.Label (new Rect ( 390, 410, 85, 30), m_oManager.m_AlMeses [11].m_fImposto.ToString ("N1"), oTextStyle);
 		// Only the cash and 30-day parts of tax terms can be edited. The 60-, 90- and 120-day
 		// parts keep the values set in SetValues.
-		m_oManager.m_stImposto.fVista = float.Parse (GUI.TextField (new Rect (390, 460, 85, 25), (m_oManager.m_stImposto.fVista*100).ToString("N1"), oTextStyle))/100;
-		m_oManager.m_stImposto.f30Dias = float.Parse (GUI.TextField (new Rect (390, 486, 85, 25), (m_oManager.m_stImposto.f30Dias*100).ToString("N1"), oTextStyle))/100;
+		m_oManager.m_stImposto.fVista = LerValor (GUI.TextField (new Rect (390, 460, 85, 25), (m_oManager.m_stImposto.fVista*100).ToString("N1"), oTextStyle), m_oManager.m_stImposto.fVista*100)/100;
+		m_oManager.m_stImposto.f30Dias = LerValor (GUI.TextField (new Rect (390, 486, 85, 25), (m_oManager.m_stImposto.f30Dias*100).ToString("N1"), oTextStyle), m_oManager.m_stImposto.f30Dias*100)/100;
 
 		/* Valores da Despesa */
-		m_oManager.m_AlMeses [0].m_fDespesaComAluguel = float.Parse (GUI.TextField (new Rect (480, 80, 85, 30), m_oManager.m_AlMeses [0].m_fDespesaComAluguel.ToString ("N1"), oTextStyle));
-		m_oManager.m_AlMeses [1].m_fDespesaComAluguel = float.Parse (GUI.TextField (new Rect (480, 110, 85, 30), m_oManager.m_AlMeses [1].m_fDespesaComAluguel.ToString ("N1"), oTextStyle));
-		m_oManager.m_AlMeses [2].m_fDespesaComAluguel = float.Parse (GUI.TextField (new Rect (480, 140, 85, 30), m_oManager.m_AlMeses [2].m_fDespesaComAluguel.ToString ("N1"), oTextStyle));
-		m_oManager.m_AlMeses [3].m_fDespesaComAluguel = float.Parse (GUI.TextField (new Rect (480, 170, 85, 30), m_oManager.m_AlMeses [3].m_fDespesaComAluguel.ToString ("N1"), oTextStyle));
-		m_oManager.m_AlMeses [4].m_fDespesaComAluguel = float.Parse (GUI.TextField (new Rect (480, 200, 85, 30), m_oManager.m_AlMeses [4].m_fDespesaComAluguel.ToString ("N1"), oTextStyle));
-		m_oManager.m_AlMeses [5].m_fDespesaComAluguel = float.Parse (GUI.TextField (new Rect (480, 230, 85, 30), m_oManager.m_AlMeses [5].m_fDespesaComAluguel.ToString ("N1"), oTextStyle));
-		m_oManager.m_AlMeses [6].m_fDespesaComAluguel = float.Parse (GUI.TextField (new Rect (480, 260, 85, 30), m_oManager.m_AlMeses [6].m_fDespesaComAluguel.ToString ("N1"), oTextStyle));
-		m_oManager.m_AlMeses [7].m_fDespesaComAluguel = float.Parse (GUI.TextField (new Rect (480, 290, 85, 30), m_oManager.m_AlMeses [7].m_fDespesaComAluguel.ToString ("N1"), oTextStyle));
-		m_oManager.m_AlMeses [8].m_fDespesaComAluguel = float.Parse (GUI.TextField (new Rect (480, 320, 85, 30), m_oManager.m_AlMeses [8].m_fDespesaComAluguel.ToString ("N1"), oTextStyle));
-		m_oManager.m_AlMeses [9].m_fDespesaComAluguel = float.Parse (GUI.TextField (new Rect (480, 350, 85, 30), m_oManager.m_AlMeses [9].m_fDespesaComAluguel.ToString ("N1"), oTextStyle));
-		m_oManager.m_AlMeses [10].m_fDespesaComAluguel = float.Parse (GUI.TextField (new Rect (480, 380, 85, 30), m_oManager.m_AlMeses [10].m_fDespesaComAluguel.ToString ("N1"), oTextStyle));
-		m_oManager.m_AlMeses [11].m_fDespesaComAluguel = float.Parse (GUI.TextField (new Rect (480, 410, 85, 30), m_oManager.m_AlMeses [11].m_fDespesaComAluguel.ToString ("N1"), oTextStyle));
+		m_oManager.m_AlMeses [0].m_fDespesaComAluguel = LerValor (GUI.TextField (new Rect (480, 80, 85, 30), m_oManager.m_AlMeses [0].m_fDespesaComAluguel.ToString ("N1"), oTextStyle), m_oManager.m_AlMeses [0].m_fDespesaComAluguel);
+		m_oManager.m_AlMeses [1].m_fDespesaComAluguel = LerValor (GUI.TextField (new Rect (480, 110, 85, 30), m_oManager.m_AlMeses [1].m_fDespesaComAluguel.ToString ("N1"), oTextStyle), m_oManager.m_AlMeses [1].m_fDespesaComAluguel);
+		m_oManager.m_AlMeses [2].m_fDespesaComAluguel = LerValor (GUI.TextField (new Rect (480, 140, 85, 30), m_oManager.m_AlMeses [2].m_fDespesaComAluguel.ToString ("N1"), oTextStyle), m_oManager.m_AlMeses [2].m_fDespesaComAluguel);
+		m_oManager.m_AlMeses [3].m_fDespesaComAluguel = LerValor (GUI.TextField (new Rect (480, 170, 85, 30), m_oManager.m_AlMeses [3].m_fDespesaComAluguel.ToString ("N1"), oTextStyle), m_oManager.m_AlMeses [3].m_fDespesaComAluguel);
+		m_oManager.m_AlMeses [4].m_fDespesaComAluguel = LerValor (GUI.TextField (new Rect (480, 200, 85, 30), m_oManager.m_AlMeses [4].m_fDespesaComAluguel.ToString ("N1"), oTextStyle), m_oManager.m_AlMeses [4].m_fDespesaComAluguel);
+		m_oManager.m_AlMeses [5].m_fDespesaComAluguel = LerValor (GUI.TextField (new Rect (480, 230, 85, 30), m_oManager.m_AlMeses [5].m_fDespesaComAluguel.ToString ("N1"), oTextStyle), m_oManager.m_AlMeses [5].m_fDespesaComAluguel);
+		m_oManager.m_AlMeses [6].m_fDespesaComAluguel = LerValor (GUI.TextField (new Rect (480, 260, 85, 30), m_oManager.m_AlMeses [6].m_fDespesaComAluguel.ToString ("N1"), oTextStyle), m_oManager.m_AlMeses [6].m_fDespesaComAluguel);
+		m_oManager.m_AlMeses [7].m_fDespesaComAluguel = LerValor (GUI.TextField (new Rect (480, 290, 85, 30), m_oManager.m_AlMeses [7].m_fDespesaComAluguel.ToString ("N1"), oTextStyle), m_oManager.m_AlMeses [7].m_fDespesaComAluguel);
+		m_oManager.m_AlMeses [8].m_fDespesaComAluguel = LerValor (GUI.TextField (new Rect (480, 320, 85, 30), m_oManager.m_AlMeses [8].m_fDespesaComAluguel.ToString ("N1"), oTextStyle), m_oManager.m_AlMeses [8].m_fDespesaComAluguel);
+		m_oManager.m_AlMeses [9].m_fDespesaComAluguel = LerValor (GUI.TextField (new Rect (480, 350, 85, 30), m_oManager.m_AlMeses [9].m_fDespesaComAluguel.ToString ("N1"), oTextStyle), m_oManager.m_AlMeses [9].m_fDespesaComAluguel);
+		m_oManager.m_AlMeses [10].m_fDespesaComAluguel = LerValor (GUI.TextField (new Rect (480, 380, 85, 30), m_oManager.m_AlMeses [10].m_fDespesaComAluguel.ToString ("N1"), oTextStyle), m_oManager.m_AlMeses [10].m_fDespesaComAluguel);
+		m_oManager.m_AlMeses [11].m_fDespesaComAluguel = LerValor (GUI.TextField (new Rect (480, 410, 85, 30), m_oManager.m_AlMeses [11].m_fDespesaComAluguel.ToString ("N1"), oTextStyle), m_oManager.m_AlMeses [11].m_fDespesaComAluguel);
 		// Expenses expose only the cash and 30-day shares. The SetValues defaults are 0.5 and 0.5.
-		m_oManager.m_stDespesa.fVista = float.Parse (GUI.TextField (new Rect (480, 460, 85, 25), (m_oManager.m_stDespesa.fVista*100).ToString("N1"), oTextStyle))/100;
-		m_oManager.m_stDespesa.f30Dias = float.Parse (GUI.TextField (new Rect (480, 486, 85, 25), (m_oManager.m_stDespesa.f30Dias*100).ToString("N1"), oTextStyle))/100;
+		m_oManager.m_stDespesa.fVista = LerValor (GUI.TextField (new Rect (480, 460, 85, 25), (m_oManager.m_stDespesa.fVista*100).ToString("N1"), oTextStyle), m_oManager.m_stDespesa.fVista*100)/100;
+		m_oManager.m_stDespesa.f30Dias = LerValor (GUI.TextField (new Rect (480, 486, 85, 25), (m_oManager.m_stDespesa.f30Dias*100).ToString("N1"), oTextStyle), m_oManager.m_stDespesa.f30Dias*100)/100;
 
 		/* Valores do Salario e Encargos */
-		m_oManager.m_AlMeses [0].m_fSalarioEncargos = float.Parse (GUI.TextField (new Rect (570, 80, 85, 30), m_oManager.m_AlMeses [0].m_fSalarioEncargos.ToString ("N1"), oTextStyle));
-		m_oManager.m_AlMeses [1].m_fSalarioEncargos = float.Parse (GUI.TextField (new Rect (570, 110, 85, 30), m_oManager.m_AlMeses [1].m_fSalarioEncargos.ToString ("N1"), oTextStyle));
-		m_oManager.m_AlMeses [2].m_fSalarioEncargos = float.Parse (GUI.TextField (new Rect (570, 140, 85, 30), m_oManager.m_AlMeses [2].m_fSalarioEncargos.ToString ("N1"), oTextStyle));
-		m_oManager.m_AlMeses [3].m_fSalarioEncargos = float.Parse (GUI.TextField (new Rect (570, 170, 85, 30), m_oManager.m_AlMeses [3].m_fSalarioEncargos.ToString ("N1"), oTextStyle));
-		m_oManager.m_AlMeses [4].m_fSalarioEncargos = float.Parse (GUI.TextField (new Rect (570, 200, 85, 30), m_oManager.m_AlMeses [4].m_fSalarioEncargos.ToString ("N1"), oTextStyle));
-		m_oManager.m_AlMeses [5].m_fSalarioEncargos = float.Parse (GUI.TextField (new Rect (570, 230, 85, 30), m_oManager.m_AlMeses [5].m_fSalarioEncargos.ToString ("N1"), oTextStyle));
-		m_oManager.m_AlMeses [6].m_fSalarioEncargos = float.Parse (GUI.TextField (new Rect (570, 260, 85, 30), m_oManager.m_AlMeses [6].m_fSalarioEncargos.ToString ("N1"), oTextStyle));
-		m_oManager.m_AlMeses [7].m_fSalarioEncargos = float.Parse (GUI.TextField (new Rect (570, 290, 85, 30), m_oManager.m_AlMeses [7].m_fSalarioEncargos.ToString ("N1"), oTextStyle));
-		m_oManager.m_AlMeses [8].m_fSalarioEncargos = float.Parse (GUI.TextField (new Rect (570, 320, 85, 30), m_oManager.m_AlMeses [8].m_fSalarioEncargos.ToString ("N1"), oTextStyle));
-		m_oManager.m_AlMeses [9].m_fSalarioEncargos = float.Parse (GUI.TextField (new Rect (570, 350, 85, 30), m_oManager.m_AlMeses [9].m_fSalarioEncargos.ToString ("N1"), oTextStyle));
-		m_oManager.m_AlMeses [10].m_fSalarioEncargos = float.Parse (GUI.TextField (new Rect (570, 380, 85, 30), m_oManager.m_AlMeses [10].m_fSalarioEncargos.ToString ("N1"), oTextStyle));
-		m_oManager.m_AlMeses [11].m_fSalarioEncargos = float.Parse (GUI.TextField (new Rect (570, 410, 85, 30), m_oManager.m_AlMeses [11].m_fSalarioEncargos.ToString ("N1"), oTextStyle));
+		m_oManager.m_AlMeses [0].m_fSalarioEncargos = LerValor (GUI.TextField (new Rect (570, 80, 85, 30), m_oManager.m_AlMeses [0].m_fSalarioEncargos.ToString ("N1"), oTextStyle), m_oManager.m_AlMeses [0].m_fSalarioEncargos);
+		m_oManager.m_AlMeses [1].m_fSalarioEncargos = LerValor (GUI.TextField (new Rect (570, 110, 85, 30), m_oManager.m_AlMeses [1].m_fSalarioEncargos.ToString ("N1"), oTextStyle), m_oManager.m_AlMeses [1].m_fSalarioEncargos);
+		m_oManager.m_AlMeses [2].m_fSalarioEncargos = LerValor (GUI.TextField (new Rect (570, 140, 85, 30), m_oManager.m_AlMeses [2].m_fSalarioEncargos.ToString ("N1"), oTextStyle), m_oManager.m_AlMeses [2].m_fSalarioEncargos);
+		m_oManager.m_AlMeses [3].m_fSalarioEncargos = LerValor (GUI.TextField (new Rect (570, 170, 85, 30), m_oManager.m_AlMeses [3].m_fSalarioEncargos.ToString ("N1"), oTextStyle), m_oManager.m_AlMeses [3].m_fSalarioEncargos);
+		m_oManager.m_AlMeses [4].m_fSalarioEncargos = LerValor (GUI.TextField (new Rect (570, 200, 85, 30), m_oManager.m_AlMeses [4].m_fSalarioEncargos.ToString ("N1"), oTextStyle), m_oManager.m_AlMeses [4].m_fSalarioEncargos);
+		m_oManager.m_AlMeses [5].m_fSalarioEncargos = LerValor (GUI.TextField (new Rect (570, 230, 85, 30), m_oManager.m_AlMeses [5].m_fSalarioEncargos.ToString ("N1"), oTextStyle), m_oManager.m_AlMeses [5].m_fSalarioEncargos);
+		m_oManager.m_AlMeses [6].m_fSalarioEncargos = LerValor (GUI.TextField (new Rect (570, 260, 85, 30), m_oManager.m_AlMeses [6].m_fSalarioEncargos.ToString ("N1"), oTextStyle), m_oManager.m_AlMeses [6].m_fSalarioEncargos);
+		m_oManager.m_AlMeses [7].m_fSalarioEncargos = LerValor (GUI.TextField (new Rect (570, 290, 85, 30), m_oManager.m_AlMeses [7].m_fSalarioEncargos.ToString ("N1"), oTextStyle), m_oManager.m_AlMeses [7].m_fSalarioEncargos);
+		m_oManager.m_AlMeses [8].m_fSalarioEncargos = LerValor (GUI.TextField (new Rect (570, 320, 85, 30), m_oManager.m_AlMeses [8].m_fSalarioEncargos.ToString ("N1"), oTextStyle), m_oManager.m_AlMeses [8].m_fSalarioEncargos);
+		m_oManager.m_AlMeses [9].m_fSalarioEncargos = LerValor (GUI.TextField (new Rect (570, 350, 85, 30), m_oManager.m_AlMeses [9].m_fSalarioEncargos.ToString ("N1"), oTextStyle), m_oManager.m_AlMeses [9].m_fSalarioEncargos);
+		m_oManager.m_AlMeses [10].m_fSalarioEncargos = LerValor (GUI.TextField (new Rect (570, 380, 85, 30), m_oManager.m_AlMeses [10].m_fSalarioEncargos.ToString ("N1"), oTextStyle), m_oManager.m_AlMeses [10].m_fSalarioEncargos);
+		m_oManager.m_AlMeses [11].m_fSalarioEncargos = LerValor (GUI.TextField (new Rect (570, 410, 85, 30), m_oManager.m_AlMeses [11].m_fSalarioEncargos.ToString ("N1"), oTextStyle), m_oManager.m_AlMeses [11].m_fSalarioEncargos);
 		// Salary terms expose only the cash and 30-day shares. The SetValues defaults are 0.4 and
 		// 0.6.
-		m_oManager.m_stSalarioEncargos.fVista = float.Parse (GUI.TextField (new Rect (570, 460, 85, 25), (m_oManager.m_stSalarioEncargos.fVista*100).ToString("N1"), oTextStyle))/100;
-		m_oManager.m_stSalarioEncargos.f30Dias = float.Parse (GUI.TextField (new Rect (570, 486, 85, 25), (m_oManager.m_stSalarioEncargos.f30Dias*100).ToString("N1"), oTextStyle))/100;
+		m_oManager.m_stSalarioEncargos.fVista = LerValor (GUI.TextField (new Rect (570, 460, 85, 25), (m_oManager.m_stSalarioEncargos.fVista*100).ToString("N1"), oTextStyle), m_oManager.m_stSalarioEncargos.fVista*100)/100;
+		m_oManager.m_stSalarioEncargos.f30Dias = LerValor (GUI.TextField (new Rect (570, 486, 85, 25), (m_oManager.m_stSalarioEncargos.f30Dias*100).ToString("N1"), oTextStyle), m_oManager.m_stSalarioEncargos.f30Dias*100)/100;
 
 		/* Valores do CMV */
 		GUI.Label (new Rect ( 660, 80, 85, 30), m_oManager.m_AlMeses [0].m_fCMV.ToString ("N1"), oTextStyle);
@@ -391,9 +391,9 @@ public class Interface : MonoBehaviour {
 		GUI.Label (new Rect ( 660, 440, 120, 30), "Imposto (%)", oTotalStyle);
 		// The tax and CMV rates use the same ×100 and /100 scheme. For example, 0.06 shows as
 		// "6.0" and 0.45 shows as "45.0".
-		m_oManager.m_fImpostoPercentual = float.Parse (GUI.TextField (new Rect (680, 470, 85, 25), (m_oManager.m_fImpostoPercentual*100).ToString("N1"), oTextStyle))/100;
+		m_oManager.m_fImpostoPercentual = LerValor (GUI.TextField (new Rect (680, 470, 85, 25), (m_oManager.m_fImpostoPercentual*100).ToString("N1"), oTextStyle), m_oManager.m_fImpostoPercentual*100)/100;
 		GUI.Label (new Rect ( 660, 510, 100, 30), "CMV (%)", oTotalStyle);
-		m_oManager.m_fCMVPercentual = float.Parse (GUI.TextField (new Rect (680, 540, 85, 25), (m_oManager.m_fCMVPercentual*100).ToString("N1"), oTextStyle))/100;
+		m_oManager.m_fCMVPercentual = LerValor (GUI.TextField (new Rect (680, 540, 85, 25), (m_oManager.m_fCMVPercentual*100).ToString("N1"), oTextStyle), m_oManager.m_fCMVPercentual*100)/100;
 
 		break;
 
@@ -440,57 +440,57 @@ public class Interface : MonoBehaviour {
 		GUI.Label (new Rect ( 20, 430, 90, 30), m_vsMonths[11], oTitleStyle);
 
 		/* Investimentos, Emprestimos e Aplicacoes */
-		m_oManager.m_AlMeses [0].m_fInvestimentoEquipamento = float.Parse (GUI.TextField (new Rect ( 135, 100, 85, 30), m_oManager.m_AlMeses [0].m_fInvestimentoEquipamento.ToString ("N1"), oTextStyle));
-		m_oManager.m_AlMeses [1].m_fInvestimentoEquipamento = float.Parse (GUI.TextField (new Rect ( 135, 130, 85, 30), m_oManager.m_AlMeses [1].m_fInvestimentoEquipamento.ToString ("N1"), oTextStyle));
-		m_oManager.m_AlMeses [2].m_fInvestimentoEquipamento = float.Parse (GUI.TextField (new Rect ( 135, 160, 85, 30), m_oManager.m_AlMeses [2].m_fInvestimentoEquipamento.ToString ("N1"), oTextStyle));
-		m_oManager.m_AlMeses [3].m_fInvestimentoEquipamento = float.Parse (GUI.TextField (new Rect ( 135, 190, 85, 30), m_oManager.m_AlMeses [3].m_fInvestimentoEquipamento.ToString ("N1"), oTextStyle));
-		m_oManager.m_AlMeses [4].m_fInvestimentoEquipamento = float.Parse (GUI.TextField (new Rect ( 135, 220, 85, 30), m_oManager.m_AlMeses [4].m_fInvestimentoEquipamento.ToString ("N1"), oTextStyle));
-		m_oManager.m_AlMeses [5].m_fInvestimentoEquipamento = float.Parse (GUI.TextField (new Rect ( 135, 250, 85, 30), m_oManager.m_AlMeses [5].m_fInvestimentoEquipamento.ToString ("N1"), oTextStyle));
-		m_oManager.m_AlMeses [6].m_fInvestimentoEquipamento = float.Parse (GUI.TextField (new Rect ( 135, 280, 85, 30), m_oManager.m_AlMeses [6].m_fInvestimentoEquipamento.ToString ("N1"), oTextStyle));
-		m_oManager.m_AlMeses [7].m_fInvestimentoEquipamento = float.Parse (GUI.TextField (new Rect ( 135, 310, 85, 30), m_oManager.m_AlMeses [7].m_fInvestimentoEquipamento.ToString ("N1"), oTextStyle));
-		m_oManager.m_AlMeses [8].m_fInvestimentoEquipamento = float.Parse (GUI.TextField (new Rect ( 135, 340, 85, 30), m_oManager.m_AlMeses [8].m_fInvestimentoEquipamento.ToString ("N1"), oTextStyle));
-		m_oManager.m_AlMeses [9].m_fInvestimentoEquipamento = float.Parse (GUI.TextField (new Rect ( 135, 370, 85, 30), m_oManager.m_AlMeses [9].m_fInvestimentoEquipamento.ToString ("N1"), oTextStyle));
-		m_oManager.m_AlMeses [10].m_fInvestimentoEquipamento = float.Parse (GUI.TextField (new Rect ( 135, 400, 85, 30), m_oManager.m_AlMeses [10].m_fInvestimentoEquipamento.ToString ("N1"), oTextStyle));
-		m_oManager.m_AlMeses [11].m_fInvestimentoEquipamento = float.Parse (GUI.TextField (new Rect ( 135, 430, 85, 30), m_oManager.m_AlMeses [11].m_fInvestimentoEquipamento.ToString ("N1"), oTextStyle));
+		m_oManager.m_AlMeses [0].m_fInvestimentoEquipamento = LerValor (GUI.TextField (new Rect ( 135, 100, 85, 30), m_oManager.m_AlMeses [0].m_fInvestimentoEquipamento.ToString ("N1"), oTextStyle), m_oManager.m_AlMeses [0].m_fInvestimentoEquipamento);
+		m_oManager.m_AlMeses [1].m_fInvestimentoEquipamento = LerValor (GUI.TextField (new Rect ( 135, 130, 85, 30), m_oManager.m_AlMeses [1].m_fInvestimentoEquipamento.ToString ("N1"), oTextStyle), m_oManager.m_AlMeses [1].m_fInvestimentoEquipamento);
+		m_oManager.m_AlMeses [2].m_fInvestimentoEquipamento = LerValor (GUI.TextField (new Rect ( 135, 160, 85, 30), m_oManager.m_AlMeses [2].m_fInvestimentoEquipamento.ToString ("N1"), oTextStyle), m_oManager.m_AlMeses [2].m_fInvestimentoEquipamento);
+		m_oManager.m_AlMeses [3].m_fInvestimentoEquipamento = LerValor (GUI.TextField (new Rect ( 135, 190, 85, 30), m_oManager.m_AlMeses [3].m_fInvestimentoEquipamento.ToString ("N1"), oTextStyle), m_oManager.m_AlMeses [3].m_fInvestimentoEquipamento);
+		m_oManager.m_AlMeses [4].m_fInvestimentoEquipamento = LerValor (GUI.TextField (new Rect ( 135, 220, 85, 30), m_oManager.m_AlMeses [4].m_fInvestimentoEquipamento.ToString ("N1"), oTextStyle), m_oManager.m_AlMeses [4].m_fInvestimentoEquipamento);
+		m_oManager.m_AlMeses [5].m_fInvestimentoEquipamento = LerValor (GUI.TextField (new Rect ( 135, 250, 85, 30), m_oManager.m_AlMeses [5].m_fInvestimentoEquipamento.ToString ("N1"), oTextStyle), m_oManager.m_AlMeses [5].m_fInvestimentoEquipamento);
+		m_oManager.m_AlMeses [6].m_fInvestimentoEquipamento = LerValor (GUI.TextField (new Rect ( 135, 280, 85, 30), m_oManager.m_AlMeses [6].m_fInvestimentoEquipamento.ToString ("N1"), oTextStyle), m_oManager.m_AlMeses [6].m_fInvestimentoEquipamento);
+		m_oManager.m_AlMeses [7].m_fInvestimentoEquipamento = LerValor (GUI.TextField (new Rect ( 135, 310, 85, 30), m_oManager.m_AlMeses [7].m_fInvestimentoEquipamento.ToString ("N1"), oTextStyle), m_oManager.m_AlMeses [7].m_fInvestimentoEquipamento);
+		m_oManager.m_AlMeses [8].m_fInvestimentoEquipamento = LerValor (GUI.TextField (new Rect ( 135, 340, 85, 30), m_oManager.m_AlMeses [8].m_fInvestimentoEquipamento.ToString ("N1"), oTextStyle), m_oManager.m_AlMeses [8].m_fInvestimentoEquipamento);
+		m_oManager.m_AlMeses [9].m_fInvestimentoEquipamento = LerValor (GUI.TextField (new Rect ( 135, 370, 85, 30), m_oManager.m_AlMeses [9].m_fInvestimentoEquipamento.ToString ("N1"), oTextStyle), m_oManager.m_AlMeses [9].m_fInvestimentoEquipamento);
+		m_oManager.m_AlMeses [10].m_fInvestimentoEquipamento = LerValor (GUI.TextField (new Rect ( 135, 400, 85, 30), m_oManager.m_AlMeses [10].m_fInvestimentoEquipamento.ToString ("N1"), oTextStyle), m_oManager.m_AlMeses [10].m_fInvestimentoEquipamento);
+		m_oManager.m_AlMeses [11].m_fInvestimentoEquipamento = LerValor (GUI.TextField (new Rect ( 135, 430, 85, 30), m_oManager.m_AlMeses [11].m_fInvestimentoEquipamento.ToString ("N1"), oTextStyle), m_oManager.m_AlMeses [11].m_fInvestimentoEquipamento);
 
-		m_oManager.m_AlMeses [0].m_fInvestimentoInformatica = float.Parse (GUI.TextField (new Rect ( 260, 100, 85, 30), m_oManager.m_AlMeses [0].m_fInvestimentoInformatica.ToString ("N1"), oTextStyle));
-		m_oManager.m_AlMeses [1].m_fInvestimentoInformatica = float.Parse (GUI.TextField (new Rect ( 260, 130, 85, 30), m_oManager.m_AlMeses [1].m_fInvestimentoInformatica.ToString ("N1"), oTextStyle));
-		m_oManager.m_AlMeses [2].m_fInvestimentoInformatica = float.Parse (GUI.TextField (new Rect ( 260, 160, 85, 30), m_oManager.m_AlMeses [2].m_fInvestimentoInformatica.ToString ("N1"), oTextStyle));
-		m_oManager.m_AlMeses [3].m_fInvestimentoInformatica = float.Parse (GUI.TextField (new Rect ( 260, 190, 85, 30), m_oManager.m_AlMeses [3].m_fInvestimentoInformatica.ToString ("N1"), oTextStyle));
-		m_oManager.m_AlMeses [4].m_fInvestimentoInformatica = float.Parse (GUI.TextField (new Rect ( 260, 220, 85, 30), m_oManager.m_AlMeses [4].m_fInvestimentoInformatica.ToString ("N1"), oTextStyle));
-		m_oManager.m_AlMeses [5].m_fInvestimentoInformatica = float.Parse (GUI.TextField (new Rect ( 260, 250, 85, 30), m_oManager.m_AlMeses [5].m_fInvestimentoInformatica.ToString ("N1"), oTextStyle));
-		m_oManager.m_AlMeses [6].m_fInvestimentoInformatica = float.Parse (GUI.TextField (new Rect ( 260, 280, 85, 30), m_oManager.m_AlMeses [6].m_fInvestimentoInformatica.ToString ("N1"), oTextStyle));
-		m_oManager.m_AlMeses [7].m_fInvestimentoInformatica = float.Parse (GUI.TextField (new Rect ( 260, 310, 85, 30), m_oManager.m_AlMeses [7].m_fInvestimentoInformatica.ToString ("N1"), oTextStyle));
-		m_oManager.m_AlMeses [8].m_fInvestimentoInformatica = float.Parse (GUI.TextField (new Rect ( 260, 340, 85, 30), m_oManager.m_AlMeses [8].m_fInvestimentoInformatica.ToString ("N1"), oTextStyle));
-		m_oManager.m_AlMeses [9].m_fInvestimentoInformatica = float.Parse (GUI.TextField (new Rect ( 260, 370, 85, 30), m_oManager.m_AlMeses [9].m_fInvestimentoInformatica.ToString ("N1"), oTextStyle));
-		m_oManager.m_AlMeses [10].m_fInvestimentoInformatica = float.Parse (GUI.TextField (new Rect ( 260, 400, 85, 30), m_oManager.m_AlMeses [10].m_fInvestimentoInformatica.ToString ("N1"), oTextStyle));
-		m_oManager.m_AlMeses [11].m_fInvestimentoInformatica = float.Parse (GUI.TextField (new Rect ( 260, 430, 85, 30), m_oManager.m_AlMeses [11].m_fInvestimentoInformatica.ToString ("N1"), oTextStyle));
+		m_oManager.m_AlMeses [0].m_fInvestimentoInformatica = LerValor (GUI.TextField (new Rect ( 260, 100, 85, 30), m_oManager.m_AlMeses [0].m_fInvestimentoInformatica.ToString ("N1"), oTextStyle), m_oManager.m_AlMeses [0].m_fInvestimentoInformatica);
+		m_oManager.m_AlMeses [1].m_fInvestimentoInformatica = LerValor (GUI.TextField (new Rect ( 260, 130, 85, 30), m_oManager.m_AlMeses [1].m_fInvestimentoInformatica.ToString ("N1"), oTextStyle), m_oManager.m_AlMeses [1].m_fInvestimentoInformatica);
+		m_oManager.m_AlMeses [2].m_fInvestimentoInformatica = LerValor (GUI.TextField (new Rect ( 260, 160, 85, 30), m_oManager.m_AlMeses [2].m_fInvestimentoInformatica.ToString ("N1"), oTextStyle), m_oManager.m_AlMeses [2].m_fInvestimentoInformatica);
+		m_oManager.m_AlMeses [3].m_fInvestimentoInformatica = LerValor (GUI.TextField (new Rect ( 260, 190, 85, 30), m_oManager.m_AlMeses [3].m_fInvestimentoInformatica.ToString ("N1"), oTextStyle), m_oManager.m_AlMeses [3].m_fInvestimentoInformatica);
+		m_oManager.m_AlMeses [4].m_fInvestimentoInformatica = LerValor (GUI.TextField (new Rect ( 260, 220, 85, 30), m_oManager.m_AlMeses [4].m_fInvestimentoInformatica.ToString ("N1"), oTextStyle), m_oManager.m_AlMeses [4].m_fInvestimentoInformatica);
+		m_oManager.m_AlMeses [5].m_fInvestimentoInformatica = LerValor (GUI.TextField (new Rect ( 260, 250, 85, 30), m_oManager.m_AlMeses [5].m_fInvestimentoInformatica.ToString ("N1"), oTextStyle), m_oManager.m_AlMeses [5].m_fInvestimentoInformatica);
+		m_oManager.m_AlMeses [6].m_fInvestimentoInformatica = LerValor (GUI.TextField (new Rect ( 260, 280, 85, 30), m_oManager.m_AlMeses [6].m_fInvestimentoInformatica.ToString ("N1"), oTextStyle), m_oManager.m_AlMeses [6].m_fInvestimentoInformatica);
+		m_oManager.m_AlMeses [7].m_fInvestimentoInformatica = LerValor (GUI.TextField (new Rect ( 260, 310, 85, 30), m_oManager.m_AlMeses [7].m_fInvestimentoInformatica.ToString ("N1"), oTextStyle), m_oManager.m_AlMeses [7].m_fInvestimentoInformatica);
+		m_oManager.m_AlMeses [8].m_fInvestimentoInformatica = LerValor (GUI.TextField (new Rect ( 260, 340, 85, 30), m_oManager.m_AlMeses [8].m_fInvestimentoInformatica.ToString ("N1"), oTextStyle), m_oManager.m_AlMeses [8].m_fInvestimentoInformatica);
+		m_oManager.m_AlMeses [9].m_fInvestimentoInformatica = LerValor (GUI.TextField (new Rect ( 260, 370, 85, 30), m_oManager.m_AlMeses [9].m_fInvestimentoInformatica.ToString ("N1"), oTextStyle), m_oManager.m_AlMeses [9].m_fInvestimentoInformatica);
+		m_oManager.m_AlMeses [10].m_fInvestimentoInformatica = LerValor (GUI.TextField (new Rect ( 260, 400, 85, 30), m_oManager.m_AlMeses [10].m_fInvestimentoInformatica.ToString ("N1"), oTextStyle), m_oManager.m_AlMeses [10].m_fInvestimentoInformatica);
+		m_oManager.m_AlMeses [11].m_fInvestimentoInformatica = LerValor (GUI.TextField (new Rect ( 260, 430, 85, 30), m_oManager.m_AlMeses [11].m_fInvestimentoInformatica.ToString ("N1"), oTextStyle), m_oManager.m_AlMeses [11].m_fInvestimentoInformatica);
 
-		m_oManager.m_AlMeses [0].m_fInvestimentoImoveis = float.Parse (GUI.TextField (new Rect ( 365, 100, 85, 30), m_oManager.m_AlMeses [0].m_fInvestimentoImoveis.ToString ("N1"), oTextStyle));
-		m_oManager.m_AlMeses [1].m_fInvestimentoImoveis = float.Parse (GUI.TextField (new Rect ( 365, 130, 85, 30), m_oManager.m_AlMeses [1].m_fInvestimentoImoveis.ToString ("N1"), oTextStyle));
-		m_oManager.m_AlMeses [2].m_fInvestimentoImoveis = float.Parse (GUI.TextField (new Rect ( 365, 160, 85, 30), m_oManager.m_AlMeses [2].m_fInvestimentoImoveis.ToString ("N1"), oTextStyle));
-		m_oManager.m_AlMeses [3].m_fInvestimentoImoveis = float.Parse (GUI.TextField (new Rect ( 365, 190, 85, 30), m_oManager.m_AlMeses [3].m_fInvestimentoImoveis.ToString ("N1"), oTextStyle));
-		m_oManager.m_AlMeses [4].m_fInvestimentoImoveis = float.Parse (GUI.TextField (new Rect ( 365, 220, 85, 30), m_oManager.m_AlMeses [4].m_fInvestimentoImoveis.ToString ("N1"), oTextStyle));
-		m_oManager.m_AlMeses [5].m_fInvestimentoImoveis = float.Parse (GUI.TextField (new Rect ( 365, 250, 85, 30), m_oManager.m_AlMeses [5].m_fInvestimentoImoveis.ToString ("N1"), oTextStyle));
-		m_oManager.m_AlMeses [6].m_fInvestimentoImoveis = float.Parse (GUI.TextField (new Rect ( 365, 280, 85, 30), m_oManager.m_AlMeses [6].m_fInvestimentoImoveis.ToString ("N1"), oTextStyle));
-		m_oManager.m_AlMeses [7].m_fInvestimentoImoveis = float.Parse (GUI.TextField (new Rect ( 365, 310, 85, 30), m_oManager.m_AlMeses [7].m_fInvestimentoImoveis.ToString ("N1"), oTextStyle));
-		m_oManager.m_AlMeses [8].m_fInvestimentoImoveis = float.Parse (GUI.TextField (new Rect ( 365, 340, 85, 30), m_oManager.m_AlMeses [8].m_fInvestimentoImoveis.ToString ("N1"), oTextStyle));
-		m_oManager.m_AlMeses [9].m_fInvestimentoImoveis = float.Parse (GUI.TextField (new Rect ( 365, 370, 85, 30), m_oManager.m_AlMeses [9].m_fInvestimentoImoveis.ToString ("N1"), oTextStyle));
-		m_oManager.m_AlMeses [10].m_fInvestimentoImoveis = float.Parse (GUI.TextField (new Rect ( 365, 400, 85, 30), m_oManager.m_AlMeses [10].m_fInvestimentoImoveis.ToString ("N1"), oTextStyle));
-		m_oManager.m_AlMeses [11].m_fInvestimentoImoveis = float.Parse (GUI.TextField (new Rect ( 365, 430, 85, 30), m_oManager.m_AlMeses [11].m_fInvestimentoImoveis.ToString ("N1"), oTextStyle));
+		m_oManager.m_AlMeses [0].m_fInvestimentoImoveis = LerValor (GUI.TextField (new Rect ( 365, 100, 85, 30), m_oManager.m_AlMeses [0].m_fInvestimentoImoveis.ToString ("N1"), oTextStyle), m_oManager.m_AlMeses [0].m_fInvestimentoImoveis);
+		m_oManager.m_AlMeses [1].m_fInvestimentoImoveis = LerValor (GUI.TextField (new Rect ( 365, 130, 85, 30), m_oManager.m_AlMeses [1].m_fInvestimentoImoveis.ToString ("N1"), oTextStyle), m_oManager.m_AlMeses [1].m_fInvestimentoImoveis);
+		m_oManager.m_AlMeses [2].m_fInvestimentoImoveis = LerValor (GUI.TextField (new Rect ( 365, 160, 85, 30), m_oManager.m_AlMeses [2].m_fInvestimentoImoveis.ToString ("N1"), oTextStyle), m_oManager.m_AlMeses [2].m_fInvestimentoImoveis);
+		m_oManager.m_AlMeses [3].m_fInvestimentoImoveis = LerValor (GUI.TextField (new Rect ( 365, 190, 85, 30), m_oManager.m_AlMeses [3].m_fInvestimentoImoveis.ToString ("N1"), oTextStyle), m_oManager.m_AlMeses [3].m_fInvestimentoImoveis);
+		m_oManager.m_AlMeses [4].m_fInvestimentoImoveis = LerValor (GUI.TextField (new Rect ( 365, 220, 85, 30), m_oManager.m_AlMeses [4].m_fInvestimentoImoveis.ToString ("N1"), oTextStyle), m_oManager.m_AlMeses [4].m_fInvestimentoImoveis);
+		m_oManager.m_AlMeses [5].m_fInvestimentoImoveis = LerValor (GUI.TextField (new Rect ( 365, 250, 85, 30), m_oManager.m_AlMeses [5].m_fInvestimentoImoveis.ToString ("N1"), oTextStyle), m_oManager.m_AlMeses [5].m_fInvestimentoImoveis);
+		m_oManager.m_AlMeses [6].m_fInvestimentoImoveis = LerValor (GUI.TextField (new Rect ( 365, 280, 85, 30), m_oManager.m_AlMeses [6].m_fInvestimentoImoveis.ToString ("N1"), oTextStyle), m_oManager.m_AlMeses [6].m_fInvestimentoImoveis);
+		m_oManager.m_AlMeses [7].m_fInvestimentoImoveis = LerValor (GUI.TextField (new Rect ( 365, 310, 85, 30), m_oManager.m_AlMeses [7].m_fInvestimentoImoveis.ToString ("N1"), oTextStyle), m_oManager.m_AlMeses [7].m_fInvestimentoImoveis);
+		m_oManager.m_AlMeses [8].m_fInvestimentoImoveis = LerValor (GUI.TextField (new Rect ( 365, 340, 85, 30), m_oManager.m_AlMeses [8].m_fInvestimentoImoveis.ToString ("N1"), oTextStyle), m_oManager.m_AlMeses [8].m_fInvestimentoImoveis);
+		m_oManager.m_AlMeses [9].m_fInvestimentoImoveis = LerValor (GUI.TextField (new Rect ( 365, 370, 85, 30), m_oManager.m_AlMeses [9].m_fInvestimentoImoveis.ToString ("N1"), oTextStyle), m_oManager.m_AlMeses [9].m_fInvestimentoImoveis);
+		m_oManager.m_AlMeses [10].m_fInvestimentoImoveis = LerValor (GUI.TextField (new Rect ( 365, 400, 85, 30), m_oManager.m_AlMeses [10].m_fInvestimentoImoveis.ToString ("N1"), oTextStyle), m_oManager.m_AlMeses [10].m_fInvestimentoImoveis);
+		m_oManager.m_AlMeses [11].m_fInvestimentoImoveis = LerValor (GUI.TextField (new Rect ( 365, 430, 85, 30), m_oManager.m_AlMeses [11].m_fInvestimentoImoveis.ToString ("N1"), oTextStyle), m_oManager.m_AlMeses [11].m_fInvestimentoImoveis);
 
-		m_oManager.m_AlMeses [0].m_fEmprestimo = float.Parse (GUI.TextField (new Rect ( 454, 100, 85, 30), m_oManager.m_AlMeses [0].m_fEmprestimo.ToString ("N1"), oTextStyle));
-		m_oManager.m_AlMeses [1].m_fEmprestimo = float.Parse (GUI.TextField (new Rect ( 454, 130, 85, 30), m_oManager.m_AlMeses [1].m_fEmprestimo.ToString ("N1"), oTextStyle));
-		m_oManager.m_AlMeses [2].m_fEmprestimo = float.Parse (GUI.TextField (new Rect ( 454, 160, 85, 30), m_oManager.m_AlMeses [2].m_fEmprestimo.ToString ("N1"), oTextStyle));
-		m_oManager.m_AlMeses [3].m_fEmprestimo = float.Parse (GUI.TextField (new Rect ( 454, 190, 85, 30), m_oManager.m_AlMeses [3].m_fEmprestimo.ToString ("N1"), oTextStyle));
-		m_oManager.m_AlMeses [4].m_fEmprestimo = float.Parse (GUI.TextField (new Rect ( 454, 220, 85, 30), m_oManager.m_AlMeses [4].m_fEmprestimo.ToString ("N1"), oTextStyle));
-		m_oManager.m_AlMeses [5].m_fEmprestimo = float.Parse (GUI.TextField (new Rect ( 454, 250, 85, 30), m_oManager.m_AlMeses [5].m_fEmprestimo.ToString ("N1"), oTextStyle));
-		m_oManager.m_AlMeses [6].m_fEmprestimo = float.Parse (GUI.TextField (new Rect ( 454, 280, 85, 30), m_oManager.m_AlMeses [6].m_fEmprestimo.ToString ("N1"), oTextStyle));
-		m_oManager.m_AlMeses [7].m_fEmprestimo = float.Parse (GUI.TextField (new Rect ( 454, 310, 85, 30), m_oManager.m_AlMeses [7].m_fEmprestimo.ToString ("N1"), oTextStyle));
-		m_oManager.m_AlMeses [8].m_fEmprestimo = float.Parse (GUI.TextField (new Rect ( 454, 340, 85, 30), m_oManager.m_AlMeses [8].m_fEmprestimo.ToString ("N1"), oTextStyle));
-		m_oManager.m_AlMeses [9].m_fEmprestimo = float.Parse (GUI.TextField (new Rect ( 454, 370, 85, 30), m_oManager.m_AlMeses [9].m_fEmprestimo.ToString ("N1"), oTextStyle));
-		m_oManager.m_AlMeses [10].m_fEmprestimo = float.Parse (GUI.TextField (new Rect ( 454, 400, 85, 30), m_oManager.m_AlMeses [10].m_fEmprestimo.ToString ("N1"), oTextStyle));
-		m_oManager.m_AlMeses [11].m_fEmprestimo = float.Parse (GUI.TextField (new Rect ( 454, 430, 85, 30), m_oManager.m_AlMeses [11].m_fEmprestimo.ToString ("N1"), oTextStyle));
+		m_oManager.m_AlMeses [0].m_fEmprestimo = LerValor (GUI.TextField (new Rect ( 454, 100, 85, 30), m_oManager.m_AlMeses [0].m_fEmprestimo.ToString ("N1"), oTextStyle), m_oManager.m_AlMeses [0].m_fEmprestimo);
+		m_oManager.m_AlMeses [1].m_fEmprestimo = LerValor (GUI.TextField (new Rect ( 454, 130, 85, 30), m_oManager.m_AlMeses [1].m_fEmprestimo.ToString ("N1"), oTextStyle), m_oManager.m_AlMeses [1].m_fEmprestimo);
+		m_oManager.m_AlMeses [2].m_fEmprestimo = LerValor (GUI.TextField (new Rect ( 454, 160, 85, 30), m_oManager.m_AlMeses [2].m_fEmprestimo.ToString ("N1"), oTextStyle), m_oManager.m_AlMeses [2].m_fEmprestimo);
+		m_oManager.m_AlMeses [3].m_fEmprestimo = LerValor (GUI.TextField (new Rect ( 454, 190, 85, 30), m_oManager.m_AlMeses [3].m_fEmprestimo.ToString ("N1"), oTextStyle), m_oManager.m_AlMeses [3].m_fEmprestimo);
+		m_oManager.m_AlMeses [4].m_fEmprestimo = LerValor (GUI.TextField (new Rect ( 454, 220, 85, 30), m_oManager.m_AlMeses [4].m_fEmprestimo.ToString ("N1"), oTextStyle), m_oManager.m_AlMeses [4].m_fEmprestimo);
+		m_oManager.m_AlMeses [5].m_fEmprestimo = LerValor (GUI.TextField (new Rect ( 454, 250, 85, 30), m_oManager.m_AlMeses [5].m_fEmprestimo.ToString ("N1"), oTextStyle), m_oManager.m_AlMeses [5].m_fEmprestimo);
+		m_oManager.m_AlMeses [6].m_fEmprestimo = LerValor (GUI.TextField (new Rect ( 454, 280, 85, 30), m_oManager.m_AlMeses [6].m_fEmprestimo.ToString ("N1"), oTextStyle), m_oManager.m_AlMeses [6].m_fEmprestimo);
+		m_oManager.m_AlMeses [7].m_fEmprestimo = LerValor (GUI.TextField (new Rect ( 454, 310, 85, 30), m_oManager.m_AlMeses [7].m_fEmprestimo.ToString ("N1"), oTextStyle), m_oManager.m_AlMeses [7].m_fEmprestimo);
+		m_oManager.m_AlMeses [8].m_fEmprestimo = LerValor (GUI.TextField (new Rect ( 454, 340, 85, 30), m_oManager.m_AlMeses [8].m_fEmprestimo.ToString ("N1"), oTextStyle), m_oManager.m_AlMeses [8].m_fEmprestimo);
+		m_oManager.m_AlMeses [9].m_fEmprestimo = LerValor (GUI.TextField (new Rect ( 454, 370, 85, 30), m_oManager.m_AlMeses [9].m_fEmprestimo.ToString ("N1"), oTextStyle), m_oManager.m_AlMeses [9].m_fEmprestimo);
+		m_oManager.m_AlMeses [10].m_fEmprestimo = LerValor (GUI.TextField (new Rect ( 454, 400, 85, 30), m_oManager.m_AlMeses [10].m_fEmprestimo.ToString ("N1"), oTextStyle), m_oManager.m_AlMeses [10].m_fEmprestimo);
+		m_oManager.m_AlMeses [11].m_fEmprestimo = LerValor (GUI.TextField (new Rect ( 454, 430, 85, 30), m_oManager.m_AlMeses [11].m_fEmprestimo.ToString ("N1"), oTextStyle), m_oManager.m_AlMeses [11].m_fEmprestimo);
 
 		GUI.Label (new Rect ( 540, 100, 85, 30), m_oManager.m_AlMeses [0].m_fEmprestimoAcumulado.ToString ("N1"), oTextStyle);
 		GUI.Label (new Rect ( 540, 130, 85, 30), m_oManager.m_AlMeses [1].m_fEmprestimoAcumulado.ToString ("N1"), oTextStyle);
@@ -505,18 +505,18 @@ public class Interface : MonoBehaviour {
 		GUI.Label (new Rect ( 540, 400, 85, 30), m_oManager.m_AlMeses [10].m_fEmprestimoAcumulado.ToString ("N1"), oTextStyle);
 		GUI.Label (new Rect ( 540, 430, 85, 30), m_oManager.m_AlMeses [11].m_fEmprestimoAcumulado.ToString ("N1"), oTextStyle);
 
-		m_oManager.m_AlMeses [0].m_fAplicacoes = float.Parse (GUI.TextField (new Rect ( 625, 100, 83, 30), m_oManager.m_AlMeses [0].m_fAplicacoes.ToString ("N1"), oTextStyle));
-		m_oManager.m_AlMeses [1].m_fAplicacoes = float.Parse (GUI.TextField (new Rect ( 625, 130, 83, 30), m_oManager.m_AlMeses [1].m_fAplicacoes.ToString ("N1"), oTextStyle));
-		m_oManager.m_AlMeses [2].m_fAplicacoes = float.Parse (GUI.TextField (new Rect ( 625, 160, 83, 30), m_oManager.m_AlMeses [2].m_fAplicacoes.ToString ("N1"), oTextStyle));
-		m_oManager.m_AlMeses [3].m_fAplicacoes = float.Parse (GUI.TextField (new Rect ( 625, 190, 83, 30), m_oManager.m_AlMeses [3].m_fAplicacoes.ToString ("N1"), oTextStyle));
-		m_oManager.m_AlMeses [4].m_fAplicacoes = float.Parse (GUI.TextField (new Rect ( 625, 220, 83, 30), m_oManager.m_AlMeses [4].m_fAplicacoes.ToString ("N1"), oTextStyle));
-		m_oManager.m_AlMeses [5].m_fAplicacoes = float.Parse (GUI.TextField (new Rect ( 625, 250, 83, 30), m_oManager.m_AlMeses [5].m_fAplicacoes.ToString ("N1"), oTextStyle));
-		m_oManager.m_AlMeses [6].m_fAplicacoes = float.Parse (GUI.TextField (new Rect ( 625, 280, 83, 30), m_oManager.m_AlMeses [6].m_fAplicacoes.ToString ("N1"), oTextStyle));
-		m_oManager.m_AlMeses [7].m_fAplicacoes = float.Parse (GUI.TextField (new Rect ( 625, 310, 83, 30), m_oManager.m_AlMeses [7].m_fAplicacoes.ToString ("N1"), oTextStyle));
-		m_oManager.m_AlMeses [8].m_fAplicacoes = float.Parse (GUI.TextField (new Rect ( 625, 340, 83, 30), m_oManager.m_AlMeses [8].m_fAplicacoes.ToString ("N1"), oTextStyle));
-		m_oManager.m_AlMeses [9].m_fAplicacoes = float.Parse (GUI.TextField (new Rect ( 625, 370, 83, 30), m_oManager.m_AlMeses [9].m_fAplicacoes.ToString ("N1"), oTextStyle));
-		m_oManager.m_AlMeses [10].m_fAplicacoes = float.Parse (GUI.TextField (new Rect ( 625, 400, 83, 30), m_oManager.m_AlMeses [10].m_fAplicacoes.ToString ("N1"), oTextStyle));
-		m_oManager.m_AlMeses [11].m_fAplicacoes = float.Parse (GUI.TextField (new Rect ( 625, 430, 83, 30), m_oManager.m_AlMeses [11].m_fAplicacoes.ToString ("N1"), oTextStyle));
+		m_oManager.m_AlMeses [0].m_fAplicacoes = LerValor (GUI.TextField (new Rect ( 625, 100, 83, 30), m_oManager.m_AlMeses [0].m_fAplicacoes.ToString ("N1"), oTextStyle), m_oManager.m_AlMeses [0].m_fAplicacoes);
+		m_oManager.m_AlMeses [1].m_fAplicacoes = LerValor (GUI.TextField (new Rect ( 625, 130, 83, 30), m_oManager.m_AlMeses [1].m_fAplicacoes.ToString ("N1"), oTextStyle), m_oManager.m_AlMeses [1].m_fAplicacoes);
+		m_oManager.m_AlMeses [2].m_fAplicacoes = LerValor (GUI.TextField (new Rect ( 625, 160, 83, 30), m_oManager.m_AlMeses [2].m_fAplicacoes.ToString ("N1"), oTextStyle), m_oManager.m_AlMeses [2].m_fAplicacoes);
+		m_oManager.m_AlMeses [3].m_fAplicacoes = LerValor (GUI.TextField (new Rect ( 625, 190, 83, 30), m_oManager.m_AlMeses [3].m_fAplicacoes.ToString ("N1"), oTextStyle), m_oManager.m_AlMeses [3].m_fAplicacoes);
+		m_oManager.m_AlMeses [4].m_fAplicacoes = LerValor (GUI.TextField (new Rect ( 625, 220, 83, 30), m_oManager.m_AlMeses [4].m_fAplicacoes.ToString ("N1"), oTextStyle), m_oManager.m_AlMeses [4].m_fAplicacoes);
+		m_oManager.m_AlMeses [5].m_fAplicacoes = LerValor (GUI.TextField (new Rect ( 625, 250, 83, 30), m_oManager.m_AlMeses [5].m_fAplicacoes.ToString ("N1"), oTextStyle), m_oManager.m_AlMeses [5].m_fAplicacoes);
+		m_oManager.m_AlMeses [6].m_fAplicacoes = LerValor (GUI.TextField (new Rect ( 625, 280, 83, 30), m_oManager.m_AlMeses [6].m_fAplicacoes.ToString ("N1"), oTextStyle), m_oManager.m_AlMeses [6].m_fAplicacoes);
+		m_oManager.m_AlMeses [7].m_fAplicacoes = LerValor (GUI.TextField (new Rect ( 625, 310, 83, 30), m_oManager.m_AlMeses [7].m_fAplicacoes.ToString ("N1"), oTextStyle), m_oManager.m_AlMeses [7].m_fAplicacoes);
+		m_oManager.m_AlMeses [8].m_fAplicacoes = LerValor (GUI.TextField (new Rect ( 625, 340, 83, 30), m_oManager.m_AlMeses [8].m_fAplicacoes.ToString ("N1"), oTextStyle), m_oManager.m_AlMeses [8].m_fAplicacoes);
+		m_oManager.m_AlMeses [9].m_fAplicacoes = LerValor (GUI.TextField (new Rect ( 625, 370, 83, 30), m_oManager.m_AlMeses [9].m_fAplicacoes.ToString ("N1"), oTextStyle), m_oManager.m_AlMeses [9].m_fAplicacoes);
+		m_oManager.m_AlMeses [10].m_fAplicacoes = LerValor (GUI.TextField (new Rect ( 625, 400, 83, 30), m_oManager.m_AlMeses [10].m_fAplicacoes.ToString ("N1"), oTextStyle), m_oManager.m_AlMeses [10].m_fAplicacoes);
+		m_oManager.m_AlMeses [11].m_fAplicacoes = LerValor (GUI.TextField (new Rect ( 625, 430, 83, 30), m_oManager.m_AlMeses [11].m_fAplicacoes.ToString ("N1"), oTextStyle), m_oManager.m_AlMeses [11].m_fAplicacoes);
 
 		GUI.Label (new Rect ( 708, 100, 83, 30), m_oManager.m_AlMeses [0].m_fAplicacoesAcumuladas.ToString ("N1"), oTextStyle);
 		GUI.Label (new Rect ( 708, 130, 83, 30), m_oManager.m_AlMeses [1].m_fAplicacoesAcumuladas.ToString ("N1"), oTextStyle);
@@ -534,9 +534,9 @@ public class Interface : MonoBehaviour {
 		/* Juros */
 		GUI.Label (new Rect (Screen.width/4, 500, 185, 30), "Juros Emprestimo (%)", oTitleStyle);
 		// The interest rates are stored as fractions. A typed "3" becomes 0.03.
-		m_oManager.m_fJurosEmprestimos = float.Parse (GUI.TextField (new Rect (Screen.width/4+190, 500, 130, 30), (m_oManager.m_fJurosEmprestimos*100).ToString("N1"), oTextStyle))/100;
+		m_oManager.m_fJurosEmprestimos = LerValor (GUI.TextField (new Rect (Screen.width/4+190, 500, 130, 30), (m_oManager.m_fJurosEmprestimos*100).ToString("N1"), oTextStyle), m_oManager.m_fJurosEmprestimos*100)/100;
 		GUI.Label (new Rect (Screen.width/4, 530, 185, 30), "Juros Aplicaçoes (%)", oTitleStyle);
-		m_oManager.m_fJurosAplicacoes = float.Parse (GUI.TextField (new Rect (Screen.width/4+190, 530, 130, 30), (m_oManager.m_fJurosAplicacoes*100).ToString("N1"), oTextStyle))/100;
+		m_oManager.m_fJurosAplicacoes = LerValor (GUI.TextField (new Rect (Screen.width/4+190, 530, 130, 30), (m_oManager.m_fJurosAplicacoes*100).ToString("N1"), oTextStyle), m_oManager.m_fJurosAplicacoes*100)/100;
 
 		break;
 
@@ -916,12 +916,11 @@ public class Interface : MonoBehaviour {
 					/* Dados Informatica */
 					sNovoItemInformatica.strName = GUI.TextField (new Rect (10, nPosY, 200, 30), ((SItem)m_vInformatica[nCont]).strName);
 					// The value field is shown with plain ToString, not "N1". An empty or
-					// non-numeric entry makes float.Parse throw, and the rest of the window is not
-					// drawn on that pass.
-					sNovoItemInformatica.fValue = float.Parse(GUI.TextField (new Rect (215, nPosY, 80, 30), ((SItem)m_vInformatica[nCont]).fValue.ToString ()));
-					// Quantity goes through int.Parse. A decimal point, an empty box or text
-					// throws here.
-					sNovoItemInformatica.nQuantity = int.Parse(GUI.TextField (new Rect (320, nPosY, 30, 30), ((SItem)m_vInformatica[nCont]).nQuantity.ToString ()));
+					// non-numeric entry keeps the value the item had.
+					sNovoItemInformatica.fValue = LerValor (GUI.TextField (new Rect (215, nPosY, 80, 30), ((SItem)m_vInformatica[nCont]).fValue.ToString ()), ((SItem)m_vInformatica[nCont]).fValue);
+					// Quantity is a whole number. A decimal point, an empty box or text keeps
+					// the quantity the item had.
+					sNovoItemInformatica.nQuantity = LerValor (GUI.TextField (new Rect (320, nPosY, 30, 30), ((SItem)m_vInformatica[nCont]).nQuantity.ToString ()), ((SItem)m_vInformatica[nCont]).nQuantity);
 					// SItem is a struct and ArrayList stores it boxed. Reading an element gives a
 					// copy, so the edited copy has to be written back into the list, or the typed
 					// name, value and quantity are lost on the next pass.
@@ -931,6 +930,10 @@ public class Interface : MonoBehaviour {
 					if( GUI.Button(new Rect (360, nPosY, 15, 30), "-"))
 					{
 						m_vInformatica.RemoveAt(nCont);
+						// The removed item is not counted, and the next one, now at nCont, is
+						// drawn in its place on this pass.
+						nCont--;
+						continue;
 					}
 
 					nPosY += 40;
@@ -969,8 +972,8 @@ public class Interface : MonoBehaviour {
 					// the whole switch block, so it is reused here. Each field is set before it is
 					// read, which satisfies definite assignment.
 					sNovoItemInformatica.strName = GUI.TextField (new Rect (10, nPosY, 200, 30), ((SItem)m_vMaquinas[nCont]).strName);
-					sNovoItemInformatica.fValue = float.Parse(GUI.TextField (new Rect (215, nPosY, 80, 30), ((SItem)m_vMaquinas[nCont]).fValue.ToString ()));
-					sNovoItemInformatica.nQuantity = int.Parse(GUI.TextField (new Rect (320, nPosY, 30, 30), ((SItem)m_vMaquinas[nCont]).nQuantity.ToString ()));
+					sNovoItemInformatica.fValue = LerValor (GUI.TextField (new Rect (215, nPosY, 80, 30), ((SItem)m_vMaquinas[nCont]).fValue.ToString ()), ((SItem)m_vMaquinas[nCont]).fValue);
+					sNovoItemInformatica.nQuantity = LerValor (GUI.TextField (new Rect (320, nPosY, 30, 30), ((SItem)m_vMaquinas[nCont]).nQuantity.ToString ()), ((SItem)m_vMaquinas[nCont]).nQuantity);
 				
 					// The struct copy is written back, for the same reason as in the Informatica
 					// branch.
@@ -979,6 +982,10 @@ public class Interface : MonoBehaviour {
 					if( GUI.Button(new Rect (360, nPosY, 15, 30), "-"))
 					{
 						m_vMaquinas.RemoveAt(nCont);
+						// The removed item is not counted, and the next one, now at nCont, is
+						// drawn in its place on this pass.
+						nCont--;
+						continue;
 					}
 
 					nPosY += 40;
@@ -1008,13 +1015,17 @@ public class Interface : MonoBehaviour {
 				for(int nCont = 0; nCont < m_vMoveis.Count; nCont++)
 				{
 					sNovoItemInformatica.strName = GUI.TextField (new Rect (10, nPosY, 200, 30), ((SItem)m_vMoveis[nCont]).strName);
-					sNovoItemInformatica.fValue = float.Parse(GUI.TextField (new Rect (215, nPosY, 80, 30), ((SItem)m_vMoveis[nCont]).fValue.ToString ()));
-					sNovoItemInformatica.nQuantity = int.Parse(GUI.TextField (new Rect (320, nPosY, 30, 30), ((SItem)m_vMoveis[nCont]).nQuantity.ToString ()));
+					sNovoItemInformatica.fValue = LerValor (GUI.TextField (new Rect (215, nPosY, 80, 30), ((SItem)m_vMoveis[nCont]).fValue.ToString ()), ((SItem)m_vMoveis[nCont]).fValue);
+					sNovoItemInformatica.nQuantity = LerValor (GUI.TextField (new Rect (320, nPosY, 30, 30), ((SItem)m_vMoveis[nCont]).nQuantity.ToString ()), ((SItem)m_vMoveis[nCont]).nQuantity);
 					m_vMoveis[nCont] = sNovoItemInformatica;
 
 					if( GUI.Button(new Rect (360, nPosY, 15, 30), "-"))
 					{
 						m_vMoveis.RemoveAt(nCont);
+						// The removed item is not counted, and the next one, now at nCont, is
+						// drawn in its place on this pass.
+						nCont--;
+						continue;
 					}
 
 					nPosY += 40;
@@ -1050,6 +1061,20 @@ public class Interface : MonoBehaviour {
 		// layout.
 		GUI.EndScrollView ();
 		
+	}
+
+	/* LerValor */
+	// An empty or non-numeric entry keeps the current value, instead of throwing out of OnGUI.
+	float LerValor(string strTexto, float fAtual)
+	{
+		float fValor;
+		return float.TryParse (strTexto, out fValor) ? fValor : fAtual;
+	}
+
+	int LerValor(string strTexto, int nAtual)
+	{
+		int nValor;
+		return int.TryParse (strTexto, out nValor) ? nValor : nAtual;
 	}
 
 	/* SetValues */

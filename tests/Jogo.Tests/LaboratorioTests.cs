@@ -56,6 +56,18 @@ public class LaboratorioTests : IDisposable
     }
 
     [Fact]
+    public void UmCampoVazioOuInvalidoMantemOValorSemInterromperATela()
+    {
+        var jogador = Novo();
+        string tela = jogador.Rodar("gui #17 ", "gui #18 abc", "show");
+        Assert.Contains("#17 TextField \"1,000.0\"", tela);
+        Assert.Contains("#18 TextField \"99,000.0\"", tela);
+        tela += jogador.Rodar("gui 80.0", "gui Novo Item", "gui #6 300", "gui #7 2", "gui #6 ", "gui #7 1.5", "show");
+        Assert.Contains("#33 Button \"600.0\"", tela);
+        Assert.DoesNotContain("Exception", tela);
+    }
+
+    [Fact]
     public void EstimativasCalculamEstoqueImpostoECMVDaReceitaEDasTaxas()
     {
         string tela = Novo().Rodar("gui Estimativas", "gui #14 10000", "gui #135 40", "show");
