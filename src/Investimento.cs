@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using System.Globalization;
 using NorvaTia;
 using System.Xml.Serialization;
 
@@ -90,16 +91,12 @@ public class Investimento
         GUILayout.BeginHorizontal();
         GUILayout.Label("Custo Unidade: ", labelStyle, GUILayout.Width(Rectangle.width * 0.3f));
         float c = CustoIndividual;
-        // Edited text is formatted as currency with NFI; the symbol and thousands separators are
-        // stripped and the decimal comma becomes a dot so float.TryParse can read it, e.g. "R$
-        // 1.234,50" to "1234.50".
+        // Edited text is formatted as currency with NFI and read back with the same NFI, e.g.
+        // "$1,234.50" to 1234.5.
         string strCusto = GUILayout.TextField(c.ToString("C", GameController.NFI), boxStyle, GUILayout.Width(Rectangle.width * 0.4f));
-        strCusto = strCusto.Replace("R$", string.Empty);
-        strCusto = strCusto.Replace(".", string.Empty);
-        strCusto = strCusto.Replace(",", ".");
 
         // Unparseable input leaves the cost unchanged.
-        if (float.TryParse(strCusto, out c))
+        if (float.TryParse(strCusto, NumberStyles.Currency, GameController.NFI, out c))
         {
             if (c != CustoIndividual)
                 CustoIndividual = c;

@@ -49,9 +49,12 @@ namespace NorvaTia
 
         public static string FromCurrencyString(this string texto)
         {
-            texto = texto.Replace("$", string.Empty);
-            texto = texto.Replace(".", string.Empty);
-            texto = texto.Replace(",", ".");
+            // Undoes the separators of the game's currency format (GameController.NFI), e.g.
+            // "$1,234.50" to "1234.50".
+            NumberFormatInfo nfi = NumberFormatInfo.GetInstance(GameController.NFI);
+            texto = texto.Replace(nfi.CurrencySymbol, string.Empty);
+            texto = texto.Replace(nfi.CurrencyGroupSeparator, string.Empty);
+            texto = texto.Replace(nfi.CurrencyDecimalSeparator, ".");
 
             return texto;
         }

@@ -40,6 +40,14 @@ public class FinanceiroTests
     }
 
     [Fact]
+    public void UmValorNoFormatoDaMoedaEntraInteiro()
+    {
+        string tela = Financeiro().Rodar("click HolderFinanceiro.btAplicacao", "type HolderFinanceiroAplicacao.ifDepositar $5,000.0",
+            "click HolderFinanceiroAplicacao.btDepositar", Sim, "wait 0.2", "show");
+        Assert.Contains("txtAplicado: \"$45,000.00\"", tela);
+    }
+
+    [Fact]
     public void TomaEPagaUmEmprestimo()
     {
         var jogador = Financeiro();
