@@ -1,6 +1,7 @@
 using System;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Security.Cryptography;
 using System.Text;
 using System.Text.RegularExpressions;
@@ -85,7 +86,7 @@ namespace NorvaTia
 
         public static float ClearFloat(this float value, int casas = 1)
         {
-            return value = (int)(value * 10 * casas) / (10f * casas);
+            return value = (int)(value * (float)Math.Pow(10, casas)) / (float)Math.Pow(10, casas);
         }
 
         public static string[] ReadXmlString(this string myXml)
@@ -106,34 +107,40 @@ namespace NorvaTia
             return response;
         }
 
-        public static string Encrypt(this string toEncrypt, string key = null)
+        /// <summary>
+        /// AES-CBC with the caller's key and a random IV, which is written before the cipher text.
+        /// </summary>
+        public static string Encrypt(this string toEncrypt, string key)
         {
-            byte[] keyArray = Encoding.UTF8.GetBytes(string.IsNullOrEmpty(key) ? "YOUR_32_CHARACTER_ENCRYPTION_KEY" : key);
+            byte[] keyArray = Encoding.UTF8.GetBytes(key);
             byte[] toEncryptArray = Encoding.UTF8.GetBytes(toEncrypt);
 
             RijndaelManaged rDel = new RijndaelManaged();
             rDel.Key = keyArray;
-            rDel.Mode = CipherMode.ECB;
+            rDel.Mode = CipherMode.CBC;
             rDel.Padding = PaddingMode.PKCS7;
+            rDel.GenerateIV();
 
             ICryptoTransform cTransform = rDel.CreateEncryptor();
-            byte[] resultArray = cTransform.TransformFinalBlock(toEncryptArray, 0, toEncryptArray.Length);
+            byte[] resultArray = rDel.IV.Concat(cTransform.TransformFinalBlock(toEncryptArray, 0, toEncryptArray.Length)).ToArray();
 
             return Convert.ToBase64String(resultArray, 0, resultArray.Length);
         }
 
-        public static string Decrypt(this string toDecrypt, string key = null)
+        public static string Decrypt(this string toDecrypt, string key)
         {
-            byte[] keyArray = Encoding.UTF8.GetBytes(string.IsNullOrEmpty(key) ? "YOUR_32_CHARACTER_ENCRYPTION_KEY" : key);
+            byte[] keyArray = Encoding.UTF8.GetBytes(key);
             byte[] toEncryptArray = Convert.FromBase64String(toDecrypt);
 
             RijndaelManaged rDel = new RijndaelManaged();
             rDel.Key = keyArray;
-            rDel.Mode = CipherMode.ECB;
+            rDel.Mode = CipherMode.CBC;
             rDel.Padding = PaddingMode.PKCS7;
+            int ivLength = rDel.BlockSize / 8;
+            rDel.IV = toEncryptArray.Take(ivLength).ToArray();
 
             ICryptoTransform cTransform = rDel.CreateDecryptor();
-            byte[] resultArray = cTransform.TransformFinalBlock(toEncryptArray, 0, toEncryptArray.Length);
+            byte[] resultArray = cTransform.TransformFinalBlock(toEncryptArray, ivLength, toEncryptArray.Length - ivLength);
 
             return Encoding.UTF8.GetString(resultArray);
         }
