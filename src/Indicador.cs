@@ -14,8 +14,8 @@ public class Indicador {
         GUILayout.BeginHorizontal();
         // GUI.color is global, so it is reset to white after drawing.
         GUI.color = color.HasValue ? color.Value : Color.white;
-        GUILayout.Label(Label + ": ", labelStyle, GUILayout.Width(Box.width * 0.48f));
-        text = GUILayout.TextField(text, boxStyle, GUILayout.Width(Box.width * 0.48f));
+        GUILayout.Label(Label + ": ", labelStyle ?? GUI.skin.label, GUILayout.Width(Box.width * 0.48f));
+        text = GUILayout.TextField(text, boxStyle ?? GUI.skin.textField, GUILayout.Width(Box.width * 0.48f));
         GUI.color = Color.white;
         GUILayout.EndHorizontal();
         GUILayout.EndArea();
