@@ -684,7 +684,7 @@ public class ConfiguraPerfil : TelaBase
     //? Esse é o controle de alteração da escala de cores
     private void SetColorSlider(Slider slider)
     {
-        float percentage = slider.value / (slider.maxValue - slider.minValue);
+        float percentage = (slider.value - slider.minValue) / (slider.maxValue - slider.minValue);
         Color color = Color.Lerp(GameController.CYellow, GameController.CGreen, percentage);
         Image[] images = slider.GetComponentsInChildren<Image>();
         foreach (Image item in images)

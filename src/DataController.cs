@@ -83,6 +83,7 @@ public class DataController : MonoBehaviour {
             _RegrasGame = xmlRegrasGame.text;
             textFeedback.text += "\nRegrasGameData.xml carregado localmente";
         }
+        www.Dispose();
 
         // Only the game rules retry with the local copy when the downloaded XML does not
         // deserialize. The other files only report the failure and keep the text they have.
@@ -115,6 +116,7 @@ public class DataController : MonoBehaviour {
             _RegrasFuncionarios = xmlRegrasFuncionarios.text;
             textFeedback.text += "\nRegrasFuncionariosData.xml.xml carregado localmente";
         }
+        www.Dispose();
 
         var _DataAnon = NorvaTia.V_Extension.XmlDeserialize<RegrasFuncionarios>(_RegrasFuncionarios);
         if (_DataAnon != null) {
@@ -137,6 +139,7 @@ public class DataController : MonoBehaviour {
             _RegioesData = xmlRegioesData.text;
             textFeedback.text += "\nRegioesData.xml.xml carregado localmente";
         }
+        www.Dispose();
 
         var _DataRegiao = NorvaTia.V_Extension.XmlDeserialize<System.Collections.Generic.List<DataRegiao>>(_RegioesData);
         if (_DataRegiao != null) {
@@ -159,6 +162,7 @@ public class DataController : MonoBehaviour {
             _MarketingData = xmlMarketingData.text;
             textFeedback.text += "\nMarketingData.xml.xml carregado localmente";
         }
+        www.Dispose();
 
         var _DataMarketing = NorvaTia.V_Extension.XmlDeserialize<System.Collections.Generic.List<CampanhaDeMarketing>>(_MarketingData);
         if (_DataMarketing != null) {

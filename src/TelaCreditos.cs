@@ -64,9 +64,9 @@ public class TelaCreditos : TelaBase
         {
             t += Time.deltaTime * aceleracao;
             if (_painelAberto)
-                Grupo.alpha = Mathf.Lerp(0f, 1f, t);
+                Grupo.alpha = Mathf.Lerp(0f, 1f, t / _ge.DuracaoAnimacaoTelas);
             else
-                Grupo.alpha = Mathf.Lerp(1f, 0f, t);
+                Grupo.alpha = Mathf.Lerp(1f, 0f, t / _ge.DuracaoAnimacaoTelas);
             BlockScreen.alpha = Grupo.alpha;
             yield return null;
         }

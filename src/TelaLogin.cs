@@ -109,6 +109,9 @@ public class TelaLogin : TelaBase
     /// </summary>
     public void LoginVisitante()
     {
+        if (IsDisabling)
+            return;
+
         Disable();
     }
 }

@@ -17,7 +17,7 @@ namespace UnityEngine
         public void AddField(string fieldName, string value) { fields.Add(new KeyValuePair<string, string>(fieldName, value ?? "")); }
     }
 
-    public sealed class WWW
+    public sealed class WWW : IDisposable
     {
         static readonly HttpClient client = new HttpClient(new SocketsHttpHandler { UseProxy = false, ConnectTimeout = TimeSpan.FromSeconds(3) })
         {
@@ -57,6 +57,9 @@ namespace UnityEngine
             }
             isDone = true;
         }
+
+        // The request has already completed in the constructor, so there is nothing left to release.
+        public void Dispose() { }
 
         static Uri Rewrite(Uri uri)
         {
