@@ -56,6 +56,18 @@ public class LaboratorioTests : IDisposable
     }
 
     [Fact]
+    public void UmCampoVazioOuInvalidoMantemOValorSemInterromperATela()
+    {
+        var jogador = Novo();
+        string tela = jogador.Rodar("gui #17 ", "gui #18 abc", "show");
+        Assert.Contains("#17 TextField \"1,000.0\"", tela);
+        Assert.Contains("#18 TextField \"99,000.0\"", tela);
+        tela += jogador.Rodar("gui 80.0", "gui Novo Item", "gui #6 300", "gui #7 2", "gui #6 ", "gui #7 1.5", "show");
+        Assert.Contains("#33 Button \"600.0\"", tela);
+        Assert.DoesNotContain("Exception", tela);
+    }
+
+    [Fact]
     public void EstimativasCalculamEstoqueImpostoECMVDaReceitaEDasTaxas()
     {
         string tela = Novo().Rodar("gui Estimativas", "gui #14 10000", "gui #135 40", "show");
@@ -148,6 +160,24 @@ public class LaboratorioTests : IDisposable
         Assert.Equal(500, m.m_fDuplicatasReceberFinal);
         Assert.Equal(50, m.m_fSalariosEncargosFinalPassivo);
         Assert.Equal(1000 + 500 - 50, m.m_fBancosFinal);
+        Assert.Equal(m.m_fTotalAtivo, m.m_fTotalPassivo);
+    }
+
+    [Theory]
+    [InlineData(16)]
+    [InlineData(20)]
+    public void OCapitalDescontaOPassivoInicialEOSalarioDevidoVemDoPrimeiroMesAposOPeriodo(int meses)
+    {
+        var m = new Manager(meses) { m_fBancos = 1000, m_fFornecedores = 200, m_fEmprestimos = 300 };
+        m.m_stSalarioEncargos = new Manager.SCondicoes { fVista = 0.5f, f30Dias = 0.5f };
+        m.m_strFornecedores.f30Dias = 1;
+        m.m_AlMeses[meses - 5].m_fSalarioEncargos = 100;
+        m.SetInitialValues();
+        m.UpdateValues();
+
+        Assert.Equal(500, m.m_fCapital);
+        Assert.Equal(50, m.m_fSalariosEncargosFinalPassivo);
+        Assert.Equal(1000 - 200 - 50, m.m_fTotalAtivo);
         Assert.Equal(m.m_fTotalAtivo, m.m_fTotalPassivo);
     }
 }
