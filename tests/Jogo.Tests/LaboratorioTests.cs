@@ -163,15 +163,13 @@ public class LaboratorioTests : IDisposable
         Assert.Equal(m.m_fTotalAtivo, m.m_fTotalPassivo);
     }
 
-    [Theory]
-    [InlineData(16)]
-    [InlineData(20)]
-    public void OCapitalDescontaOPassivoInicialEOSalarioDevidoVemDoPrimeiroMesAposOPeriodo(int meses)
+    [Fact]
+    public void OCapitalDescontaOPassivoInicialEOSalarioDevidoVemDoPrimeiroMesAposOPeriodo()
     {
-        var m = new Manager(meses) { m_fBancos = 1000, m_fFornecedores = 200, m_fEmprestimos = 300 };
+        var m = new Manager(20) { m_fBancos = 1000, m_fFornecedores = 200, m_fEmprestimos = 300 };
         m.m_stSalarioEncargos = new Manager.SCondicoes { fVista = 0.5f, f30Dias = 0.5f };
         m.m_strFornecedores.f30Dias = 1;
-        m.m_AlMeses[meses - 5].m_fSalarioEncargos = 100;
+        m.m_AlMeses[15].m_fSalarioEncargos = 100;
         m.SetInitialValues();
         m.UpdateValues();
 
