@@ -44,20 +44,21 @@ public class ControleDeEstoque : MonoBehaviour {
         float grupo = estoque / EmpresaController.ConstantesGame.EstoqueGanhoExpansao;
 
         if(grupo > 1) {
-            // Overwritten by the loop below, which fills every group with index under grupo, this
-            // partial one included.
-            _grupos[(int)grupo-1].SetaCaixas(grupo%1); //Primeiro grupo que estará
+            // The groups below the last one are full; the last one takes what is left, from just
+            // above 0 up to 1 (a whole number of tiers fills it).
+            int cheios = Mathf.CeilToInt(grupo) - 1;
+            _grupos[cheios].SetaCaixas(grupo - cheios); //Primeiro grupo que estará
             for(int i=0; i< _grupos.Count; i++) { //Percorre todos os graus e desativa qualquer coisa que não vá entrar das calulos acima
-                if(i<grupo)
+                if(i<cheios)
                     _grupos[i].SetaCaixas(1);
-                else
+                else if(i>cheios)
                     _grupos[i].SetaGrupo(false);
             }
         }
         else {
             if(estoque > 0) {
-                // With grupo at most 1 this is group 0, or group 1 when grupo is exactly 1.
-                _grupos[(int)grupo].SetaCaixas(grupo);
+                // With grupo at most 1 only group 0 holds stock.
+                _grupos[0].SetaCaixas(grupo);
                 for(int i=1; i< _grupos.Count; i++) //Percorre todos os graus e desativa qualquer coisa que não vá entrar das calulos acima
                     _grupos[i].SetaGrupo(false);
             }

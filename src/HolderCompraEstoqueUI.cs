@@ -43,13 +43,16 @@ public class HolderCompraEstoqueUI : MonoBehaviour {
         txtDesconto.text = txtDesconto.text.Replace("#", desconto.ToString());
     }
 
-    // Zera os dados sem disparar as funções delegates.
+    // Zera os dados sem disparar as funções delegates do Inspector.
     public void LimpaDados() {
         // Only the first persistent listener, index 0, is turned off, and is turned back on as
-        // RuntimeOnly below, so the total reset does not call the controller.
+        // RuntimeOnly below; listeners added in code still run, so the controller's share for this
+        // row is zeroed too.
         ifPercentual.onValueChange.SetPersistentListenerState(0, UnityEventCallState.Off);
         ifPercentual.onEndEdit.SetPersistentListenerState(0, UnityEventCallState.Off);
         slPercentual.onValueChanged.SetPersistentListenerState(0, UnityEventCallState.Off);
+        ifPercentual.text = "0%";
+        slPercentual.value = 0f;
         txtTotal.text = 0f.ToString("C", GameController.NFI);
         ifPercentual.onValueChange.SetPersistentListenerState(0, UnityEventCallState.RuntimeOnly);
         ifPercentual.onEndEdit.SetPersistentListenerState(0, UnityEventCallState.RuntimeOnly);

@@ -83,8 +83,11 @@ public class EstoqueTests
     {
         var jogador = Painel();
         Compra(jogador, 5000, 100);
-        string tela = jogador.Rodar("call PopUpController.DeterminaResposta true", "wait 1", "call PopUpController.Close",
-            "call TelaEstoque.ButtonMudarExibicao 2", "call TelaEstoque.ButtonSeta true", "wait 1", "show");
+        string tela = jogador.Rodar("call PopUpController.DeterminaResposta true", "wait 1", "call PopUpController.Close", "show");
+        // A compra feita zera as parcelas.
+        Assert.Contains("CompraAVista/ifPercentual: input \"0%\"", tela);
+        Assert.Contains("CompraAVista/slPercentual: slider 0", tela);
+        tela = jogador.Rodar("call TelaEstoque.ButtonMudarExibicao 2", "call TelaEstoque.ButtonSeta true", "wait 1", "show");
         // Só o ano 1 existe até setembro: a seta para a direita não passa dele.
         Assert.Contains("rtHistorico/txtAno: \"Ano 1\"", tela);
         Assert.Contains("Janeiro/Campo_0/Text_Campo_0: \"$100.00\"", tela);
@@ -92,6 +95,21 @@ public class EstoqueTests
         Assert.Contains("Fevereiro/Campo_1/Text_Campo_1: \"$0.00\"", tela);
         Assert.DoesNotContain("rtEstoqueAtual/", tela);
         Assert.DoesNotContain("rtCompra/", tela);
+    }
+
+    [Fact]
+    public void AsCaixasDoArmazemEnchemUmGrupoPorFaixaDeEstoque()
+    {
+        var jogador = Rapida();
+        var grupos = Ge.GetComponentInChildren<ControleDeEstoque>().GrupoDeCaixas.GetComponentsInChildren<EstoqueHolder>(true);
+        int[] Caixas() => System.Array.ConvertAll(grupos[..4], g => g.gameObject.activeSelf
+            ? System.Array.FindAll(g.GetComponentsInChildren<Renderer>(true), r => r.enabled).Length : 0);
+        // Quatro caixas por grupo, um grupo a cada $20,000.00: uma faixa enche o primeiro, 2,5
+        // faixas enchem dois e metade do terceiro.
+        jogador.Execute("call ControleDeEstoque.AtualizaEstoque 20000");
+        Assert.Equal(new[] { 4, 0, 0, 0 }, Caixas());
+        jogador.Execute("call ControleDeEstoque.AtualizaEstoque 50000");
+        Assert.Equal(new[] { 4, 4, 3, 0 }, Caixas());
     }
 
     [Fact]
