@@ -26,7 +26,11 @@ public class Funcionario {
 	int _diasSemPedirAumento = 0;
 	
 	
-	public Funcionario() {}
+	public Funcionario() {
+		GameController gc = GameController.GetInstance();
+		_rc = gc.GetRegioesController();
+		_controller = gc.GetFuncionarioController();
+	}
 	
 	public Funcionario(int regiaoId, bool emergencial, int diasNoMes) {
 		GameController gc = GameController.GetInstance();
@@ -61,7 +65,6 @@ public class Funcionario {
 						Ano = ec.Ano+1;
 					}
 					else {
-						Mes = ec.Mes;
 						Ano = ec.Ano;
 					}
 				}

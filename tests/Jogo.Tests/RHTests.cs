@@ -191,6 +191,27 @@ public class RHTests
     }
 
     [Fact]
+    public void ContratadoNoFimDoMesComecaNoMesSeguinte()
+    {
+        Iniciar("--tela", "Resumo");
+        Ec.Dia = 29;
+        var f = new Funcionario(0, false, 31);
+        Assert.Equal((3, 2, 1), (f.Dia, f.Mes, f.Ano));
+    }
+
+    [Fact]
+    public void UmFuncionarioRestauradoTrabalhaComoUmContratado()
+    {
+        Iniciar("--tela", "Resumo");
+        var f = new Funcionario();
+        f.InicarTrabalhos();
+        // A experiência lê as regras; o dia seguinte, trabalhando, o desgaste da região.
+        for (int d = 0; d <= Fc.Regras.PeriodoDeExperiencia + 1; d++)
+            f.TrabalhaDia();
+        Assert.Equal(Funcionario.EnumStatus.Trabalhando, f.Status);
+    }
+
+    [Fact]
     public void OTreinoCustaEDuraPeloNivelDevolveORendimentoEDepoisSomaOGanho()
     {
         Iniciar("--tela", "Resumo");
