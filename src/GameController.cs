@@ -273,8 +273,9 @@ public class GameController : MonoBehaviour
             {
                 novaLista.Add(tobj);
             }
-            // Texts in cloned rows are sorted by name to keep the column order of row 0.
-            novaLista = novaLista.OrderBy(x => x.name).ToList();
+            // Texts in cloned rows are sorted by column number to keep the column order of row 0
+            // (shorter names first, so Text_Campo_2 comes before Text_Campo_10).
+            novaLista = novaLista.OrderBy(x => x.name.Length).ThenBy(x => x.name).ToList();
 
             for (int i = 0; i < novaLista.Count; i++)
             {

@@ -141,4 +141,17 @@ public class ContabilidadeTests
         Assert.NotSame(fevereiro, balanco.BalancoAtual);
         Assert.Equal(1130, balanco.BalancoAtual.TotalPassivo);
     }
+
+    [Fact]
+    public void UmaGradeDeOnzeColunasTemAsColunasNaMesmaOrdemEmCadaLinha()
+    {
+        Iniciar("--tela", "Resumo");
+        var pai = new GameObject("Grade");
+        var celula = new GameObject("Celula");
+        celula.transform.SetParent(pai.transform);
+        new GameObject("Text").AddComponent<UnityEngine.UI.Text>().transform.SetParent(celula.transform);
+        var campos = GameController.CriaListaCampos(celula.AddComponent<RectTransform>(), pai, 11, 10f, 10f);
+        for (int i = 0; i < campos.Length; i++)
+            Assert.Equal("Text_Campo_" + i % 11, campos[i].name);
+    }
 }
