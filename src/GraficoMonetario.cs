@@ -89,9 +89,8 @@ public class GraficoMonetario : MonoBehaviour
         _pontosVendas = new Vector3[_limite+1];
         _pontosDespesa = new Vector3[_limite+1];
 
-        // Points start one step to the right of the left edge; e.g. width 10, limite 5 gives minX
-        // = left + 2.
-        float minX = _graphPos.x - _graphScale.x / 2 + _graphScale.x / (_limite);
+        // Points run from the left edge to the right edge, as in InitPontosLinhas.
+        float minX = _graphPos.x - _graphScale.x / 2;
 
         for (int i = 0; i < _limite+1; i++)
         {
@@ -171,9 +170,9 @@ public class GraficoMonetario : MonoBehaviour
         txtVendas.text = "Vendas: " + vendas.ToString("C", GameController.NFI);
         txtDespesas.text = "Despesas: " + despesas.ToString("C", GameController.NFI);
 
-        // Dividers use the previous day's values, read before _dia is advanced.
-        rtDivider1.transform.localPosition = _divPosDefault + (Vector3.up * (_sizeDividerParent.y * _base *(_vendas[_dia] / _maiorResultado)));
-        rtDivider2.transform.localPosition = _divPosDefault + (Vector3.up * (_sizeDividerParent.y * _base *(_despesas[_dia] / _maiorResultado)));
+        // Dividers sit at the new day's values, the ones their labels show.
+        rtDivider1.transform.localPosition = _divPosDefault + (Vector3.up * (_sizeDividerParent.y * _base *(_vendas[diaChecar] / _maiorResultado)));
+        rtDivider2.transform.localPosition = _divPosDefault + (Vector3.up * (_sizeDividerParent.y * _base *(_despesas[diaChecar] / _maiorResultado)));
 
         _dia = diaChecar;
     }

@@ -49,30 +49,27 @@ public class HolderFuncionarioUI : MonoBehaviour {
         SlRendimento.value = data.Rendimento;
         // The region label and action buttons are optional, so cards without them still work.
         if(txtRegiao != null) txtRegiao.text = _rc.RegioesData[data.RegiaoId].name;
-        // On the first call the fill image is only looked up, so the color and training bar update
-        // from the second call onward.
+        // The fill image is looked up on the first call.
         if(fill == null) {
             fill = SlRendimento.fillRect.GetComponent<Image>();
         }
+        if(data.Status == Funcionario.EnumStatus.Trabalhando) {
+            // For a working employee, performance from 0.5 to 0.75 blends red into green, and
+            // from 0.75 to 1 blends green into blue; at 0.5 or below the color stays
+            // unchanged.
+            if(data.Rendimento > 0.5)
+                if(data.Rendimento < 0.75f)
+                    fill.color = Color.Lerp(GameController.CRed, GameController.CGreen, (data.Rendimento - 0.5f) / 0.25f);
+                else
+                    fill.color = Color.Lerp(GameController.CGreen, GameController.CBlue, (data.Rendimento - 0.75f) / 0.25f);
+        }
+        else fill.color = Color.gray;
+        if(data.TreinoAtual != null) {
+            if(data.TreinoAtual.concluido) SlTreinamento.value = data.TreinoAtual.ganhoRendimento + data.Rendimento - data.TreinoAtual.helperGanho;
+            else SlTreinamento.value = data.TreinoAtual.ganhoRendimento + data.TreinoAtual.rendimentoPosTreino + data.Rendimento;
+        }
         else {
-            if(data.Status == Funcionario.EnumStatus.Trabalhando) {
-                // For a working employee, performance from 0.5 to 0.75 blends red into green, and
-                // from 0.75 to 1 blends green into blue; at 0.5 or below the color stays
-                // unchanged.
-                if(data.Rendimento > 0.5)
-                    if(data.Rendimento < 0.75f)
-                        fill.color = Color.Lerp(GameController.CRed, GameController.CGreen, (data.Rendimento - 0.5f) / 0.25f);
-                    else
-                        fill.color = Color.Lerp(GameController.CGreen, GameController.CBlue, (data.Rendimento - 0.75f) / 0.25f);
-            }
-            else fill.color = Color.gray;
-            if(data.TreinoAtual != null) {
-                if(data.TreinoAtual.concluido) SlTreinamento.value = data.TreinoAtual.ganhoRendimento + data.Rendimento - data.TreinoAtual.helperGanho;
-                else SlTreinamento.value = data.TreinoAtual.ganhoRendimento + data.TreinoAtual.rendimentoPosTreino + data.Rendimento;
-            }
-            else {
-                SlTreinamento.value = 0f;
-            }
+            SlTreinamento.value = 0f;
         }
         if(BtAumento != null) {
             if(data.Status == Funcionario.EnumStatus.Trabalhando) {

@@ -125,17 +125,16 @@ public class TelaContabilidade : MonoBehaviour
         while (t < _ge.DuracaoAnimacaoTelas)
         {
             // The loop runs in time scaled by aceleracao, so the fade and the tween both take
-            // DuracaoAnimacaoTelas / 2 seconds. Mathf.Lerp clamps t to 1, so when
-            // DuracaoAnimacaoTelas exceeds 1 the fade finishes before the loop ends.
+            // DuracaoAnimacaoTelas / 2 seconds; alpha follows t as a share of the duration.
             t += Time.deltaTime * aceleracao;
 
             if (_painelAberto)
             {
-                contabilidadeUI.Grupo.alpha = Mathf.Lerp(0, 1, t);
+                contabilidadeUI.Grupo.alpha = Mathf.Lerp(0, 1, t / _ge.DuracaoAnimacaoTelas);
             }
             else
             {
-                contabilidadeUI.Grupo.alpha = Mathf.Lerp(1, 0, t);
+                contabilidadeUI.Grupo.alpha = Mathf.Lerp(1, 0, t / _ge.DuracaoAnimacaoTelas);
             }
             yield return null;
         }

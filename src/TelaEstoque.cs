@@ -576,14 +576,13 @@ public class TelaEstoque : MonoBehaviour {
 
 		while (time < _ge.DuracaoAnimacaoTelas) {
 			// With acceleration 2, the fade lasts DuracaoAnimacaoTelas/2 seconds, the same as the
-			// scale tween. Lerp clamps t at 1, so alpha reaches its final value once time passes
-			// 1.
+			// scale tween; alpha follows time as a share of the duration.
 			time += Time.deltaTime * aceleracao;
 
 			if (this._painelAberto) {
-				this.estoqueUI.Grupo.alpha = Mathf.Lerp (0f, 1f, time);
+				this.estoqueUI.Grupo.alpha = Mathf.Lerp (0f, 1f, time / _ge.DuracaoAnimacaoTelas);
 			} else {
-				this.estoqueUI.Grupo.alpha = Mathf.Lerp (1f, 0f, time);
+				this.estoqueUI.Grupo.alpha = Mathf.Lerp (1f, 0f, time / _ge.DuracaoAnimacaoTelas);
 			}
 
 			yield return null;

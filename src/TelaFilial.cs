@@ -123,18 +123,17 @@ public class TelaFilial : MonoBehaviour
         float t = 0.0f;
 
         // Time advances at aceleracao (2x), so the loop lasts DuracaoAnimacaoTelas / 2 seconds,
-        // matching the scale tween. Lerp clamps t to 1, so with a duration above 1 the alpha
-        // reaches its end value early and holds there.
+        // matching the scale tween; alpha follows t as a share of the duration.
         while (t < _ge.DuracaoAnimacaoTelas)
         {
             t = t + Time.deltaTime * aceleracao;
             if (_painelAberto)
             {
-                filialUI.Grupo.alpha = Mathf.Lerp(0, 1, t);
+                filialUI.Grupo.alpha = Mathf.Lerp(0, 1, t / _ge.DuracaoAnimacaoTelas);
             }
             else
             {
-                filialUI.Grupo.alpha = Mathf.Lerp(1, 0, t);
+                filialUI.Grupo.alpha = Mathf.Lerp(1, 0, t / _ge.DuracaoAnimacaoTelas);
             }
             yield return null;
         }

@@ -146,19 +146,18 @@ public class TelaFinanceiro : MonoBehaviour
 		}
 
 		// t grows at double speed, so the fade takes DuracaoAnimacaoTelas / 2 seconds, the same as
-		// the scale tween. Mathf.Lerp clamps t to 0..1, so if the duration is over 1 the alpha
-		// stays at its end value for the rest of the loop.
+		// the scale tween; alpha follows t as a share of the duration.
 		float t = 0;
 		while ( t < _ge.DuracaoAnimacaoTelas )
 		{
 			t += Time.deltaTime * aceleracao;
 			if ( _painelAberto )
 			{
-				financeiroUI.Grupo.alpha = Mathf.Lerp( 0, 1, t );
+				financeiroUI.Grupo.alpha = Mathf.Lerp( 0, 1, t / _ge.DuracaoAnimacaoTelas );
 			}
 			else
 			{
-				financeiroUI.Grupo.alpha = Mathf.Lerp( 1, 0, t );
+				financeiroUI.Grupo.alpha = Mathf.Lerp( 1, 0, t / _ge.DuracaoAnimacaoTelas );
 			}
 			yield return null;
 		}

@@ -112,14 +112,13 @@ public class TelaMarketing : MonoBehaviour
     while (t < _ge.DuracaoAnimacaoTelas)
     {
       // Time runs twice as fast here, so the loop lasts DuracaoAnimacaoTelas / 2 seconds, matching
-      // the scale tween. Lerp clamps t at 1, so alpha reaches its end value once t passes 1 even
-      // if the duration is longer.
+      // the scale tween; alpha follows t as a share of the duration.
       t += Time.deltaTime * aceleracao;
 
       if (_painelAberto)
-        marketingUI.Grupo.alpha = Mathf.Lerp(0, 1, t);
+        marketingUI.Grupo.alpha = Mathf.Lerp(0, 1, t / _ge.DuracaoAnimacaoTelas);
       else
-        marketingUI.Grupo.alpha = Mathf.Lerp(1, 0, t);
+        marketingUI.Grupo.alpha = Mathf.Lerp(1, 0, t / _ge.DuracaoAnimacaoTelas);
 
       yield return null;
     }

@@ -246,9 +246,9 @@ public class TelaRH : MonoBehaviour
       t += Time.deltaTime * aceleracao;
 
       if (_painelAberto)
-        GrupoGeral.alpha = Mathf.Lerp(0, 1, t);
+        GrupoGeral.alpha = Mathf.Lerp(0, 1, t / _ge.DuracaoAnimacaoTelas);
       else
-        GrupoGeral.alpha = Mathf.Lerp(1, 0, t);
+        GrupoGeral.alpha = Mathf.Lerp(1, 0, t / _ge.DuracaoAnimacaoTelas);
 
       yield return null;
     }

@@ -132,18 +132,17 @@ public class TelaRelatorio : MonoBehaviour
 
         float t = 0f;
         // t rises at twice real speed, so with a duration of 1 the loop ends after 0.5 s, matching
-        // the tween length of duration / 2. Lerp clamps t, so alpha reaches its end once t passes
-        // 1.
+        // the tween length of duration / 2; alpha follows t as a share of the duration.
         while (t < _ge.DuracaoAnimacaoTelas)
         {
             t += Time.deltaTime * aceleracao;
             if (_painelAberto)
             {
-                GrupoGeral.alpha = Mathf.Lerp(1f, 0f, t);
+                GrupoGeral.alpha = Mathf.Lerp(1f, 0f, t / _ge.DuracaoAnimacaoTelas);
             }
             else
             {
-                GrupoGeral.alpha = Mathf.Lerp(0f, 1f, t);
+                GrupoGeral.alpha = Mathf.Lerp(0f, 1f, t / _ge.DuracaoAnimacaoTelas);
                 GrupoFundo.alpha = GrupoGeral.alpha;
             }
             yield return null;

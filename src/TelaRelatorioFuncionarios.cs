@@ -149,11 +149,11 @@ public class TelaRelatorioFuncionarios : MonoBehaviour
             t += Time.deltaTime * aceleracao;
             if (_painelAberto)
             {
-                GrupoGeral.alpha = Mathf.Lerp(1f, 0f, t);
+                GrupoGeral.alpha = Mathf.Lerp(1f, 0f, t / _ge.DuracaoAnimacaoTelas);
             }
             else
             {
-                GrupoGeral.alpha = Mathf.Lerp(0f, 1f, t);
+                GrupoGeral.alpha = Mathf.Lerp(0f, 1f, t / _ge.DuracaoAnimacaoTelas);
             }
             yield return null;
         }
