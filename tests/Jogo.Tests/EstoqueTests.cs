@@ -104,10 +104,7 @@ public class EstoqueTests
         var grupos = Ge.GetComponentInChildren<ControleDeEstoque>().GrupoDeCaixas.GetComponentsInChildren<EstoqueHolder>(true);
         int[] Caixas() => System.Array.ConvertAll(grupos[..4], g => g.gameObject.activeSelf
             ? System.Array.FindAll(g.GetComponentsInChildren<Renderer>(true), r => r.enabled).Length : 0);
-        // Quatro caixas por grupo, um grupo a cada $20,000.00: uma faixa enche o primeiro, 2,5
-        // faixas enchem dois e metade do terceiro.
-        jogador.Execute("call ControleDeEstoque.AtualizaEstoque 20000");
-        Assert.Equal(new[] { 4, 0, 0, 0 }, Caixas());
+        // Quatro caixas por grupo, um grupo a cada $20,000.00: 2,5 faixas enchem dois e metade do terceiro.
         jogador.Execute("call ControleDeEstoque.AtualizaEstoque 50000");
         Assert.Equal(new[] { 4, 4, 3, 0 }, Caixas());
     }

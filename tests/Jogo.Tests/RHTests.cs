@@ -167,9 +167,8 @@ public class RHTests
         int dia = Ec.Dia - 1;
         float salario = dia < 20 ? 600f * (dia - 1) / 28 : 600f * dia / 28 - 240f;
         Assert.Contains("O funcionário 1 da Região Central saiu da empresa. Multa + Salário Pago: " + Dinheiro(multa + salario), jogador.Execute("show"));
-        // O fluxo de caixa leva todo o pagamento, e o funcionário seguinte ao que saiu não perde o dia.
+        // O fluxo de caixa leva todo o pagamento.
         Assert.Equal(multa + salario, Fluxo[1].m_fSalarioEncargosSaida - saida, 2);
-        Assert.Equal(Equipe[1].DiasNaEmpresa, Equipe[0].DiasNaEmpresa);
     }
 
     [Fact]

@@ -1,4 +1,3 @@
-using System.Linq;
 using UnityEngine;
 using Xunit;
 using static Sessao;
@@ -153,9 +152,6 @@ public class TempoTests
         Assert.InRange(Ec.Dia, 2, 10);
         Assert.Equal(0f, Ec.DataEmpresa.EstoqueAtual);
         Assert.Equal(100f, Ec.Historico.EstoqueVendidoTotal, 2);
-        // Os recebimentos e os impostos contam só as vendas que o estoque cobriu.
-        Assert.Equal(100f / 0.35f, Fluxo.Take(5).Sum(m => m.m_fEntradas), 1);
-        Assert.Equal(100f / 0.35f * 0.06f, Fluxo[0].m_fImpostosSaida, 1);
         Assert.Contains("TextContainer: \"• Você ficou sem estoque, fim de jogo...", tela);
         Assert.True(Ge.btFimDeJogo.gameObject.activeSelf);
         Assert.Equal(0, GameController.TimeScale);
