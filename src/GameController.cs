@@ -222,15 +222,14 @@ public class GameController : MonoBehaviour
     /// </summary>
     public static Text[] CriaListaCampos(RectTransform referencia, GameObject firstParent, int colunas, float distX, float distY)
     {
-        var obj = new GameObject("Meses");
-        var Grupo_Meses_Objeto = obj;
-        Grupo_Meses_Objeto.transform.SetParent(firstParent.transform);
-        Grupo_Meses_Objeto.transform.localPosition = new Vector3(0, 0, 0);
+        var grupoMeses = new GameObject("Meses");
+        grupoMeses.transform.SetParent(firstParent.transform);
+        grupoMeses.transform.localPosition = new Vector3(0, 0, 0);
 
         GameObject[] gruposCampos = new GameObject[12];
         // Row 0 is named after Meses[0]; Meses must hold 12 names.
         gruposCampos[0] = new GameObject(EmpresaController.ConstantesGame.Meses[0]);
-        gruposCampos[0].transform.SetParent(Grupo_Meses_Objeto.transform);
+        gruposCampos[0].transform.SetParent(grupoMeses.transform);
         gruposCampos[0].transform.localPosition = Vector3.zero;
 
         var list = new List<Text>();
@@ -264,14 +263,14 @@ public class GameController : MonoBehaviour
         {
             gruposCampos[k] = Instantiate(gruposCampos[0]);
             gruposCampos[k].name = EmpresaController.ConstantesGame.Meses[k];
-            gruposCampos[k].transform.SetParent(Grupo_Meses_Objeto.transform);
+            gruposCampos[k].transform.SetParent(grupoMeses.transform);
             gruposCampos[k].transform.localPosition = gruposCampos[0].transform.localPosition - new Vector3(0, distY * k, 0);
 
             var novaLista = new List<Text>();
-            var text = gruposCampos[k].GetComponentsInChildren<Text>();
-            foreach (var tobj in text)
+            var textos = gruposCampos[k].GetComponentsInChildren<Text>();
+            foreach (var texto in textos)
             {
-                novaLista.Add(tobj);
+                novaLista.Add(texto);
             }
             // Texts in cloned rows are sorted by column number to keep the column order of row 0
             // (shorter names first, so Text_Campo_2 comes before Text_Campo_10).
