@@ -289,11 +289,10 @@ public class ConfiguraEstadoInicial : TelaBase
 
         if (valido)
         {
-            int cmmax = _compraMinimaLimite;
-            valido = _compraMinima <= cmmax;
+            valido = _compraMinima <= _compraMinimaLimite;
             if (!valido)
             {
-                puc.Show("Seu fornecedor não conseguirá te atender se sua compra mínima for superior à " + cmmax.ToString("C", GameController.NFI));
+                puc.Show("Seu fornecedor não conseguirá te atender se sua compra mínima for superior à " + _compraMinimaLimite.ToString("C", GameController.NFI));
             }
         }
 
