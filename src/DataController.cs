@@ -87,15 +87,15 @@ public class DataController : MonoBehaviour {
 
         // Only the game rules retry with the local copy when the downloaded XML does not
         // deserialize. The other files only report the failure and keep the text they have.
-        var _DataExperimento = NorvaTia.V_Extension.XmlDeserialize<RegrasGame>(_RegrasGame);
-        if (_DataExperimento != null) {
+        var regrasGame = NorvaTia.V_Extension.XmlDeserialize<RegrasGame>(_RegrasGame);
+        if (regrasGame != null) {
             textFeedback.text += "\nRegrasGameData.xml convertido com sucesso!";
         } else {
             textFeedback.text += "\nRegrasGameData.xml não pode ser convertido!";
             _RegrasGame = xmlRegrasGame.text;
             textFeedback.text += "\nRegrasGameData.xml carregado localmente";
-            _DataExperimento = NorvaTia.V_Extension.XmlDeserialize<RegrasGame>(_RegrasGame);
-            if (_DataExperimento != null) {
+            regrasGame = NorvaTia.V_Extension.XmlDeserialize<RegrasGame>(_RegrasGame);
+            if (regrasGame != null) {
                 textFeedback.text += "\nRegrasGameData.xml convertido com sucesso!";
             } else {
                 textFeedback.text += "\nRegrasGameData.xml não pode ser convertido!";
@@ -118,8 +118,8 @@ public class DataController : MonoBehaviour {
         }
         www.Dispose();
 
-        var _DataAnon = NorvaTia.V_Extension.XmlDeserialize<RegrasFuncionarios>(_RegrasFuncionarios);
-        if (_DataAnon != null) {
+        var regrasFuncionarios = NorvaTia.V_Extension.XmlDeserialize<RegrasFuncionarios>(_RegrasFuncionarios);
+        if (regrasFuncionarios != null) {
             textFeedback.text += "\nRegrasFuncionariosData.xml convertido com sucesso!";
         } else {
             textFeedback.text += "\nRegrasFuncionariosData.xml não pode ser convertido!";
@@ -141,8 +141,8 @@ public class DataController : MonoBehaviour {
         }
         www.Dispose();
 
-        var _DataRegiao = NorvaTia.V_Extension.XmlDeserialize<System.Collections.Generic.List<DataRegiao>>(_RegioesData);
-        if (_DataRegiao != null) {
+        var regioes = NorvaTia.V_Extension.XmlDeserialize<System.Collections.Generic.List<DataRegiao>>(_RegioesData);
+        if (regioes != null) {
             textFeedback.text += "\nRegioesData.xml convertido com sucesso!";
         } else {
             textFeedback.text += "\nRegioesData.xml não pode ser convertido!";
@@ -164,8 +164,8 @@ public class DataController : MonoBehaviour {
         }
         www.Dispose();
 
-        var _DataMarketing = NorvaTia.V_Extension.XmlDeserialize<System.Collections.Generic.List<CampanhaDeMarketing>>(_MarketingData);
-        if (_DataMarketing != null) {
+        var campanhas = NorvaTia.V_Extension.XmlDeserialize<System.Collections.Generic.List<CampanhaDeMarketing>>(_MarketingData);
+        if (campanhas != null) {
             textFeedback.text += "\nMarketingData.xml convertido com sucesso!";
         } else {
             textFeedback.text += "\nMarketingData.xml não pode ser convertido!";
