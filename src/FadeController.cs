@@ -46,19 +46,19 @@ public class FadeController : MonoBehaviour {
         }
 
         // The screen swap happens while alpha is 1, so the change cannot be seen.
-        var _TelaGm = GameController.GetInstance().GetTelaController();
+        var telaController = GameController.GetInstance().GetTelaController();
         switch (fadeTo) {
             case FadeTo.MainGame:
-                _TelaGm.SetTela(EnumTelas.GerenciaEmpresa);
+                telaController.SetTela(EnumTelas.GerenciaEmpresa);
                 break;
             case FadeTo.ResumoDosDados:
-                _TelaGm.SetTela(EnumTelas.Resumo);
+                telaController.SetTela(EnumTelas.Resumo);
                 break;
             case FadeTo.DetalhesDaEmpresa:
-                _TelaGm.GetTelaPerfil().Reset();
-                _TelaGm.GetTelaValores().Reset();
-                _TelaGm.GetTelaMapa().Reset();
-                _TelaGm.SetTela(EnumTelas.DetalhesEmpresa);
+                telaController.GetTelaPerfil().Reset();
+                telaController.GetTelaValores().Reset();
+                telaController.GetTelaMapa().Reset();
+                telaController.SetTela(EnumTelas.DetalhesEmpresa);
                 break;
         }
 
