@@ -908,23 +908,23 @@ public class Interface : MonoBehaviour {
 		{
 			case m_EItem.Informatica:
 
-				SItem sNovoItemInformatica;
+				SItem sNovoItem;
 
 				for(int nCont = 0; nCont < m_vInformatica.Count; nCont++)
 				{
 
 					/* Dados Informatica */
-					sNovoItemInformatica.strName = GUI.TextField (new Rect (10, nPosY, 200, 30), ((SItem)m_vInformatica[nCont]).strName);
+					sNovoItem.strName = GUI.TextField (new Rect (10, nPosY, 200, 30), ((SItem)m_vInformatica[nCont]).strName);
 					// The value field is shown with plain ToString, not "N1". An empty or
 					// non-numeric entry keeps the value the item had.
-					sNovoItemInformatica.fValue = LerValor (GUI.TextField (new Rect (215, nPosY, 80, 30), ((SItem)m_vInformatica[nCont]).fValue.ToString ()), ((SItem)m_vInformatica[nCont]).fValue);
+					sNovoItem.fValue = LerValor (GUI.TextField (new Rect (215, nPosY, 80, 30), ((SItem)m_vInformatica[nCont]).fValue.ToString ()), ((SItem)m_vInformatica[nCont]).fValue);
 					// Quantity is a whole number. A decimal point, an empty box or text keeps
 					// the quantity the item had.
-					sNovoItemInformatica.nQuantity = LerValor (GUI.TextField (new Rect (320, nPosY, 30, 30), ((SItem)m_vInformatica[nCont]).nQuantity.ToString ()), ((SItem)m_vInformatica[nCont]).nQuantity);
+					sNovoItem.nQuantity = LerValor (GUI.TextField (new Rect (320, nPosY, 30, 30), ((SItem)m_vInformatica[nCont]).nQuantity.ToString ()), ((SItem)m_vInformatica[nCont]).nQuantity);
 					// SItem is a struct and ArrayList stores it boxed. Reading an element gives a
 					// copy, so the edited copy has to be written back into the list, or the typed
 					// name, value and quantity are lost on the next pass.
-					m_vInformatica[nCont] = sNovoItemInformatica;
+					m_vInformatica[nCont] = sNovoItem;
 
 					/* Remover */
 					if( GUI.Button(new Rect (360, nPosY, 15, 30), "-"))
@@ -939,7 +939,7 @@ public class Interface : MonoBehaviour {
 					nPosY += 40;
 					// The category total is the sum of value times quantity. For example, items
 					// 300 × 2 and 150 × 1 give 750.
-					fValorTotal += (sNovoItemInformatica.fValue * sNovoItemInformatica.nQuantity);
+					fValorTotal += (sNovoItem.fValue * sNovoItem.nQuantity);
 				}
 
 				// This assignment replaces the Informatica figure in the manager on every pass
@@ -968,16 +968,16 @@ public class Interface : MonoBehaviour {
 				/* Dados Maquinas*/
 				for(int nCont = 0; nCont < m_vMaquinas.Count; nCont++)
 				{
-					// sNovoItemInformatica is declared in the Informatica section. Its scope is
+					// sNovoItem is declared in the Informatica section. Its scope is
 					// the whole switch block, so it is reused here. Each field is set before it is
 					// read, which satisfies definite assignment.
-					sNovoItemInformatica.strName = GUI.TextField (new Rect (10, nPosY, 200, 30), ((SItem)m_vMaquinas[nCont]).strName);
-					sNovoItemInformatica.fValue = LerValor (GUI.TextField (new Rect (215, nPosY, 80, 30), ((SItem)m_vMaquinas[nCont]).fValue.ToString ()), ((SItem)m_vMaquinas[nCont]).fValue);
-					sNovoItemInformatica.nQuantity = LerValor (GUI.TextField (new Rect (320, nPosY, 30, 30), ((SItem)m_vMaquinas[nCont]).nQuantity.ToString ()), ((SItem)m_vMaquinas[nCont]).nQuantity);
+					sNovoItem.strName = GUI.TextField (new Rect (10, nPosY, 200, 30), ((SItem)m_vMaquinas[nCont]).strName);
+					sNovoItem.fValue = LerValor (GUI.TextField (new Rect (215, nPosY, 80, 30), ((SItem)m_vMaquinas[nCont]).fValue.ToString ()), ((SItem)m_vMaquinas[nCont]).fValue);
+					sNovoItem.nQuantity = LerValor (GUI.TextField (new Rect (320, nPosY, 30, 30), ((SItem)m_vMaquinas[nCont]).nQuantity.ToString ()), ((SItem)m_vMaquinas[nCont]).nQuantity);
 				
 					// The struct copy is written back, for the same reason as in the Informatica
 					// branch.
-					m_vMaquinas[nCont] = sNovoItemInformatica;
+					m_vMaquinas[nCont] = sNovoItem;
 
 					if( GUI.Button(new Rect (360, nPosY, 15, 30), "-"))
 					{
@@ -989,7 +989,7 @@ public class Interface : MonoBehaviour {
 					}
 
 					nPosY += 40;
-					fValorTotal += (sNovoItemInformatica.fValue * sNovoItemInformatica.nQuantity);
+					fValorTotal += (sNovoItem.fValue * sNovoItem.nQuantity);
 				}
 
 				/* Add Maquinas */
@@ -1014,10 +1014,10 @@ public class Interface : MonoBehaviour {
 				/* Dados Moveis*/
 				for(int nCont = 0; nCont < m_vMoveis.Count; nCont++)
 				{
-					sNovoItemInformatica.strName = GUI.TextField (new Rect (10, nPosY, 200, 30), ((SItem)m_vMoveis[nCont]).strName);
-					sNovoItemInformatica.fValue = LerValor (GUI.TextField (new Rect (215, nPosY, 80, 30), ((SItem)m_vMoveis[nCont]).fValue.ToString ()), ((SItem)m_vMoveis[nCont]).fValue);
-					sNovoItemInformatica.nQuantity = LerValor (GUI.TextField (new Rect (320, nPosY, 30, 30), ((SItem)m_vMoveis[nCont]).nQuantity.ToString ()), ((SItem)m_vMoveis[nCont]).nQuantity);
-					m_vMoveis[nCont] = sNovoItemInformatica;
+					sNovoItem.strName = GUI.TextField (new Rect (10, nPosY, 200, 30), ((SItem)m_vMoveis[nCont]).strName);
+					sNovoItem.fValue = LerValor (GUI.TextField (new Rect (215, nPosY, 80, 30), ((SItem)m_vMoveis[nCont]).fValue.ToString ()), ((SItem)m_vMoveis[nCont]).fValue);
+					sNovoItem.nQuantity = LerValor (GUI.TextField (new Rect (320, nPosY, 30, 30), ((SItem)m_vMoveis[nCont]).nQuantity.ToString ()), ((SItem)m_vMoveis[nCont]).nQuantity);
+					m_vMoveis[nCont] = sNovoItem;
 
 					if( GUI.Button(new Rect (360, nPosY, 15, 30), "-"))
 					{
@@ -1029,7 +1029,7 @@ public class Interface : MonoBehaviour {
 					}
 
 					nPosY += 40;
-					fValorTotal += (sNovoItemInformatica.fValue * sNovoItemInformatica.nQuantity);
+					fValorTotal += (sNovoItem.fValue * sNovoItem.nQuantity);
 				}
 
 				/* Add Moveis */
