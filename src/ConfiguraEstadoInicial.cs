@@ -300,11 +300,11 @@ public class ConfiguraEstadoInicial : TelaBase
         if (valido)
         {
             // Opening stock must cover staff × yield × minimum salary, e.g. 3 × 2 × 800 = 4800.
-            float ineceq = _funcionarios * _regiaoMatriz.Rendimento * _regiaoMatriz.SalarioMin;
-            valido = _estoqueInicial >= ineceq;
+            float estoqueNecessario = _funcionarios * _regiaoMatriz.Rendimento * _regiaoMatriz.SalarioMin;
+            valido = _estoqueInicial >= estoqueNecessario;
             if (!valido)
             {
-                puc.Show("O número de vendedores atual exige um estoque mínimo de " + ineceq.ToString("C", GameController.NFI));
+                puc.Show("O número de vendedores atual exige um estoque mínimo de " + estoqueNecessario.ToString("C", GameController.NFI));
             }
         }
 

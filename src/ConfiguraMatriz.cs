@@ -230,8 +230,8 @@ public class ConfiguraMatriz : TelaBase
                 AtualizaRegioesAbertas();
                 if(_flechaIndicadora == null)
                 {
-                    Image[] tmp = Grupos[_telaAtual].GetComponentsInChildren<Image>();
-                    foreach(Image img in tmp)
+                    Image[] imagens = Grupos[_telaAtual].GetComponentsInChildren<Image>();
+                    foreach(Image img in imagens)
                     {
                         if(img.name.Equals("Flecha"))
                         {
