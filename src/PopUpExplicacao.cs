@@ -9,8 +9,8 @@ public class PopUpExplicacao : MonoBehaviour, IPointerEnterHandler
     public bool UseDefaultValues = true;
     public DirecaoPopUpExplicacao Direcao;
 
-    public int Width = 286;
-    public int Height = 102;
+    public int Width = WidthDefault;
+    public int Height = HeightDefault;
     public string Text = "Texto de explicação deste conteúdo";
 
     PopUpExplicacaoController _controller;
