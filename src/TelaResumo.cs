@@ -63,15 +63,15 @@ public class TelaResumo : TelaBase {
 		AplicacaoInicial.text = emp.AplicacaoAtual.ToString("C", GameController.NFI);
 		// Percent fields are still on a 0-100 scale here; values under 1 use "0.0" so 0.5 shows
 		// "0.5%" instead of ".5%", which "#.0" would print.
-		RendimentoAplicacao.text = (per.prRendAplicacao * 1f).ToString(per.prRendAplicacao < 1 ? "0.0" : "#.0") + "%";
+		RendimentoAplicacao.text = per.prRendAplicacao.ToString(per.prRendAplicacao < 1 ? "0.0" : "#.0") + "%";
 		LimiteEmprestimo.text = emp.LimiteEmprestimo.ToString("C", GameController.NFI);
-		JurosEmprestimo.text = (per.prJurosEmprestimo * 1f).ToString(per.prJurosEmprestimo < 1 ? "0.0" : "#.0") + "%";
+		JurosEmprestimo.text = per.prJurosEmprestimo.ToString(per.prJurosEmprestimo < 1 ? "0.0" : "#.0") + "%";
 		// ChequeEspecial is stored with the opposite sign, so it is negated to show the overdraft
 		// as a currency amount.
-		ChequeEspecial.text = (per.ChequeEspecial * -1f).ToString("C", GameController.NFI); ;
-		JurosChequeEspecial.text = (per.prJurosChequeEspecial * 1f).ToString(per.prJurosChequeEspecial < 1 ? "0.0" : "#.0") + "%";
-		CMV.text = (per.prCMV * 1f).ToString(per.prCMV < 1 ? "0.0" : "#.0") + "%";
-		Impostos.text = (per.prImposto * 1f).ToString(per.prImposto < 1 ? "0.0" : "#.0") + "%";
+		ChequeEspecial.text = (per.ChequeEspecial * -1f).ToString("C", GameController.NFI);
+		JurosChequeEspecial.text = per.prJurosChequeEspecial.ToString(per.prJurosChequeEspecial < 1 ? "0.0" : "#.0") + "%";
+		CMV.text = per.prCMV.ToString(per.prCMV < 1 ? "0.0" : "#.0") + "%";
+		Impostos.text = per.prImposto.ToString(per.prImposto < 1 ? "0.0" : "#.0") + "%";
 		CompraMinima.text = per.CompraMinima.ToString("C", GameController.NFI);
 		// Monthly expenses are the region expenses plus personnel expenses, e.g. 3000 + 2000 shows
 		// 5000.
@@ -85,11 +85,11 @@ public class TelaResumo : TelaBase {
 		FuncionariosRegiao.text = (reg.PessoalMin + " / " + reg.PessoalMax);
 		EstoqueArmazenavel.text = (reg.EstoqueArmazenavel).ToString("C", GameController.NFI);
 
-		RecebimentoVista.text = (per.Recebimento.fVista * 1f).ToString(per.Recebimento.fVista < 1 ? "0.0" : "#.0") + "%";
-		Recebimento30.text = (per.Recebimento.f30Dias * 1f).ToString(per.Recebimento.f30Dias < 1 ? "0.0" : "#.0") + "%";
-		Recebimento60.text = (per.Recebimento.f60Dias * 1f).ToString(per.Recebimento.f60Dias < 1 ? "0.0" : "#.0") + "%";
-		Recebimento90.text = (per.Recebimento.f90Dias * 1f).ToString(per.Recebimento.f90Dias < 1 ? "0.0" : "#.0") + "%";
-		Recebimento120.text = (per.Recebimento.f120Dias * 1f).ToString(per.Recebimento.f120Dias < 1 ? "0.0" : "#.0") + "%";
+		RecebimentoVista.text = per.Recebimento.fVista.ToString(per.Recebimento.fVista < 1 ? "0.0" : "#.0") + "%";
+		Recebimento30.text = per.Recebimento.f30Dias.ToString(per.Recebimento.f30Dias < 1 ? "0.0" : "#.0") + "%";
+		Recebimento60.text = per.Recebimento.f60Dias.ToString(per.Recebimento.f60Dias < 1 ? "0.0" : "#.0") + "%";
+		Recebimento90.text = per.Recebimento.f90Dias.ToString(per.Recebimento.f90Dias < 1 ? "0.0" : "#.0") + "%";
+		Recebimento120.text = per.Recebimento.f120Dias.ToString(per.Recebimento.f120Dias < 1 ? "0.0" : "#.0") + "%";
 
 		StartCoroutine(Initialize());
 	}
