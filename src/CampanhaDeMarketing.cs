@@ -47,18 +47,18 @@ public class CampanhaDeMarketing
     public static CampanhaDeMarketing IniciaCampanha(CampanhaDeMarketing data, int[] regioes)
     {
         int qnt = regioes.Length;
-        CampanhaDeMarketing temp = new CampanhaDeMarketing();
-        temp.id = data.id;
-        temp.Nome = data.Nome;
-        temp.Entrada = data.Entrada * qnt;
-        temp.Parcelas = data.Parcelas;
-        temp.CustoTotal = data.CustoTotal * qnt;
-        temp.DuracaoDias = data.DuracaoDias;
-        temp.RegioesAfetadaId = regioes;
+        CampanhaDeMarketing campanha = new CampanhaDeMarketing();
+        campanha.id = data.id;
+        campanha.Nome = data.Nome;
+        campanha.Entrada = data.Entrada * qnt;
+        campanha.Parcelas = data.Parcelas;
+        campanha.CustoTotal = data.CustoTotal * qnt;
+        campanha.DuracaoDias = data.DuracaoDias;
+        campanha.RegioesAfetadaId = regioes;
         // Return varies by up to ±Risco as a fraction; Risco 0.2 on 100 gives 80..120.
-        temp.RetornoPrevisto = data.RetornoPrevisto * (1 + UnityEngine.Random.Range(-data.Risco, data.Risco));
+        campanha.RetornoPrevisto = data.RetornoPrevisto * (1 + UnityEngine.Random.Range(-data.Risco, data.Risco));
         // Daily demand is the return spread evenly over the duration.
-        temp.DemandaObtidaDiariamente = temp.RetornoPrevisto / temp.DuracaoDias;
-        return temp;
+        campanha.DemandaObtidaDiariamente = campanha.RetornoPrevisto / campanha.DuracaoDias;
+        return campanha;
     }
 }

@@ -36,14 +36,14 @@ public class EmpresaController : MonoBehaviour {
     /// EstoqueNivel minus 1.
     /// </summary>
     public float CustoExpansao(int nivel = -1) {
-        float _Custo = 0;
+        float custo = 0;
         if (nivel > -1) {
             //MÉDIA DO QUE GANHA E MÉDIA DO QUE CUSTOU NO PRÓXIMO NIVEL
-            _Custo = (ConstantesGame.EstoqueGanhoExpansao + nivel * ConstantesGame.EstoqueCustoExpansao)/2;           
+            custo = (ConstantesGame.EstoqueGanhoExpansao + nivel * ConstantesGame.EstoqueCustoExpansao)/2;           
         } else {
-            _Custo = (ConstantesGame.EstoqueGanhoExpansao + (DataEmpresa.EstoqueNivel - 1) * ConstantesGame.EstoqueCustoExpansao)/2;
+            custo = (ConstantesGame.EstoqueGanhoExpansao + (DataEmpresa.EstoqueNivel - 1) * ConstantesGame.EstoqueCustoExpansao)/2;
         }
-        return _Custo;
+        return custo;
     }
 
     void Awake() {
@@ -75,18 +75,18 @@ public class EmpresaController : MonoBehaviour {
     public void AtualizaDemandaEstado() {
         DemandaEmpresaTotal = 0f;
         DemandaAtendidaTotal = 0f;
-        float _DM = 0f;
+        float demandaDeMercadoTotal = 0f;
         foreach (var item in DataEmpresa.RegioesCompradas) {
             DemandaEmpresaTotal += item.DemandaDeMercado * item.DemandaDaEmpresa;
             DemandaAtendidaTotal += item.DemandaDeMercado * item.DemandaAtendida;
-            _DM += item.DemandaDeMercado;
+            demandaDeMercadoTotal += item.DemandaDeMercado;
         }
         // With no regions, or a total market demand of zero, the totals stay at 0 rather than
         // dividing by zero. Otherwise they are averages weighted by the market demand of each
         // region.
-        if (_DM != 0f) {
-            DemandaEmpresaTotal /= _DM;
-            DemandaAtendidaTotal /= _DM;
+        if (demandaDeMercadoTotal != 0f) {
+            DemandaEmpresaTotal /= demandaDeMercadoTotal;
+            DemandaAtendidaTotal /= demandaDeMercadoTotal;
         }
     }
 }

@@ -17,17 +17,17 @@ public class FuncionarioHolder : MonoBehaviour
 		}
 		this._randomTimer = 5f;
 		// The integer upper bound is exclusive, so this picks pose 1 to 3.
-		int num = UnityEngine.Random.Range(1, 4);
+		int pose = UnityEngine.Random.Range(1, 4);
 		// A repeated pose steps to the next one, wrapping 3 to 1, so the pose always changes.
-		if (num == this._state)
+		if (pose == this._state)
 		{
-			num++;
-			if (num > 3)
+			pose++;
+			if (pose > 3)
 			{
-				num = 1;
+				pose = 1;
 			}
 		}
-		this._state = num;
+		this._state = pose;
 		this._animator.SetInteger("State", this._state);
 	}
 

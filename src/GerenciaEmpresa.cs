@@ -151,7 +151,7 @@ public class GerenciaEmpresa : TelaBase
 
     private AudioOnAlert _acAlert;
 
-    private Funcionario _funcionarioTemp;
+    private Funcionario _funcionarioPedindoAumento;
 
     public GameObject TutorialHolder;
     public GameObject[] ObjetosParaDesativar;
@@ -530,19 +530,19 @@ public class GerenciaEmpresa : TelaBase
                 case Acoes.FuncionarioPediuAumento:
                     if (response)
                     {
-                        float diferenca = _funcionarioTemp.SalarioAtual;
+                        float diferenca = _funcionarioPedindoAumento.SalarioAtual;
 
-                         _despesasPessoalPrevisto -= _funcionarioTemp.SalarioAtual;
-                         _funcionarioTemp.AumentarSalario(EmpresaController.ConstantesGame.FuncionarioAumentoPadrao);
-                         _despesasPessoalPrevisto += _funcionarioTemp.SalarioAtual;
+                         _despesasPessoalPrevisto -= _funcionarioPedindoAumento.SalarioAtual;
+                         _funcionarioPedindoAumento.AumentarSalario(EmpresaController.ConstantesGame.FuncionarioAumentoPadrao);
+                         _despesasPessoalPrevisto += _funcionarioPedindoAumento.SalarioAtual;
                         if (_ec.Dia > 19)
                         {
-                            diferenca = _funcionarioTemp.SalarioAtual - diferenca;
+                            diferenca = _funcionarioPedindoAumento.SalarioAtual - diferenca;
                             diferenca *= 0.4f;
                             _despesasPessoalPrevisto -= diferenca;
                         }
 
-                        string str = "Aumento concedido ao funcionário " + _funcionarioTemp.Id + " da " + _rc.RegioesData[_funcionarioTemp.RegiaoId].name;
+                        string str = "Aumento concedido ao funcionário " + _funcionarioPedindoAumento.Id + " da " + _rc.RegioesData[_funcionarioPedindoAumento.RegiaoId].name;
                         _log.InsertLog(str);
                         _popUp.Show(str, "Aviso!");
                         _fc.AtualizaListaFuncionarios();
@@ -551,15 +551,15 @@ public class GerenciaEmpresa : TelaBase
                     }
                     else
                     {
-                        _funcionarioTemp.Fato(FuncionarioController.Fato.NaoGanhaAumento);
-                        string str = "Aumento não concedido ao funcionário " + _funcionarioTemp.Id + " da " + _rc.RegioesData[_funcionarioTemp.RegiaoId].name;
+                        _funcionarioPedindoAumento.Fato(FuncionarioController.Fato.NaoGanhaAumento);
+                        string str = "Aumento não concedido ao funcionário " + _funcionarioPedindoAumento.Id + " da " + _rc.RegioesData[_funcionarioPedindoAumento.RegiaoId].name;
                         _log.InsertLog(str);
                         _popUp.Show(str + ". É possível que seu desempenho caia...", "Aviso!");
                         _fc.AtualizaListaFuncionarios();
                         _telaRh.AtualizaTudo();
                         _telaRelatorioRH.AtualizaPainel();
                     }
-                    _funcionarioTemp = null;
+                    _funcionarioPedindoAumento = null;
                     break;
                 case Acoes.TreinarFuncionario:
                     if (response)
@@ -705,9 +705,9 @@ public class GerenciaEmpresa : TelaBase
                                 mesString = EmpresaController.ConstantesGame.Meses[mesDeRendimento - (12*(mesDeRendimento / 12))];
                             }
                         }
-                        string k = "O valor da aplicação será recebido no dia " + diaDeRendimento + " de " + mesString;
-                        _log.InsertLog(k);
-                        _popUp.Show(k, "Aviso!");
+                        string mensagem = "O valor da aplicação será recebido no dia " + diaDeRendimento + " de " + mesString;
+                        _log.InsertLog(mensagem);
+                        _popUp.Show(mensagem, "Aviso!");
                         _compromissos.Add(new Compromisso(CompromissoTipo.SaqueDeAplicacao, _telaFinanceiro.SacarAplicacao, mesDeRendimento, diaDeRendimento, new Compromisso.SParciais { f30Dias = 1f }));
                         _ec.DataEmpresa.AplicacaoAtual -= _telaFinanceiro.SacarAplicacao;
                         _ec.DataEmpresa.AplicacaoAprisionada += _telaFinanceiro.SacarAplicacao;
@@ -1096,10 +1096,10 @@ public class GerenciaEmpresa : TelaBase
 
         // Index into the month tables for the new month within its year, 0 to 11. Month 13 of year
         // 2 gives 0.
-        int mesTrue = _ec.Mes - 12 * (_ec.Ano - 1) - 1;
-        _limDiasMes = _diasMes[mesTrue];
+        int indiceMes = _ec.Mes - 12 * (_ec.Ano - 1) - 1;
+        _limDiasMes = _diasMes[indiceMes];
         _segundosPorMes = _limDiasMes;
-        _mesString = EmpresaController.ConstantesGame.Meses[mesTrue];
+        _mesString = EmpresaController.ConstantesGame.Meses[indiceMes];
 
         txtDiaMain.text = _ec.Dia.ToString();
         txtMesMain.text = _mesString.Substring(0, 3);
@@ -1296,13 +1296,13 @@ public class GerenciaEmpresa : TelaBase
                     {
                         // The amount shown in the message is the salary times the standard raise
                         // factor; the text states 10%.
-                        float vl = funcs[j].SalarioAtual * EmpresaController.ConstantesGame.FuncionarioAumentoPadrao;
+                        float valorAumento = funcs[j].SalarioAtual * EmpresaController.ConstantesGame.FuncionarioAumentoPadrao;
                         // The flag is cleared before asking so the same request is not raised
                         // again on the next day.
                         funcs[j].PediuAumento = false; //assinala aumento como ja solicitado
-                        _funcionarioTemp = funcs[j];
+                        _funcionarioPedindoAumento = funcs[j];
                         ButtonPlayPause(false);
-                        NovaAcao(true, Acoes.FuncionarioPediuAumento, "O funcionário " + funcs[j].Id + " da " + regiao.name + " pediu um aumento de 10%. Isso irá te custar " + vl.ToString("C", GameController.NFI) + " a mais por mês." +
+                        NovaAcao(true, Acoes.FuncionarioPediuAumento, "O funcionário " + funcs[j].Id + " da " + regiao.name + " pediu um aumento de 10%. Isso irá te custar " + valorAumento.ToString("C", GameController.NFI) + " a mais por mês." +
                                                                             "Deseja conceder o aumento?", "Sim", "Não");
                     }
                     else if(funcs[j].Rendimento < 0.5)
@@ -1419,16 +1419,16 @@ public class GerenciaEmpresa : TelaBase
         if (_ec.DataEmpresa.EstoqueAtual > 0)
         {
             #region Demanda e Vendas do Dia
-            float est = 0;
+            float vendaDoDia = 0;
             float ganhoDiario = 0;
             for (int i = 0; i < _ec.DataEmpresa.RegioesCompradas.Count; i++)
             {
                 float demandaDiaria = _ec.DataEmpresa.RegioesCompradas[i].DemandaEfetivaExecutada / _limDiasMes;
                 demandaDiaria *= (1 + UnityEngine.Random.Range(-0.05f, 0.05f));
                 _ec.DataEmpresa.RegioesCompradas[i].SomaVenda(demandaDiaria * _ec.Perfil.prCMV);
-                est += demandaDiaria;
+                vendaDoDia += demandaDiaria;
             }
-            float custoMercadoria = est * _ec.Perfil.prCMV;
+            float custoMercadoria = vendaDoDia * _ec.Perfil.prCMV;
             // When the day's cost of goods exceeds the stock left, sales are scaled down to what
             // the stock can cover and stock goes to zero. With stock 50 and cost 80, sales are
             // multiplied by 0.625 and all 50 is used.
@@ -1436,7 +1436,7 @@ public class GerenciaEmpresa : TelaBase
             {
                 // Scaled before the day's sales are booked below, so receipts, taxes and nominal
                 // sales count only what the stock covered.
-                est *= _ec.DataEmpresa.EstoqueAtual / custoMercadoria;
+                vendaDoDia *= _ec.DataEmpresa.EstoqueAtual / custoMercadoria;
                 custoMercadoria = _ec.DataEmpresa.EstoqueAtual;
                 AtualizaEstoque(0, custoMercadoria);
             }
@@ -1444,24 +1444,24 @@ public class GerenciaEmpresa : TelaBase
             {
                 AtualizaEstoque(_ec.DataEmpresa.EstoqueAtual - custoMercadoria, custoMercadoria);
             }
-            _resultadoDiario[_ec.Dia - 1] = est;
-            _vendaNominalMes += est;
+            _resultadoDiario[_ec.Dia - 1] = vendaDoDia;
+            _vendaNominalMes += vendaDoDia;
             // Sales revenue is split across this month and the next four cash-flow months by the
             // receiving profile. Month index Mes-1 is the current month, so Mes+0 to Mes+3 are the
             // 30 to 120 day slots. The list must hold at least Mes+4 entries.
-            _fluxoDeCaixa.m_oManager.m_AlMeses[_ec.Mes - 1].m_fEntradas += est * _ec.Perfil.Recebimento.fVista;
+            _fluxoDeCaixa.m_oManager.m_AlMeses[_ec.Mes - 1].m_fEntradas += vendaDoDia * _ec.Perfil.Recebimento.fVista;
             _fluxoDeCaixa.m_oManager.m_AlMeses[_ec.Mes - 1].m_fEntradasTotal = _fluxoDeCaixa.m_oManager.m_AlMeses[_ec.Mes - 1].m_fEntradas + _fluxoDeCaixa.m_oManager.m_AlMeses[_ec.Mes - 1].m_fReceitaFinanceira;
-            _fluxoDeCaixa.m_oManager.m_AlMeses[_ec.Mes + 0].m_fEntradas += est * _ec.Perfil.Recebimento.f30Dias;
-            _fluxoDeCaixa.m_oManager.m_AlMeses[_ec.Mes + 1].m_fEntradas += est * _ec.Perfil.Recebimento.f60Dias;
-            _fluxoDeCaixa.m_oManager.m_AlMeses[_ec.Mes + 2].m_fEntradas += est * _ec.Perfil.Recebimento.f90Dias;
-            _fluxoDeCaixa.m_oManager.m_AlMeses[_ec.Mes + 3].m_fEntradas += est * _ec.Perfil.Recebimento.f120Dias;
+            _fluxoDeCaixa.m_oManager.m_AlMeses[_ec.Mes + 0].m_fEntradas += vendaDoDia * _ec.Perfil.Recebimento.f30Dias;
+            _fluxoDeCaixa.m_oManager.m_AlMeses[_ec.Mes + 1].m_fEntradas += vendaDoDia * _ec.Perfil.Recebimento.f60Dias;
+            _fluxoDeCaixa.m_oManager.m_AlMeses[_ec.Mes + 2].m_fEntradas += vendaDoDia * _ec.Perfil.Recebimento.f90Dias;
+            _fluxoDeCaixa.m_oManager.m_AlMeses[_ec.Mes + 3].m_fEntradas += vendaDoDia * _ec.Perfil.Recebimento.f120Dias;
             // Future months' total inflow is overwritten with sales receipts alone; only the
             // current month's total also includes financial income.
             _fluxoDeCaixa.m_oManager.m_AlMeses[_ec.Mes + 0].m_fEntradasTotal = _fluxoDeCaixa.m_oManager.m_AlMeses[_ec.Mes + 0].m_fEntradas;
             _fluxoDeCaixa.m_oManager.m_AlMeses[_ec.Mes + 1].m_fEntradasTotal = _fluxoDeCaixa.m_oManager.m_AlMeses[_ec.Mes + 1].m_fEntradas;
             _fluxoDeCaixa.m_oManager.m_AlMeses[_ec.Mes + 2].m_fEntradasTotal = _fluxoDeCaixa.m_oManager.m_AlMeses[_ec.Mes + 2].m_fEntradas;
             _fluxoDeCaixa.m_oManager.m_AlMeses[_ec.Mes + 3].m_fEntradasTotal = _fluxoDeCaixa.m_oManager.m_AlMeses[_ec.Mes + 3].m_fEntradas;
-            _fluxoDeCaixa.m_oManager.m_AlMeses[_ec.Mes - 1].m_fImpostosSaida += est * _ec.Perfil.prImposto;
+            _fluxoDeCaixa.m_oManager.m_AlMeses[_ec.Mes - 1].m_fImpostosSaida += vendaDoDia * _ec.Perfil.prImposto;
             if (_ec.DataEmpresa.EstoqueAtual <= 0)
             {
                 ButtonPlayPause(false);

@@ -66,8 +66,8 @@ public class GraficoLR : MonoBehaviour {
         {
             Vector3 newPoint = GetNewPoint(i/_passos, curve);
 
-            LinhaLR temp = new LinhaLR(oldPoint, newPoint);
-            temp.CalculaLinha(i-1, _lineHolder.transform, lineMat, false, lineSize);
+            LinhaLR linha = new LinhaLR(oldPoint, newPoint);
+            linha.CalculaLinha(i-1, _lineHolder.transform, lineMat, false, lineSize);
             oldPoint = newPoint;
         }
     }
@@ -81,13 +81,13 @@ public class GraficoLR : MonoBehaviour {
         Vector3 canPos = canvas.position;
         Vector3 canScale = canvas.localScale;
 
-        bool col = false;
+        bool mouseSobreCanvas = false;
         if (mouseInWorld.x > canPos.x - canScale.x / 2 && mouseInWorld.x < canPos.x + canScale.x / 2 &&
             mouseInWorld.y > canPos.y - canScale.y / 2 && mouseInWorld.y < canPos.y + canScale.y / 2)
         {
-            col = true;
+            mouseSobreCanvas = true;
         }
-        if (col)
+        if (mouseSobreCanvas)
         {
             linhaLeitura.position = new Vector3(mouseInWorld.x, canPos.y, canPos.z);
             _leituraRenderer.enabled = true;

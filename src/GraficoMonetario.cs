@@ -183,11 +183,11 @@ public class GraficoMonetario : MonoBehaviour
     /// </summary>
     GameObject InitPontosLinhas(string parentName, Material mat, ref Vector3[] pontos, ref LinhaLR[] linhas)
     {
-        GameObject prefabTemp = new GameObject(parentName);
-        prefabTemp.layer = LayerMask.NameToLayer("OverUI");
+        GameObject grupoLinhas = new GameObject(parentName);
+        grupoLinhas.layer = LayerMask.NameToLayer("OverUI");
 
-        prefabTemp.transform.parent = GraficoFundo.transform;
-        prefabTemp.transform.localPosition = Vector3.zero;
+        grupoLinhas.transform.parent = GraficoFundo.transform;
+        grupoLinhas.transform.localPosition = Vector3.zero;
 
         
         pontos = new Vector3[_limite + 1];
@@ -204,11 +204,11 @@ public class GraficoMonetario : MonoBehaviour
         for (int i = 0; i < _limite; i++)
         {
             linhas[i] = new LinhaLR();
-            linhas[i].CalculaLinha(i, prefabTemp.transform, mat, false, LineSize);
+            linhas[i].CalculaLinha(i, grupoLinhas.transform, mat, false, LineSize);
             linhas[i].AtualizaLinha(pontos[i], pontos[i+1]);
         }
 
-        return prefabTemp;
+        return grupoLinhas;
     }
     #endregion
 }

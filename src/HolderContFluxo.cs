@@ -67,28 +67,28 @@ public class HolderContFluxo : MonoBehaviour {
 		int contador = -1;
 		if (_mostrandoEntradas == true) {
 			for (int i = _ano * 12; i < 12 + _ano * 12; i++) {
-				FluxoDoMes colunaics = _fluxo.m_oManager.m_AlMeses [i];
-				contador++;txtCamposHistorico[contador].text = colunaics.m_fSaldoInicial.ToString("C", GameController.NFI);
-				contador++;txtCamposHistorico[contador].text = colunaics.m_fEntradas.ToString("C", GameController.NFI);
-				contador++;txtCamposHistorico[contador].text = colunaics.m_fReceitaFinanceira.ToString("C", GameController.NFI);
-				contador++;txtCamposHistorico[contador].text = colunaics.m_fAplicacoes.ToString("C", GameController.NFI);
-				contador++;txtCamposHistorico[contador].text = colunaics.m_fEmprestimo.ToString("C", GameController.NFI);
-				contador++;txtCamposHistorico[contador].text = colunaics.m_fEntradasTotal.ToString("C", GameController.NFI);
-				contador++;txtCamposHistorico[contador].text = colunaics.m_fSaidasTotal.ToString("C", GameController.NFI);
-				contador++;txtCamposHistorico[contador].text = colunaics.m_fSaldoFinal.ToString("C", GameController.NFI);
+				FluxoDoMes mes = _fluxo.m_oManager.m_AlMeses [i];
+				contador++;txtCamposHistorico[contador].text = mes.m_fSaldoInicial.ToString("C", GameController.NFI);
+				contador++;txtCamposHistorico[contador].text = mes.m_fEntradas.ToString("C", GameController.NFI);
+				contador++;txtCamposHistorico[contador].text = mes.m_fReceitaFinanceira.ToString("C", GameController.NFI);
+				contador++;txtCamposHistorico[contador].text = mes.m_fAplicacoes.ToString("C", GameController.NFI);
+				contador++;txtCamposHistorico[contador].text = mes.m_fEmprestimo.ToString("C", GameController.NFI);
+				contador++;txtCamposHistorico[contador].text = mes.m_fEntradasTotal.ToString("C", GameController.NFI);
+				contador++;txtCamposHistorico[contador].text = mes.m_fSaidasTotal.ToString("C", GameController.NFI);
+				contador++;txtCamposHistorico[contador].text = mes.m_fSaldoFinal.ToString("C", GameController.NFI);
 			}
 		} else {
 			for (int i = _ano * 12; i < 12 + _ano * 12; i++) {
-				FluxoDoMes colunaics = _fluxo.m_oManager.m_AlMeses [i];
-				contador++;txtCamposHistorico[contador].text = colunaics.m_fSaldoInicial.ToString("C", GameController.NFI);
-				contador++;txtCamposHistorico[contador].text = colunaics.m_fImpostosSaida.ToString("C", GameController.NFI);
-				contador++;txtCamposHistorico[contador].text = colunaics.m_fComprasSaida.ToString("C", GameController.NFI);
-				contador++;txtCamposHistorico[contador].text = colunaics.m_fSalarioEncargosSaida.ToString("C", GameController.NFI);
+				FluxoDoMes mes = _fluxo.m_oManager.m_AlMeses [i];
+				contador++;txtCamposHistorico[contador].text = mes.m_fSaldoInicial.ToString("C", GameController.NFI);
+				contador++;txtCamposHistorico[contador].text = mes.m_fImpostosSaida.ToString("C", GameController.NFI);
+				contador++;txtCamposHistorico[contador].text = mes.m_fComprasSaida.ToString("C", GameController.NFI);
+				contador++;txtCamposHistorico[contador].text = mes.m_fSalarioEncargosSaida.ToString("C", GameController.NFI);
 				// Rent and other expenses share one row, e.g. 1200 + 300 shows 1500.
-				contador++;txtCamposHistorico[contador].text = (colunaics.m_fDespesaComAluguel + colunaics.m_fDespesasDemais).ToString("C", GameController.NFI);
-				contador++;txtCamposHistorico[contador].text = colunaics.m_fDespesaFinanceiras.ToString("C", GameController.NFI);
-				contador++;txtCamposHistorico[contador].text = colunaics.m_fSaidasTotal.ToString("C", GameController.NFI);
-				contador++;txtCamposHistorico[contador].text = colunaics.m_fSaldoFinal.ToString("C", GameController.NFI);
+				contador++;txtCamposHistorico[contador].text = (mes.m_fDespesaComAluguel + mes.m_fDespesasDemais).ToString("C", GameController.NFI);
+				contador++;txtCamposHistorico[contador].text = mes.m_fDespesaFinanceiras.ToString("C", GameController.NFI);
+				contador++;txtCamposHistorico[contador].text = mes.m_fSaidasTotal.ToString("C", GameController.NFI);
+				contador++;txtCamposHistorico[contador].text = mes.m_fSaldoFinal.ToString("C", GameController.NFI);
 			}
 		}
 	}

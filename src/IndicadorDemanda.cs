@@ -24,12 +24,12 @@ public class IndicadorDemanda : MonoBehaviour {
 
     public void AtualizaDadosRegiao()
     {
-        DataRegiao temp = _ec.DataEmpresa.RegioesCompradas[_regiaoAtualId];
+        DataRegiao regiao = _ec.DataEmpresa.RegioesCompradas[_regiaoAtualId];
         float maxValue = holder.rtReference.sizeDelta.x;
 
         // Demand values act as fractions of the reference width: 0.5 fills half.
-        holder.rtDemanda.SetSizeWithCurrentAnchors(RectTransform.Axis.Horizontal, maxValue * temp.DemandaDaEmpresa);
-        holder.rtDemandaAtendida.SetSizeWithCurrentAnchors(RectTransform.Axis.Horizontal, maxValue * temp.DemandaAtendida);
+        holder.rtDemanda.SetSizeWithCurrentAnchors(RectTransform.Axis.Horizontal, maxValue * regiao.DemandaDaEmpresa);
+        holder.rtDemandaAtendida.SetSizeWithCurrentAnchors(RectTransform.Axis.Horizontal, maxValue * regiao.DemandaAtendida);
         holder.rtMarketing.SetSizeWithCurrentAnchors(RectTransform.Axis.Horizontal, 0);
         for (int i = 0; i < _mc.CampanhasEmAndamento.Count; i++)
         {
@@ -38,7 +38,7 @@ public class IndicadorDemanda : MonoBehaviour {
             if (c.RegioesAfetadaId[0] == _regiaoAtualId)
             {
                 // Bar shows the whole campaign return added on top of current demand.
-                holder.rtMarketing.SetSizeWithCurrentAnchors(RectTransform.Axis.Horizontal, maxValue * (c.DemandaObtidaDiariamente * c.DuracaoDias + temp.DemandaDaEmpresa));
+                holder.rtMarketing.SetSizeWithCurrentAnchors(RectTransform.Axis.Horizontal, maxValue * (c.DemandaObtidaDiariamente * c.DuracaoDias + regiao.DemandaDaEmpresa));
                 break;
             }
         }

@@ -57,38 +57,38 @@ public class LinhaLR
     /// </summary>
     public GameObject CalculaLinha(int id, Transform parent, Material material, bool useWorldSpace, float size = 2)
     {
-        GameObject lr = new GameObject("Linha_" + id);
-        LineRenderer temp = lr.AddComponent<LineRenderer>();
-        lr.layer = LayerMask.NameToLayer("OverUI");
+        GameObject objetoLinha = new GameObject("Linha_" + id);
+        LineRenderer lineRenderer = objetoLinha.AddComponent<LineRenderer>();
+        objetoLinha.layer = LayerMask.NameToLayer("OverUI");
 
 
-        lr.transform.parent = parent;
-        lr.transform.localPosition = Vector3.zero;
-        lr.transform.localRotation = Quaternion.identity;
+        objetoLinha.transform.parent = parent;
+        objetoLinha.transform.localPosition = Vector3.zero;
+        objetoLinha.transform.localRotation = Quaternion.identity;
 
         // Transform endpoints take priority over the stored vectors when assigned.
         if (Ponto1 == null)
-            temp.SetPosition(0, _ponto1P);
+            lineRenderer.SetPosition(0, _ponto1P);
         else
         {
-            temp.SetPosition(0, Ponto1.position);
+            lineRenderer.SetPosition(0, Ponto1.position);
         }
 
         if (Ponto2 == null)
-            temp.SetPosition(1, _ponto2P);
+            lineRenderer.SetPosition(1, _ponto2P);
         else
         {
-            temp.SetPosition(1, Ponto2.position);
+            lineRenderer.SetPosition(1, Ponto2.position);
         }
 
-        temp.material = material;
-        temp.useWorldSpace = useWorldSpace;
+        lineRenderer.material = material;
+        lineRenderer.useWorldSpace = useWorldSpace;
         // Equal start and end width gives a uniform line.
-        temp.SetWidth(size, size);
+        lineRenderer.SetWidth(size, size);
 
-        _renderer = temp;
+        _renderer = lineRenderer;
 
-        return lr;
+        return objetoLinha;
     }
     #endregion Métodos
 }

@@ -27,8 +27,8 @@ public class MarketingController : MonoBehaviour
 
     public void Load()
     {
-        TextAsset temp = Resources.Load("Data/MarketingData", typeof(TextAsset)) as TextAsset;
-        OpcoesMarketing = temp.text.XmlDeserialize<List<CampanhaDeMarketing>>();
+        TextAsset textAsset = Resources.Load("Data/MarketingData", typeof(TextAsset)) as TextAsset;
+        OpcoesMarketing = textAsset.text.XmlDeserialize<List<CampanhaDeMarketing>>();
     }
 
     public void NovaCampanha(int campanhaId, int regiaoId)

@@ -100,8 +100,8 @@ public class TelaRelatorioFuncionarios : MonoBehaviour
         // Scroll back to the top and place the content at half its parent height each time the
         // list opens.
         SbFuncionarios.value = 1f;
-        RectTransform rtFuncionarios = RtFuncionarios.transform.parent.GetComponent<RectTransform>();
-        RtFuncionarios.transform.localPosition = new Vector3(RtFuncionarios.transform.localPosition.x, rtFuncionarios.sizeDelta.y / 2, 0f);
+        RectTransform rtLista = RtFuncionarios.transform.parent.GetComponent<RectTransform>();
+        RtFuncionarios.transform.localPosition = new Vector3(RtFuncionarios.transform.localPosition.x, rtLista.sizeDelta.y / 2, 0f);
 
         RectTransform referenceRt = ReferenciaFuncionarioUI.transform.parent.GetComponent<RectTransform>();
         // Content height fits the current staff count, so 5 employees with rows 40 tall give 200.
