@@ -67,7 +67,7 @@ public class BalancoHistorico : TelaBase {
         Historico[mesCorrente] = b;
 
         // BalancoAtual gets a field-by-field copy, separate from the object stored in Historico.
-        Balanco B = new Balanco {
+        BalancoAtual = new Balanco {
             Aplicacoes = b.Aplicacoes,
             Banco = b.Banco,
             CapitalInicial = b.CapitalInicial,
@@ -83,7 +83,5 @@ public class BalancoHistorico : TelaBase {
             TotalAtivo = b.TotalAtivo,
             TotalPassivo = b.TotalPassivo
         };
-
-        BalancoAtual = B;
     }
 }

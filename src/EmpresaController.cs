@@ -60,10 +60,9 @@ public class EmpresaController : MonoBehaviour {
         DataEmpresa.RegioesCompradas = new List<DataRegiao>();
 
         //Tempo inicial do jogo
-        int _T = 1;
-        Ano = _T;
+        Ano = 1;
         // Day, month and year all start at 1.
-        Dia = Mes = Dia = _T;
+        Dia = Mes = Dia = 1;
     }
 
     public void SetPerfil() {

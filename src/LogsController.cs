@@ -58,12 +58,10 @@ public class LogsController : TelaBase
         ContainerLogs.gameObject.SetActive(true);
         // Only the first Scrollbar found, including inactive ones, is used; the container is
         // activated during the search and then restored.
-        Component c;
         Component[] scrollBar = ContainerLogs.GetComponentsInChildren(typeof(Scrollbar), true);
         for (int i = 0; i < scrollBar.Length; i++)
         {
-            c = scrollBar[i];
-            _slTextos = c.GetComponent<CanvasGroup>();
+            _slTextos = scrollBar[i].GetComponent<CanvasGroup>();
             _slTextos.gameObject.SetActive(false);
             break;
         }

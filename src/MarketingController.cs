@@ -33,8 +33,7 @@ public class MarketingController : MonoBehaviour
 
     public void NovaCampanha(int campanhaId, int regiaoId)
     {
-        int[] temp = new int[] { regiaoId };
-        NovaCampanha(campanhaId, temp);
+        NovaCampanha(campanhaId, new int[] { regiaoId });
     }
 
     public void NovaCampanha(int campanhaId, int[] regioes)

@@ -76,9 +76,8 @@ public class TelaRelatorioFuncionarios : MonoBehaviour
             }
             for (int i = 0; i < _funcionariosUI.Count; i++)
             {
-                HolderFuncionarioUI hfui = _funcionariosUI[i];
                 // id matches the row's index in the pool and so the employee index it displays.
-                hfui.id = i;
+                _funcionariosUI[i].id = i;
             }
             _wasInitialized = true;
         }
