@@ -11,7 +11,7 @@ public class DataTreino
 	/// <summary>
 	/// Redimento a mais que será adquirido com o treinamento
 	/// </summary>
-	public float helperGanho;
+	public float ganhoParcial;
 	
 	public float rendimentoPosTreino;
 

@@ -200,10 +200,10 @@ public class Funcionario {
 				if(TreinoAtual != null) {
 					// Training gain is added gradually: the last day's share is removed and the
 					// new share added, so it is never counted twice.
-					Rendimento -= TreinoAtual.helperGanho;
+					Rendimento -= TreinoAtual.ganhoParcial;
 					TreinoAtual.contagemDeDias--;
-					TreinoAtual.helperGanho = Mathf.Lerp(TreinoAtual.ganhoRendimento, 0, (float)TreinoAtual.contagemDeDias/(float)TreinoAtual.duracaoDias);
-					Rendimento += TreinoAtual.helperGanho;
+					TreinoAtual.ganhoParcial = Mathf.Lerp(TreinoAtual.ganhoRendimento, 0, (float)TreinoAtual.contagemDeDias/(float)TreinoAtual.duracaoDias);
+					Rendimento += TreinoAtual.ganhoParcial;
 					// Training is cleared only once the count falls below one.
 					if(TreinoAtual.contagemDeDias < 1)
 						TreinoAtual = null;

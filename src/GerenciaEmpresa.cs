@@ -455,9 +455,9 @@ public class GerenciaEmpresa : TelaBase
                                 else
                                 {
                                     float valorAntigo = funcionario.SalarioAtual * (_limDiasMes - funcionario.Dia) / _limDiasMes;
-                                    float valorSAdiantamento = (valorAntigo * 0.4f);
+                                    float valorAdiantamento = (valorAntigo * 0.4f);
                                     float valorNovo = (funcionario.SalarioAtual * funcionario.DiasNaEmpresa) / (_limDiasMes);
-                                    multaParcial = valorNovo - valorSAdiantamento;
+                                    multaParcial = valorNovo - valorAdiantamento;
                                     _despesasPessoalPrevisto -= valorAntigo;
                                     _despesasPessoalPrevisto += valorNovo;
                                 }
@@ -473,9 +473,9 @@ public class GerenciaEmpresa : TelaBase
                                 else
                                 {
                                     float valorAntigo = funcionario.SalarioAtual;
-                                    float valorSAdiantamento = (valorAntigo * 0.4f);
+                                    float valorAdiantamento = (valorAntigo * 0.4f);
                                     float valorNovo = (funcionario.SalarioAtual * _ec.Dia) / _limDiasMes;
-                                    multaParcial = valorNovo - valorSAdiantamento;
+                                    multaParcial = valorNovo - valorAdiantamento;
                                     _despesasPessoalPrevisto -= valorAntigo;
                                     _despesasPessoalPrevisto += valorNovo;
                                 }
@@ -1336,13 +1336,13 @@ public class GerenciaEmpresa : TelaBase
                     else
                     {
                         float valorAntigo = funcs[j].SalarioAtual;
-                        float valorSAdiantamento = (valorAntigo * 0.4f);
+                        float valorAdiantamento = (valorAntigo * 0.4f);
                         float valorNovo = (funcs[j].SalarioAtual * _ec.Dia) / _limDiasMes;
-                        multaMaisSalario += (valorNovo - valorSAdiantamento);
+                        multaMaisSalario += (valorNovo - valorAdiantamento);
                         _despesasPessoalPrevisto -= valorAntigo;
                         _despesasPessoalPrevisto += valorNovo;
                         _despesasPessoalPrevisto += multa;
-                        salario = valorNovo - valorSAdiantamento;
+                        salario = valorNovo - valorAdiantamento;
                     }
                     AtualizaCapitalDeGiro(-multaMaisSalario);
                     _fluxoDeCaixa.m_oManager.m_AlMeses[_ec.Mes - 1].m_fSalarioEncargosSaida += multaMaisSalario;

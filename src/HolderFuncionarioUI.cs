@@ -65,7 +65,7 @@ public class HolderFuncionarioUI : MonoBehaviour {
         }
         else fill.color = Color.gray;
         if(data.TreinoAtual != null) {
-            if(data.TreinoAtual.concluido) SlTreinamento.value = data.TreinoAtual.ganhoRendimento + data.Rendimento - data.TreinoAtual.helperGanho;
+            if(data.TreinoAtual.concluido) SlTreinamento.value = data.TreinoAtual.ganhoRendimento + data.Rendimento - data.TreinoAtual.ganhoParcial;
             else SlTreinamento.value = data.TreinoAtual.ganhoRendimento + data.TreinoAtual.rendimentoPosTreino + data.Rendimento;
         }
         else {
