@@ -392,7 +392,7 @@ public class TelaEstoque : MonoBehaviour {
 		}
 
 		for (int i = 0; i < 5; i++) {
-			estoqueUI.holdersCompraEstoque[i].slPercentual.value = (float)this._parcelamento[i];
+			estoqueUI.holdersCompraEstoque[i].slPercentual.value = this._parcelamento[i];
 
 			// The field's listener is switched off while its text is rewritten, so the rewrite
 			// does not call OnValueChange again and recurse into this method.

@@ -311,7 +311,7 @@ public class TelaRH : MonoBehaviour
     TxtEstruturaTotalMax.text = TxtFuncionariosTotalMax.text;
 
     //seta os valores dos sliders
-    SlFuncionariosTotal.maxValue = (float)tmpQuantMaxFuncionariosTotal;
+    SlFuncionariosTotal.maxValue = tmpQuantMaxFuncionariosTotal;
     SlFuncionariosTotal.value = tmpQuantFuncionariosTotal;
     SlEstruturaTotal.maxValue = SlFuncionariosTotal.maxValue;
     SlEstruturaTotal.value = tmpEstruturaTotal;
