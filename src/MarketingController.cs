@@ -27,14 +27,13 @@ public class MarketingController : MonoBehaviour
 
     public void Load()
     {
-        TextAsset temp = Resources.Load("Data/MarketingData", typeof(TextAsset)) as TextAsset;
-        OpcoesMarketing = temp.text.XmlDeserialize<List<CampanhaDeMarketing>>();
+        TextAsset textAsset = Resources.Load("Data/MarketingData", typeof(TextAsset)) as TextAsset;
+        OpcoesMarketing = textAsset.text.XmlDeserialize<List<CampanhaDeMarketing>>();
     }
 
     public void NovaCampanha(int campanhaId, int regiaoId)
     {
-        int[] temp = new int[] { regiaoId };
-        NovaCampanha(campanhaId, temp);
+        NovaCampanha(campanhaId, new int[] { regiaoId });
     }
 
     public void NovaCampanha(int campanhaId, int[] regioes)
