@@ -62,7 +62,7 @@ public class EmpresaController : MonoBehaviour {
         //Tempo inicial do jogo
         Ano = 1;
         // Day, month and year all start at 1.
-        Dia = Mes = Dia = 1;
+        Dia = Mes = 1;
     }
 
     public void SetPerfil() {
